@@ -1,0 +1,9 @@
+namespace RuchTowarow
+{
+    public class DecimalState
+    {
+
+        public decimal Value;
+
+    }
+}
