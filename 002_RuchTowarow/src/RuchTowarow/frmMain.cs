@@ -445,7 +445,7 @@ namespace RuchTowarow
 			// 
 			this.mnWartoscMagPoczatkowa.Name = "mnWartoscMagPoczatkowa";
 			this.mnWartoscMagPoczatkowa.Size = new System.Drawing.Size(283, 22);
-			this.mnWartoscMagPoczatkowa.Text = "&5 (B) Wartość magazynowa początkowa";
+			this.mnWartoscMagPoczatkowa.Text = "&5 (B) Wartość mag. początkowa";
 			this.mnWartoscMagPoczatkowa.Click += new System.EventHandler(this.SortList);
 			// 
 			// mnIloscSprzedana
@@ -466,7 +466,7 @@ namespace RuchTowarow
 			// 
 			this.mnWartoscMagSprzedazy.Name = "mnWartoscMagSprzedazy";
 			this.mnWartoscMagSprzedazy.Size = new System.Drawing.Size(283, 22);
-			this.mnWartoscMagSprzedazy.Text = "&8 (P) Wartość magazynowa sprzedaży";
+			this.mnWartoscMagSprzedazy.Text = "&8 (P) Wartość mag. sprzedaży";
 			this.mnWartoscMagSprzedazy.Click += new System.EventHandler(this.SortList);
 			// 
 			// mnStanKoncowy
@@ -480,7 +480,7 @@ namespace RuchTowarow
 			// 
 			this.mnWartoscMagKoncowa.Name = "mnWartoscMagKoncowa";
 			this.mnWartoscMagKoncowa.Size = new System.Drawing.Size(283, 22);
-			this.mnWartoscMagKoncowa.Text = "1&0 (S) Wartość magazynowa końcowa";
+			this.mnWartoscMagKoncowa.Text = "1&0 (S) Wartość mag. końcowa";
 			this.mnWartoscMagKoncowa.Click += new System.EventHandler(this.SortList);
 			// 
 			// mnRosnaco
@@ -1559,7 +1559,7 @@ namespace RuchTowarow
 			
 			myResultGrid.DataSource = PobierzDane();
 			Filtruj();
-			SortList(mnUporzadkuj.DropDownItems[myResultGrid.SortedColumn-1], null);
+			myResultGrid.MakeSort();
 			
 			m_bProcessing = false;
 			
