@@ -60,7 +60,7 @@ namespace Dalrilin {
             Query=Query+Value.ToString().Replace("\\","\\\\").Replace("'","''")+"')";
             Connection.GetObject("Instynkt:InsertQuery",Query);
             Query="SELECT LAST_INSERT_ID() FROM "+Connection.TableName;
-            long retvalue= (long)Connection.GetObject("Instynkt:InsertQuery:GetLast",Query);
+            long retvalue= Convert.ToInt64(Connection.GetObject("Instynkt:InsertQuery:GetLast",Query));
 
             if((AdditionalFields!=null)&&(AdditionalFields!="")) {
                 Query="UPDATE "+Connection.TableName+" SET ";
@@ -107,7 +107,7 @@ namespace Dalrilin {
             Query+=Connection.Columns.Relations.GetRelationsString(Connection.TableName);
             Query=Query+" WHERE "+FS;
             object count=Connection.GetObject("instynkt:FindValue",Query);
-            if(count!=null && count is int && (int)count==1) {
+            if(count!=null && Convert.ToInt32(count)==1) {
                 Connection.FiltrString=FS;
                 Data=Connection.GetDataView();
                 InstynktList.DataSource=Data;
@@ -454,7 +454,7 @@ namespace Dalrilin {
                 string Query="SELECT COUNT(*) FROM ";
                 Query+=Connection.Columns.Relations.GetRelationsString(Connection.TableName);
                 Query+=Connection.FiltrBlocked(FiltrString);
-                int count=(int)Connection.GetObject("count instynkt",Query);
+                int count=Convert.ToInt32(Connection.GetObject("count instynkt",Query));
                 if(count>=1 && count<=MaxItems) {                                
                     Connection.FiltrString=FiltrString;
                     Data=Connection.GetDataView();

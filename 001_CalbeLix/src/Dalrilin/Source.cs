@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.Sql;
 using System.Data.SqlClient;
+using MySqlConnector;
 
 namespace Dalrilin
 {
@@ -86,6 +87,9 @@ namespace Dalrilin
 
 		Source[] Childs;
 
+		MySqlConnection Connection;
+		MySqlTransaction Transaction;
+
 
 		private void Init()		{
 			Initialized=true;
@@ -113,12 +117,22 @@ namespace Dalrilin
 
 		public Source(string ConnectionString)
 		{
+			Init();
 			Childs=new Source[4];
 			this.ConnectionString=ConnectionString;
+			Open();
+		}
+
+		private void Open()
+		{
+			Connection=new MySqlConnection(ConnectionString);
+			Connection.StateChange+=new StateChangeEventHandler(ConnectionBroken);
+			Connection.Open();
 		}
 
 		public Source(Source mother) 
 		{
+			Init();
 			// find place
 			int i;
 			int size=mother.Childs.Length;
@@ -143,6 +157,7 @@ namespace Dalrilin
 			PrivilegeTable_Access=mother.PrivilegeTable_Access;
 			PrivilegeTable_Id=mother.PrivilegeTable_Id;
 			PrivilegeTable_Type=mother.PrivilegeTable_Type;
+			Open();
 		}
 
 		public void SetTable(string TableName, string IDFieldName, string DateStampField, string RowStatusName) 
@@ -206,6 +221,8 @@ namespace Dalrilin
 				ResString="SELECT "+Fields+" FROM "+Columns.Relations.GetRelationsString(TableName)+ResString;
 			
 				DS=new DataSet();
+				MySqlDataAdapter adapter=new MySqlDataAdapter(new MySqlCommand(ResString, Connection, Transaction));
+				adapter.Fill(DS, TableName);
 			} 
 			catch(Exception exc) 
 			{
@@ -231,7 +248,11 @@ namespace Dalrilin
 				// budujemy z daty do prezentacji
 
 				ResString="SELECT "+Fields+" FROM "+Columns.Relations.GetRelationsString(TableName)+ResString;
-			
+
+				DataTable table=new DataTable(TableName);
+				new MySqlDataAdapter(new MySqlCommand(ResString, Connection, Transaction)).Fill(table);
+				grid.dataView=new DataView(table);
+				grid.DataSource=grid.dataView;
 			} 
 			
 			catch(Exception exc) 
@@ -250,7 +271,7 @@ namespace Dalrilin
 			string FiltrCopy=FiltrString;
 			if(FiltrString!=null && FiltrString!="")
 				FiltrString+=" AND ";
-			FiltrString+=DateStampField+">='"+UpdateTime+"'";
+			FiltrString+=DateStampField+">='"+UpdateTime.ToString("yyyy-MM-dd HH:mm:ss")+"'";
 			DataView DV=GetDataView();
 			FiltrString=FiltrCopy;
 			return DV;
@@ -261,7 +282,7 @@ namespace Dalrilin
 			string FiltrCopy=FiltrString;
 			if(FiltrString!=null && FiltrString!="")
 				FiltrString+=" AND ";
-			FiltrString+=DateStampField+">='"+UpdateTime+"'";
+			FiltrString+=DateStampField+">='"+UpdateTime.ToString("yyyy-MM-dd HH:mm:ss")+"'";
 			WithoutDeleted=false;
 			DataView DV=GetDataView();
 			FiltrString=FiltrCopy;
@@ -272,16 +293,28 @@ namespace Dalrilin
 		
 		public void BeginTransaction() 
 		{
+			Transaction=Connection.BeginTransaction();
 		}
 		public void CommitTransaction() 
 		{
+			if(Transaction!=null) Transaction.Commit();
+			Transaction=null;
 		}
 		public void RollbackTransaction()
 		{
+			if(Transaction!=null) Transaction.Rollback();
+			Transaction=null;
 		}
 		public object GetObject(string name, string query) 
 		{
-			return new object();
+			object o;
+			try {
+				o=new MySqlCommand(query, Connection, Transaction).ExecuteScalar();
+			}
+			catch(MySqlException exc) {
+				throw new DalrilinException(name+":\n\r"+exc.Message+"\n\r"+query);
+			}
+			return o==DBNull.Value ? null : o;
 		}
 
 
@@ -338,7 +371,13 @@ namespace Dalrilin
 		}
 		public long AllocateNewRow() 
 		{
-			return -1;
+			string query="INSERT INTO "+TableName+" ("+RowStatusName+") VALUES ("+((short)SQLRowStatus.allocated)+"); SELECT LAST_INSERT_ID()";
+			try {
+				return Convert.ToInt64(new MySqlCommand(query, Connection, Transaction).ExecuteScalar());
+			}
+			catch(MySqlException) {
+				return -1;
+			}
 
 		}
 
@@ -442,6 +481,9 @@ namespace Dalrilin
 					float aa=(float)ob;
 					res=aa.ToString(new System.Globalization.CultureInfo("en-US"));
 					break;
+				case "System.DateTime":
+					res=((DateTime)ob).ToString("yyyy-MM-dd HH:mm:ss");
+					break;
 				case "float":
 					res=((float)ob).ToString(new System.Globalization.CultureInfo("en-US"));
 					break;
@@ -452,7 +494,7 @@ namespace Dalrilin
 			string result="'";
 
 			for(int i=0;i<res.Length;i++) {
-				if(res[i] == '\\' || res[i] == '\'' || res[i] == '"' || res[i] == '_' || res[i] == '%')
+				if(res[i] == '\\' || res[i] == '\'' || res[i] == '"')
 					result += '\\';
 				result += res[i];
 			}
@@ -560,7 +602,7 @@ namespace Dalrilin
 			}
 			if(UpdateTime <= Last) {
 				SourceChange(this, new EventArgs());
-				UpdateTime=DateTime.Parse((string)GetObject("GetNow","SELECT NOW()")); 
+				UpdateTime=(DateTime)GetObject("GetNow","SELECT NOW()"); 
 			}
 
 			if(UpdateBase!=null) 
@@ -574,7 +616,7 @@ namespace Dalrilin
 
 		public void SetSyncTimer(int Interval) 
 		{
-			if( (int)GetObject("Look for TableStamp","SELECT COUNT(*) FROM changedate WHERE TableName='"+TableName+"'") == 0 ) {
+			if( Convert.ToInt32(GetObject("Look for TableStamp","SELECT COUNT(*) FROM changedate WHERE TableName='"+TableName+"'")) == 0 ) {
 		
 				GetObject("Create ChangeDate","INSERT INTO changedate (TableName, ChangeDate) VALUES ('"+TableName+"', NOW())");
 			}
