@@ -23,3 +23,4 @@ CREATE TABLE IF NOT EXISTS uprawnienia (
 );
 INSERT INTO dzialy (id, nazwa) VALUES (1, 'Sprzedaż'), (2, 'Magazyn') ON DUPLICATE KEY UPDATE nazwa = VALUES(nazwa);
 INSERT INTO uprawnienia (kod, dostep, osoba, typ) SELECT 'OSOBY_DODAJ', 1, 1, 1 FROM DUAL WHERE NOT EXISTS (SELECT * FROM uprawnienia);
+INSERT INTO osoby (nazwisko, urodzony, plec, dzial_id) SELECT 'Nowak', '1980-05-17', 1, 2 FROM DUAL WHERE NOT EXISTS (SELECT * FROM osoby);

@@ -957,6 +957,7 @@ namespace Dalrilin
 			if (Connection != null)
 			{
 				Connection.DeleteRow(id);
+				Connection.TouchBase();
 			}
 		}
 

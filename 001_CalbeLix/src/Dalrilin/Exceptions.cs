@@ -37,7 +37,7 @@ namespace Dalrilin
 			long m=tim/60;
 			tim-=m*60;
 
-			string Path=Environment.CurrentDirectory+"\\ListaBledow.txt";
+			string Path=System.IO.Path.Combine(Environment.CurrentDirectory, "ListaBledow.txt");
 			StreamWriter w= File.AppendText(Path);
 			w.BaseStream.Seek(0,SeekOrigin.End);
 			w.WriteLine("=======================================================================================");
@@ -70,9 +70,9 @@ namespace Dalrilin
 		{
 			string fpath;
 			if(path!=null)
-				fpath=path+"\\"+file;
+				fpath=System.IO.Path.Combine(path, file);
 			else
-				fpath=Environment.CurrentDirectory+"\\"+file;
+				fpath=System.IO.Path.Combine(Environment.CurrentDirectory, file);
 			if(File.Exists(fpath)) 
 			{
 				// System.IO.FileVersionInfo.GetVersionInfo Returns version information for a file. 

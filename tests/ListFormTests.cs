@@ -1,0 +1,371 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Dalrilin;
+using Microsoft.Win32;
+using MySqlConnector;
+using NUnit.Framework;
+using Przyklad;
+
+namespace Tests
+{
+	/// <summary>The library's jobs D1-D10 on the example's tables in MariaDB (started by .ci/services).</summary>
+	[TestFixture]
+	public class ListFormTests
+	{
+		const string Db = "Server=localhost;Database=dalrilin;User ID=dalrilin;Password=dalrilin";
+		const string Prefs = @"SOFTWARE\Dalrilin\Przyklad\Osoby";
+
+		static object Sql(string query)
+		{
+			using (var c = new MySqlConnection(Db))
+			{
+				c.Open();
+				return new MySqlCommand(query, c).ExecuteScalar();
+			}
+		}
+
+		static Source NewSource()
+		{
+			var s = new Source(Db);
+			s.CurrentUser = new UserDescription { Name = "tester", Id = 5, GroupId = 2 };
+			s.PrivilegeTableName = "uprawnienia";
+			s.PrivilegeTable_Code = "kod";
+			s.PrivilegeTable_Access = "dostep";
+			s.PrivilegeTable_Id = "osoba";
+			s.PrivilegeTable_Type = "typ";
+			return s;
+		}
+
+		static ListForm Open(Source source, out frmOsoba details)
+		{
+			details = new frmOsoba(source);
+			var list = Program.CreateList(source, details, false);
+			list.Show();
+			Application.DoEvents();
+			return list;
+		}
+
+		static string[] Names(Grid g)
+		{
+			return Enumerable.Range(0, g.dataView.Count).Select(i => g.dataView[i]["nazwisko"].ToString()).ToArray();
+		}
+
+		[SetUp]
+		public void Data()
+		{
+			Registry.CurrentUser.DeleteSubKeyTree(Prefs, false);
+			Sql("DELETE FROM osoby; DELETE FROM changedate; DELETE FROM uprawnienia; DELETE FROM dzialy WHERE id > 2");
+			Sql("INSERT INTO osoby (id, nazwisko, urodzony, plec, dzial_id, status) VALUES " +
+				"(1, 'Nowak', '1980-05-17', 1, 2, 0), (2, 'Kowalska', '1990-01-02', 0, 1, 0), (3, 'Zieliński', NULL, 1, NULL, 0), (4, 'Usunięty', NULL, 1, NULL, 2)");
+		}
+
+		[Test]
+		public void D1_ListShowsTheRowsWithTypedColumnsAndTheStatusLine()
+		{
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			{
+				Assert.AreEqual(new[] { "Nowak", "Kowalska", "Zieliński" }, Names(list.Grid), "deleted rows stay out");
+				var styles = list.Grid.TableStyles[0].GridColumnStyles.Cast<DataGridColumnStyle>().Select(c => c.GetType()).ToArray();
+				Assert.AreEqual(new[] { typeof(ArrowColumn), typeof(TextColumn), typeof(DateColumn), typeof(EnumColumn), typeof(TextColumn) }, styles);
+				Assert.AreEqual("Magazyn", list.Grid.dataView[0]["nazwa"], "relation column joined");
+				Assert.AreEqual(new DateTime(1980, 5, 17), list.Grid.dataView[0]["urodzony"]);
+				Assert.IsTrue(list.Controls.Cast<Control>().Any(c => c.Text == "tester"), "user in the status line");
+			}
+		}
+
+		[Test]
+		public void D1_ImageColumnShowsTheValueAsAnImage()
+		{
+			using (var form = new Form())
+			{
+				var list = new ListForm(null);
+				list.SetConnection(NewSource());
+				list.SetTable("osoby", "id", "osoby.zmiana", "osoby.status");
+				list.AddColumn("plec", "osoby", typeof(short));
+				var images = new ImageList();
+				images.Images.Add(new System.Drawing.Bitmap(16, 16));
+				images.Images.Add(new System.Drawing.Bitmap(16, 16));
+				list.Grid.SetImageColumn("plec", "Płeć", 30, false, images);
+				Assert.IsTrue(list.Create(false));
+				Assert.IsInstanceOf<ImageColumn>(list.Grid.TableStyles[0].GridColumnStyles[1]);
+				list.Dispose();
+			}
+		}
+
+		[Test]
+		public void D2_AddThroughTheDetailsFormAndModifyThroughTheEvent()
+		{
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			{
+				Dialogs.Run(() => list.Grid.AddRow(), f =>
+				{
+					details.txtNazwisko.Text = "Wiśniewska_2";
+					details.dtpUrodzony.Checked = true;
+					details.dtpUrodzony.Value = new DateTime(2001, 3, 4);
+					details.cmbPlec.SelectedIndex = 0;
+					details.cmbDzial.SelectedValue = 2L;
+					f.DialogResult = DialogResult.OK;
+				});
+				Assert.AreEqual("Wiśniewska_2", Sql("SELECT nazwisko FROM osoby WHERE dzial_id = 2 AND plec = 0 AND urodzony = '2001-03-04' AND status = 0"));
+				Assert.Contains("Wiśniewska_2", Names(list.Grid));
+
+				list.Grid.DetailsForm = null;
+				list.Grid.CurrentCell = new DataGridCell(1, 1);
+				object statusWhileEdited = null;
+				list.Grid.ModifyRowEvent += (s, e) =>
+				{
+					var ev = (Grid.RowEventArg)e;
+					statusWhileEdited = Sql("SELECT status FROM osoby WHERE id = " + ev.data[0]);
+					ev.data[1] = "Kowalska-Nowak";
+					ev.res = DialogResult.OK;
+				};
+				list.Grid.ModifyRow();
+				Assert.AreEqual((short)Source.SQLRowStatus.edited, statusWhileEdited);
+				Assert.AreEqual("Kowalska-Nowak", Sql("SELECT nazwisko FROM osoby WHERE id = 2 AND status = 0"));
+			}
+		}
+
+		[Test]
+		public void D2_ViewLocksTheRowAndAnEditedRowCannotBeTaken()
+		{
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			{
+				object statusWhileViewed = null;
+				Dialogs.Run(() => list.Grid.ViewRow(), f =>
+				{
+					statusWhileViewed = Sql("SELECT status FROM osoby WHERE id = 1");
+					Assert.IsFalse(details.txtNazwisko.Enabled && !details.txtNazwisko.ReadOnly, "view is read only");
+					f.DialogResult = DialogResult.Cancel;
+				});
+				Assert.AreEqual((short)Source.SQLRowStatus.viewed, statusWhileViewed);
+				Assert.AreEqual((short)0, Sql("SELECT status FROM osoby WHERE id = 1"));
+
+				Sql("UPDATE osoby SET status = 3 WHERE id = 1");
+				var texts = Dialogs.Answer(() => list.Grid.ModifyRow());
+				Assert.AreEqual("W tej chwili nie można edytować tej pozycji", texts.Single());
+			}
+		}
+
+		[Test]
+		public void D2_DeleteMarksTheRowDeletedAndTakesItOffTheList()
+		{
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			{
+				Dialogs.Answer(() => list.Grid.DeleteRow(3), DialogResult.No);
+				Assert.AreEqual((short)0, Sql("SELECT status FROM osoby WHERE id = 3"));
+				var texts = Dialogs.Answer(() => list.Grid.DeleteRow(3), DialogResult.Yes);
+				Assert.AreEqual("Czy na pewno chcesz skasować ten rekord?", texts.Single());
+				Assert.AreEqual((short)Source.SQLRowStatus.deleted, Sql("SELECT status FROM osoby WHERE id = 3"));
+				Assert.AreEqual(new[] { "Nowak", "Kowalska" }, Names(list.Grid));
+			}
+		}
+
+		[Test]
+		public void D3_SortKeptUnderThePrefsPathAndReset()
+		{
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			{
+				list.Grid.SortedColumn = 1;
+				list.Grid.SortAscent = false;
+				list.Grid.MakeSort();
+				Assert.AreEqual(new[] { "Zieliński", "Nowak", "Kowalska" }, Names(list.Grid));
+			}
+			using (var again = Open(NewSource(), out details))
+			{
+				Assert.AreEqual(new[] { "Zieliński", "Nowak", "Kowalska" }, Names(again.Grid), "sort read back from the preferences");
+				again.Grid.ResetPrefs();
+				Assert.IsNull(Registry.CurrentUser.OpenSubKey(Prefs + @"\x"));
+				Assert.AreEqual(new[] { "Nowak", "Kowalska", "Zieliński" }, Names(again.Grid));
+			}
+		}
+
+		[Test]
+		public void D4_FilterFormConditionsNarrowTheRowsAndShowAllRestoresThem()
+		{
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			{
+				Dialogs.Run(() => list.FilterForm.OpenFilter(), f =>
+				{
+					var panels = f.Controls.OfType<Panel>().ToList();
+					panels[0].Controls.OfType<TextBox>().Single().Text = "wal";
+					f.DialogResult = DialogResult.OK;
+				});
+				Assert.AreEqual("nazwisko LIKE '%wal%'", list.FilterForm.filter.FilterString);
+				Assert.AreEqual(new[] { "Kowalska" }, Names(list.Grid));
+
+				Dialogs.Run(() => list.FilterForm.OpenFilter(), f =>
+				{
+					var panels = f.Controls.OfType<Panel>().ToList();
+					panels[0].Controls.OfType<TextBox>().Single().Text = "";
+					panels[2].Controls.OfType<ComboBox>().First(c => c.Items.Count == 3).SelectedIndex = 2;
+					f.DialogResult = DialogResult.OK;
+				});
+				Assert.AreEqual("plec=1", list.FilterForm.filter.FilterString);
+				Assert.AreEqual(new[] { "Nowak", "Zieliński" }, Names(list.Grid));
+
+				Dialogs.Call(list, "mWszystko_Click", null, null);
+				Assert.AreEqual(3, list.Grid.Count);
+			}
+		}
+
+		[Test]
+		public void D4_HardFilterGroupAndSortGoIntoTheQuery()
+		{
+			var source = NewSource();
+			var details = new frmOsoba(source);
+			var list = new ListForm(details);
+			list.SetConnection(source);
+			list.SetTable("osoby", "id", "osoby.zmiana", "osoby.status");
+			list.AddColumn("nazwisko", "osoby", typeof(string));
+			list.ShowColumn("nazwisko", "Nazwisko", 100, true, null);
+			list.SetHardFilter("plec = 1");
+			list.SetGroup("osoby.id");
+			list.SetSort("nazwisko DESC");
+			Assert.IsTrue(list.Create(false));
+			Assert.AreEqual(new[] { "Zieliński", "Nowak" }, Names(list.Grid));
+			list.Dispose();
+		}
+
+		[Test]
+		public void D5_AnotherClientsInsertAndDeleteMergeIn()
+		{
+			frmOsoba d1, d2;
+			using (var a = Open(NewSource(), out d1))
+			using (var b = Open(NewSource(), out d2))
+			{
+				a.Grid.Connection.Synchronize(null, null);
+				Assert.AreEqual(1L, Sql("SELECT COUNT(*) FROM changedate WHERE TableName = 'osoby'"));
+
+				b.Grid.DetailsForm = null;
+				b.Grid.AddRowEvent += (s, e) => { var ev = (Grid.RowEventArg)e; ev.data[1] = "Dąbrowski"; ev.res = DialogResult.OK; };
+				b.Grid.AddRow();
+				Dialogs.Answer(() => b.Grid.DeleteRow(1), DialogResult.Yes);
+
+				a.Grid.Connection.Synchronize(null, null);
+				CollectionAssert.AreEquivalent(new[] { "Kowalska", "Zieliński", "Dąbrowski" }, Names(a.Grid));
+			}
+		}
+
+		[Test]
+		public void D5_FullRefreshReloadsTheList()
+		{
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			{
+				list.Grid.FullRefresh = true;
+				list.Grid.Connection.SourceChange = null;
+				list.Grid.SetSyncInterval(60000);
+				Sql("INSERT INTO osoby (nazwisko, plec, status) VALUES ('Lewandowski', 1, 0); UPDATE changedate SET ChangeDate = NOW() + INTERVAL 1 DAY");
+				int before = list.Grid.FullRefreshCounter;
+				list.Grid.Connection.Synchronize(null, null);
+				Assert.AreEqual(before + 1, list.Grid.FullRefreshCounter);
+				Assert.Contains("Lewandowski", Names(list.Grid));
+			}
+		}
+
+		[Test]
+		public void D6_ChooseModeClosesWithOkOnEnterAndGivesTheSelectedRow()
+		{
+			var source = NewSource();
+			var details = new frmOsoba(source);
+			var list = Program.CreateList(source, details, true);
+			Assert.AreEqual(ListStateEnum.Choose, list.ListState);
+			list.Show();
+			Application.DoEvents();
+			list.Grid.CurrentCell = new DataGridCell(1, 1);
+			Dialogs.Call(list, "Grid_KeyDown", list.Grid, new KeyEventArgs(Keys.Return));
+			Assert.AreEqual(DialogResult.OK, list.DialogResult);
+			Assert.AreEqual("Kowalska", list.SelectedData[1]);
+		}
+
+		[Test]
+		public void D7_InstynktListsMatchesFillsTheControlsAndInsertsUnknownValues()
+		{
+			Sql("INSERT INTO uprawnienia (kod, dostep, osoba, typ) VALUES ('DZ_DODAJ', 1, 5, 0)");
+			using (var form = new Form())
+			{
+				var text = new TextBox();
+				form.Controls.Add(text);
+				var source = NewSource();
+				var instynkt = new Instynkt();
+				instynkt.SetupConnection("dzialy", "id", "zmiana", "status", source);
+				instynkt.SetInstynkt("nazwa", text);
+				instynkt.Connection.PrivilegeAdd = "DZ_DODAJ";
+				instynkt.Insertable = true;
+				instynkt.Create();
+				form.Show();
+				text.Focus();
+
+				text.Text = "Ma";
+				Assert.IsTrue(instynkt.InstynktList.Visible);
+				Assert.AreEqual(1, instynkt.Data.Count);
+				Dialogs.Call(instynkt, "ControlKeyUp", text, new KeyEventArgs(Keys.Enter));
+				Assert.AreEqual("Magazyn", text.Text);
+				Assert.AreEqual(2L, instynkt.GetValue());
+
+				text.Focus();
+				text.Text = "Księgowość";
+				long id = 0;
+				var texts = Dialogs.Answer(() => id = instynkt.GetValue(), DialogResult.Yes);
+				Assert.AreEqual("Czy chcesz dodać nową pozycje do listy podpowiedzi?", texts.Single());
+				Assert.AreEqual("Księgowość", Sql("SELECT nazwa FROM dzialy WHERE id = " + id));
+			}
+		}
+
+		[Test]
+		public void D8_PrivilegesOfTheUserAndOfTheGroup()
+		{
+			Sql("INSERT INTO uprawnienia (kod, dostep, osoba, typ) VALUES ('USUN', 1, 5, 0), ('DRUK', 0, 5, 0), ('DRUK', 1, 2, 1), ('EKSPORT', 1, 2, 1), ('ADMIN', 0, 9, 0)");
+			var source = NewSource();
+			source.SetPrivileges("DODAJ", "POPRAW", "USUN");
+			Assert.IsTrue(source.CanDelete(), "user's own privilege");
+			Assert.IsFalse(source.GetPrivilege("DRUK"), "the user's refusal stands over the group's");
+			Assert.IsTrue(source.GetPrivilege("EKSPORT"), "group's privilege");
+			Assert.IsFalse(source.GetPrivilege("ADMIN"));
+			source.CurrentUser.GroupId = 1;
+			Assert.IsTrue(source.GetPrivilege("ADMIN"), "group 1 may do everything");
+		}
+
+		[Test]
+		public void D9_OperationsAndPrintEventsCallTheirHandlers()
+		{
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			{
+				object called = null;
+				list.AddOperation("Etykieta", (s, e) => called = s, new[] { true });
+				Assert.AreEqual("Etykieta", list.Grid.ContextMenu.MenuItems[0].Text);
+				list.Grid.ContextMenu.MenuItems[0].PerformClick();
+				Assert.AreSame(list.Grid, called);
+
+				int printed = 0, previewed = 0;
+				list.PrintEvent += (s, e) => printed++;
+				list.PreviewPrintEvent += (s, e) => previewed++;
+				Dialogs.Call(list, "mnDrukuj_Click", null, null);
+				Dialogs.Call(list, "mnPodglad_Click", null, null);
+				Assert.AreEqual(1, printed);
+				Assert.AreEqual(1, previewed);
+			}
+		}
+
+		[Test]
+		public void D10_AnErrorIsAppendedToTheErrorFileAndShown()
+		{
+			string file = Path.Combine(Environment.CurrentDirectory, "ListaBledow.txt");
+			File.Delete(file);
+			var source = NewSource();
+			var texts = Dialogs.Answer(() => Assert.Throws<DalrilinException>(() => source.GetObject("Test błędu", "SELECT * FROM nie_ma_takiej")));
+			StringAssert.Contains("Test błędu", File.ReadAllText(file));
+			StringAssert.Contains("nie_ma_takiej", File.ReadAllText(file));
+			StringAssert.Contains("Test błędu", texts.Single());
+		}
+	}
+}
