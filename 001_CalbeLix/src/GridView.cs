@@ -49,6 +49,13 @@ namespace Dalrilin
 			base.OnDataSourceChanged(e);
 		}
 
+		// Mono's DataGrid cannot start editing in a grid without rows
+		protected override void OnEnter(EventArgs e)
+		{
+			if (Count > 0)
+				base.OnEnter(e);
+		}
+
 		public void MakeSort()
 		{
 			if (TableStyles.Count == 0 || SortedColumn < 0 || SortedColumn >= TableStyles[0].GridColumnStyles.Count)

@@ -1137,118 +1137,7 @@ namespace RuchTowarow
 				}
 				
 				
-				m_bProcessing = true;
-				
-				// wyszukanie wszystkich magazynów
-				this.Cursor = Cursors.WaitCursor;
-				lWait.Visible = true;
-				this.Refresh();
-				
-				using (cmd = new SqlCommand("", conn)) {
-					// magazyny
-					cmd.CommandText = "IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = 'dbo' AND  TABLE_NAME = 'ruch_RegulyRotacji') BEGIN";
-					cmd.CommandText += " CREATE TABLE [dbo].[ruch_RegulyRotacji](";
-					cmd.CommandText += " [rr_Id] [int] IDENTITY(1,1) NOT NULL, [rr_GrupaTowId] [int] NOT NULL, [rr_IloscDni] [int] NOT NULL, [rr_Kolor] [int] NOT NULL";
-					cmd.CommandText += " CONSTRAINT [PK_ruch_RegulyRotacji] PRIMARY KEY CLUSTERED ( [rr_Id] ASC ) WITH (PAD_INDEX = OFF, STATISTICS_NORECOMPUTE = OFF, IGNORE_DUP_KEY = OFF, ALLOW_ROW_LOCKS = ON, ALLOW_PAGE_LOCKS = ON) ON [PRIMARY]";
-					cmd.CommandText += " ) ON [PRIMARY] END";
-					cmd.ExecuteNonQuery();
-					
-					cmd.CommandText = "SELECT mag_Symbol, mag_Nazwa, mag_Id, mag_Glowny FROM sl_Magazyn ORDER BY mag_Symbol";
-					SqlDataReader Reader = cmd.ExecuteReader();
-					while (Reader.Read()) {
-						if (Reader.GetBoolean(3)) {
-							nDefaultMagId = Reader.GetInt32(2);
-						}
-						tcmbMagazyn.Items.Add(new ComboItem(String.Format("{0} - {1}", Reader.GetString(0), Reader.GetString(1)), Reader.GetInt32(2)));
-					}
-					Reader.Close();
-					
-					tcmbMagazyn.Items.Add(new ComboItem("(wybrany magazyn)" , 0));
-					tcmbMagazyn.Items.Add(new ComboItem("(nieokreślony)" , ""));
-					
-					cmd.CommandText = "SELECT grt_Nazwa, grt_Id FROM sl_GrupaTw ORDER BY grt_Nazwa";
-					Reader = cmd.ExecuteReader();
-					while (Reader.Read()) {
-						tcmbGrupa.Items.Add(new ComboItem(Reader.GetString(0) , Reader.GetInt32(1)));
-					}
-					Reader.Close();
-					
-					tcmbGrupa.Items.Add(new ComboItem("(brak)" , 0));
-					tcmbGrupa.Items.Add(new ComboItem("(wybrane)" , -2));
-					tcmbGrupa.Items.Add(new ComboItem("(dowolna)" , -1));
-				}
-				
-				for (Int32 iLoop = 0; iLoop < tcmbMagazyn.Items.Count; iLoop++) {
-					if (((ComboItem) tcmbMagazyn.Items[iLoop]).Value.ToString() == nDefaultMagId.ToString()) {
-						_listaMagazynow = nDefaultMagId.ToString();
-						tcmbMagazyn.SelectedIndex = iLoop;
-						break;
-					}
-				}
-				
-				m_bLoadForm = true;
-				tcmbOkres.SelectedIndex = 0;
-				tcmbGrupa.SelectedIndex = tcmbGrupa.Items.Count - 1;
-				tcmbRodzaj.SelectedIndex = 0;
-				m_bLoadForm = false;
-				
-				// ustawienie komunikatu
-				SetLabelValue();
-				
-				tcmdCalculate.Enabled = mnCalculate.Enabled = true;
-				
-				// testowy widok
-				myResultGrid.DataSource = GetStructure();
-
-				Filtruj();
-				
-				// formatowanie widoku
-				FormatujSiatke(myResultGrid);
-				
-				this.ActiveControl = myResultGrid;
-				myResultGrid.Focus();
-				
-				// inicjalizacja widoku kolumn
-				myResultGrid.SortChanged += new EventHandler(this.SortChanged);
-				
-				SortList(mnUporzadkuj.DropDownItems[0], null);
-				
-				m_bProcessing = false;
-				// zakonczenie sortowania
-				this.Cursor = Cursors.Default;
-				lWait.Visible = false;
-				this.Refresh();
-				
-				// zmiana pozycjonowania
-				FrmMainSizeChanged(null, null);
-				
-				// odczyt z rejestru
-				CurrentUser = Registry.CurrentUser.CreateSubKey(DataInterface.AppRegistryPath);
-				
-				objResult = CurrentUser.GetValue("State", FormWindowState.Normal);
-				if ((FormWindowState) objResult == FormWindowState.Maximized) {
-					this.WindowState = FormWindowState.Maximized;
-				} else {
-					objResult = CurrentUser.GetValue("X", (Screen.PrimaryScreen.Bounds.Width - this.Width) / 2);
-					if (Int32.TryParse(objResult.ToString(), out nValue)) {
-						this.Left = nValue;
-					}
-					
-					objResult = CurrentUser.GetValue("Y", (Screen.PrimaryScreen.Bounds.Height - this.Height) / 2);
-					if (Int32.TryParse(objResult.ToString(), out nValue)) {
-						this.Top = nValue;
-					}
-					
-					objResult = CurrentUser.GetValue("Width", 1300);
-					if (Int32.TryParse(objResult.ToString(), out nValue)) {
-						this.Width = nValue;
-					}
-					
-					objResult = CurrentUser.GetValue("Height", 700);
-					if (Int32.TryParse(objResult.ToString(), out nValue)) {
-						this.Height = nValue;
-					}
-				}
+				WczytajDane(conn);
 			} catch (Exception ex) {
 				MessageBox.Show(this, "Wystąpił błąd.\n" + ex.Message, "Błąd krytyczny", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				this.Close();
@@ -1258,6 +1147,129 @@ namespace RuchTowarow
 						conn.Close();
 					}
 					conn.Dispose();
+				}
+			}
+		}
+		
+		// wczytanie słowników i widoku (po sprawdzeniu NIP)
+		private void WczytajDane(SqlConnection conn)
+		{
+			SqlCommand cmd = null;
+			RegistryKey CurrentUser;
+			object objResult = null;
+			Int32 nValue = 0;
+			Int32 nDefaultMagId = -1;
+			
+			m_bProcessing = true;
+			
+			// wyszukanie wszystkich magazynów
+			this.Cursor = Cursors.WaitCursor;
+			lWait.Visible = true;
+			this.Refresh();
+			
+			using (cmd = new SqlCommand("", conn)) {
+				// magazyny
+				cmd.CommandText = "IF NOT EXISTS (SELECT * FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_SCHEMA = 'dbo' AND  TABLE_NAME = 'ruch_RegulyRotacji') BEGIN";
+				cmd.CommandText += " CREATE TABLE [dbo].[ruch_RegulyRotacji](";
+				cmd.CommandText += " [rr_Id] [int] IDENTITY(1,1) NOT NULL, [rr_GrupaTowId] [int] NOT NULL, [rr_IloscDni] [int] NOT NULL, [rr_Kolor] [int] NOT NULL";
+				cmd.CommandText += " CONSTRAINT [PK_ruch_RegulyRotacji] PRIMARY KEY CLUSTERED ( [rr_Id] ASC ) WITH (PAD_INDEX = OFF, STATISTICS_NORECOMPUTE = OFF, IGNORE_DUP_KEY = OFF, ALLOW_ROW_LOCKS = ON, ALLOW_PAGE_LOCKS = ON) ON [PRIMARY]";
+				cmd.CommandText += " ) ON [PRIMARY] END";
+				cmd.ExecuteNonQuery();
+				
+				cmd.CommandText = "SELECT mag_Symbol, mag_Nazwa, mag_Id, mag_Glowny FROM sl_Magazyn ORDER BY mag_Symbol";
+				SqlDataReader Reader = cmd.ExecuteReader();
+				while (Reader.Read()) {
+					if (Reader.GetBoolean(3)) {
+						nDefaultMagId = Reader.GetInt32(2);
+					}
+					tcmbMagazyn.Items.Add(new ComboItem(String.Format("{0} - {1}", Reader.GetString(0), Reader.GetString(1)), Reader.GetInt32(2)));
+				}
+				Reader.Close();
+				
+				tcmbMagazyn.Items.Add(new ComboItem("(wybrany magazyn)" , 0));
+				tcmbMagazyn.Items.Add(new ComboItem("(nieokreślony)" , ""));
+				
+				cmd.CommandText = "SELECT grt_Nazwa, grt_Id FROM sl_GrupaTw ORDER BY grt_Nazwa";
+				Reader = cmd.ExecuteReader();
+				while (Reader.Read()) {
+					tcmbGrupa.Items.Add(new ComboItem(Reader.GetString(0) , Reader.GetInt32(1)));
+				}
+				Reader.Close();
+				
+				tcmbGrupa.Items.Add(new ComboItem("(brak)" , 0));
+				tcmbGrupa.Items.Add(new ComboItem("(wybrane)" , -2));
+				tcmbGrupa.Items.Add(new ComboItem("(dowolna)" , -1));
+			}
+			
+			for (Int32 iLoop = 0; iLoop < tcmbMagazyn.Items.Count; iLoop++) {
+				if (((ComboItem) tcmbMagazyn.Items[iLoop]).Value.ToString() == nDefaultMagId.ToString()) {
+					_listaMagazynow = nDefaultMagId.ToString();
+					tcmbMagazyn.SelectedIndex = iLoop;
+					break;
+				}
+			}
+			
+			m_bLoadForm = true;
+			tcmbOkres.SelectedIndex = 0;
+			tcmbGrupa.SelectedIndex = tcmbGrupa.Items.Count - 1;
+			tcmbRodzaj.SelectedIndex = 0;
+			m_bLoadForm = false;
+			
+			// ustawienie komunikatu
+			SetLabelValue();
+			
+			tcmdCalculate.Enabled = mnCalculate.Enabled = true;
+			
+			// testowy widok
+			myResultGrid.DataSource = GetStructure();
+
+			Filtruj();
+			
+			// formatowanie widoku
+			FormatujSiatke(myResultGrid);
+			
+			this.ActiveControl = myResultGrid;
+			myResultGrid.Focus();
+			
+			// inicjalizacja widoku kolumn
+			myResultGrid.SortChanged += new EventHandler(this.SortChanged);
+			
+			SortList(mnUporzadkuj.DropDownItems[0], null);
+			
+			m_bProcessing = false;
+			// zakonczenie sortowania
+			this.Cursor = Cursors.Default;
+			lWait.Visible = false;
+			this.Refresh();
+			
+			// zmiana pozycjonowania
+			FrmMainSizeChanged(null, null);
+			
+			// odczyt z rejestru
+			CurrentUser = Registry.CurrentUser.CreateSubKey(DataInterface.AppRegistryPath);
+			
+			objResult = CurrentUser.GetValue("State", FormWindowState.Normal);
+			if ((FormWindowState) objResult == FormWindowState.Maximized) {
+				this.WindowState = FormWindowState.Maximized;
+			} else {
+				objResult = CurrentUser.GetValue("X", (Screen.PrimaryScreen.Bounds.Width - this.Width) / 2);
+				if (Int32.TryParse(objResult.ToString(), out nValue)) {
+					this.Left = nValue;
+				}
+				
+				objResult = CurrentUser.GetValue("Y", (Screen.PrimaryScreen.Bounds.Height - this.Height) / 2);
+				if (Int32.TryParse(objResult.ToString(), out nValue)) {
+					this.Top = nValue;
+				}
+				
+				objResult = CurrentUser.GetValue("Width", 1300);
+				if (Int32.TryParse(objResult.ToString(), out nValue)) {
+					this.Width = nValue;
+				}
+				
+				objResult = CurrentUser.GetValue("Height", 700);
+				if (Int32.TryParse(objResult.ToString(), out nValue)) {
+					this.Height = nValue;
 				}
 			}
 		}

@@ -1,0 +1,99 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using RuchTowarow;
+
+namespace Tests
+{
+	/// <summary>RuchTowarow against the SQL Server stand-in (started by .ci/services) and its sample Subiekt GT data.</summary>
+	static class Ruch
+	{
+		public static DatabaseConfig Config(string password = "subiekt")
+		{
+			return new DatabaseConfig { DataSource = "localhost,14330", Database = "Subiekt", User = "subiekt", Password = password };
+		}
+
+		public static string ConfigFile { get { return Path.Combine(DataInterface.GetCommomDataPath(), "config.tcf"); } }
+
+		public static void SaveConfig(DatabaseConfig config)
+		{
+			using (Stream s = File.Create(ConfigFile))
+				new BinaryFormatter().Serialize(s, config);
+		}
+
+		public static object Sql(string query)
+		{
+			using (var c = new SqlConnection(Config().CreateConnectionString()))
+			{
+				c.Open();
+				return new SqlCommand(query, c).ExecuteScalar();
+			}
+		}
+
+		/// <summary>The parameters as frmParameters saves them.</summary>
+		public static void Columns(bool all)
+		{
+			Registry.CurrentUser.DeleteSubKeyTree(DataInterface.AppRegistryPath, false);
+			var p = new Parameters(null);
+			foreach (var f in typeof(Parameters).GetFields().Where(f => f.Name.StartsWith("Col")))
+				f.SetValue(p, all);
+			p.EksportPodsumowanieWartosc = true;
+			p.Write();
+		}
+
+		/// <summary>frmMain started behind the licence check: the constructor, then the loading that follows the check.</summary>
+		public static frmMain Behind()
+		{
+			SaveConfig(Config());
+			var main = new frmMain();
+			using (var conn = new SqlConnection(Config().CreateConnectionString()))
+			{
+				conn.Open();
+				Dialogs.Call(main, "WczytajDane", conn);
+			}
+			return main;
+		}
+
+		/// <summary>"dowolny okres" through frmOkres, answered with the given dates.</summary>
+		public static void Period(frmMain main, DateTime from, DateTime to)
+		{
+			Dialogs.Run(() => Combo(main, "tcmbOkres").SelectedIndex = 8, f =>
+			{
+				f.Controls.Find("dtpDateFrom", true).OfType<DateTimePicker>().Single().Value = from;
+				f.Controls.Find("dtpDateTo", true).OfType<DateTimePicker>().Single().Value = to;
+				Dialogs.Call(f, "CmdOKClick", null, null);
+				f.DialogResult = DialogResult.OK;
+			});
+		}
+
+		public static ToolStripComboBox Combo(frmMain main, string name)
+		{
+			return Dialogs.Field<ToolStripComboBox>(main, name);
+		}
+
+		public static Dalrilin.GridView Grid(frmMain main)
+		{
+			return Dialogs.Field<Dalrilin.GridView>(main, "myResultGrid");
+		}
+
+		public static void Select(ToolStripComboBox combo, string text)
+		{
+			combo.SelectedIndex = combo.Items.Cast<object>().Select(o => o.ToString()).ToList().IndexOf(text);
+		}
+
+		public static void Calculate(frmMain main)
+		{
+			Dialogs.Call(main, "MnCalculateClick", null, null);
+		}
+
+		public static System.Data.DataRowView Row(frmMain main, string symbol)
+		{
+			var g = Grid(main);
+			return Enumerable.Range(0, g.dataView.Count).Select(i => g.dataView[i]).FirstOrDefault(r => (string)r["w_Symbol"] == symbol);
+		}
+	}
+}
