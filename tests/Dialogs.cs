@@ -13,7 +13,7 @@ namespace Tests
 		public static List<string> Run(Action action, Action<Form> answer)
 		{
 			var seen = new List<string>();
-			var handled = new HashSet<Form>();
+			var handled = new HashSet<Form>(Application.OpenForms.Cast<Form>());
 			var timer = new Timer { Interval = 30 };
 			timer.Tick += (s, e) =>
 			{

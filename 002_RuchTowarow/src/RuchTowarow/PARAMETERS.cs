@@ -788,8 +788,7 @@ namespace RuchTowarow
 			this._gridViewRotacje.Size = new System.Drawing.Size(800, 174);
 			this._gridViewRotacje.TabIndex = 5;
 			this._gridViewRotacje.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
-				this.dataGridTableStyle2,
-				this.dataGridTableStyle1});
+				this.dataGridTableStyle2});
 			this._gridViewRotacje.TabStop = false;
 			// 
 			// dataGridTableStyle2

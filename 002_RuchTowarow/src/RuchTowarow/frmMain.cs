@@ -1545,6 +1545,9 @@ namespace RuchTowarow
 			if (!_p.ColIloscPrzyjeta) 							{ _hidden.Add("w_IloscPrzyjeta"); }
 			if (!_p.ColWartoscPrzyjec) 							{ _hidden.Add("w_WartoscPrzyjec"); }
 			if (!_p.ColWartoscMagPrzyjec) 						{ _hidden.Add("w_WartoscMagPrzyjec"); }
+			if (!_p.ColIloscKupiona)							{ _hidden.Add("w_IloscKupiona"); }
+			if (!_p.ColWartoscZakupow)							{ _hidden.Add("w_WartoscZakupow"); }
+			if (!_p.ColWartoscMagZakupow)						{ _hidden.Add("w_WartoscMagZakupow"); }
 			if (!_p.ColIloscWydana) 							{ _hidden.Add("w_IloscWydana"); }
 			if (!_p.ColWartoscWydan) 							{ _hidden.Add("w_WartoscWydan"); }
 			if (!_p.ColWartoscMagWydan) 						{ _hidden.Add("w_WartoscMagWydan"); }
@@ -1558,6 +1561,7 @@ namespace RuchTowarow
 			if (!_p.ColSuma_K_N)								{ _hidden.Add("w_Suma_K_N"); }
 			_hidden.Add("w_Id");
 			_hidden.Add("w_IdGrupy");
+			_hidden.Add("w_Format");
 			
 			Clipboard.SetDataObject(TableToString(myResultGrid, _hidden.ToArray()), true);
 		}
