@@ -77,6 +77,21 @@ namespace Tests
 		}
 
 		[Test]
+		public void D1_AnEmptyListOpensAndTakesItsFirstRow()
+		{
+			Sql("DELETE FROM osoby");
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			{
+				Assert.AreEqual(0, list.Grid.Count);
+				list.Grid.DetailsForm = null;
+				list.Grid.AddRowEvent += (s, e) => { var ev = (Grid.RowEventArg)e; ev.data[1] = "Pierwsza"; ev.res = DialogResult.OK; };
+				list.Grid.AddRow();
+				Assert.AreEqual(new[] { "Pierwsza" }, Names(list.Grid));
+			}
+		}
+
+		[Test]
 		public void D1_ImageColumnShowsTheValueAsAnImage()
 		{
 			using (var form = new Form())

@@ -1162,6 +1162,7 @@ namespace Dalrilin
 		
 		protected override void OnEnter(System.EventArgs e)
 		{
+			if (dataView.Count == 0) return; // Mono's DataGrid cannot start editing in a grid without rows
 			base.OnEnter(e);
 			CurrentRowIndex = CurrentCell.RowNumber;
 		}

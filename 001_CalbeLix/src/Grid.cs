@@ -973,7 +973,7 @@ namespace Dalrilin
             StatusInit();
 
             this.ActiveControl = Grid;
-            Grid.CurrentCell = new DataGridCell(0, 0);
+            if (Grid.Count > 0) Grid.CurrentCell = new DataGridCell(0, 0);
         }
 
         private void ActivateGrid(object sender, System.EventArgs e)
