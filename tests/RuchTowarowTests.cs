@@ -214,19 +214,28 @@ namespace Tests
 			Assert.AreEqual(5, Symbols(Calculated(kind: "Towary i komplety")).Length);
 		}
 
+		// "(wybrane)" through frmGrupy: ticks the named groups and gives the names the dialog listed
+		static object[] ChooseGroups(frmMain main, params string[] groups)
+		{
+			object[] shown = null;
+			Dialogs.Run(() => Ruch.Select(Ruch.Combo(main, "tcmbGrupa"), "(wybrane)"), f =>
+			{
+				var g = f.Controls.OfType<Dalrilin.GridView>().Single();
+				shown = Enumerable.Range(0, g.Count).Select(i => g.dataView[i]["w_Nazwa"]).ToArray();
+				for (int i = 0; i < g.Count; i++)
+					if (groups.Contains((string)g.dataView[i]["w_Nazwa"])) g.dataView[i]["w_IsSelect"] = 1;
+				Dialogs.Call(f, "MnWybierzClick", null, null);
+			});
+			return shown;
+		}
+
 		[Test]
 		public void R6_ChosenGroupsThroughTheDialog()
 		{
 			var main = Ruch.Behind();
 			Ruch.Period(main, From, To);
-			Dialogs.Run(() => Ruch.Select(Ruch.Combo(main, "tcmbGrupa"), "(wybrane)"), f =>
-			{
-				var g = f.Controls.OfType<Dalrilin.GridView>().Single();
-				Assert.AreEqual(new[] { "Akcesoria", "Buty", "Czapki" }, Enumerable.Range(0, g.Count).Select(i => g.dataView[i]["w_Nazwa"]).ToArray());
-				for (int i = 0; i < g.Count; i++)
-					if ((string)g.dataView[i]["w_Nazwa"] != "Akcesoria") g.dataView[i]["w_IsSelect"] = 1;
-				Dialogs.Call(f, "MnWybierzClick", null, null);
-			});
+			var shown = ChooseGroups(main, "Buty", "Czapki");
+			Assert.AreEqual(new[] { "Akcesoria", "Buty", "Czapki" }, shown);
 			Assert.AreEqual("2 grupy", Dialogs.Field<ToolStripLabel>(main, "lGrupa").Text);
 			Ruch.Calculate(main);
 			Assert.AreEqual(new[] { "BUT-01", "BUT-02", "CZA-01" }, Symbols(main));
@@ -404,12 +413,7 @@ namespace Tests
 		{
 			var main = Ruch.Behind();
 			Ruch.Period(main, From, To);
-			Dialogs.Run(() => Ruch.Select(Ruch.Combo(main, "tcmbGrupa"), "(wybrane)"), f =>
-			{
-				var g = f.Controls.OfType<Dalrilin.GridView>().Single();
-				for (int i = 0; i < g.Count; i++) g.dataView[i]["w_IsSelect"] = 1;
-				Dialogs.Call(f, "MnWybierzClick", null, null);
-			});
+			ChooseGroups(main, "Akcesoria", "Buty", "Czapki");
 			Ruch.Calculate(main);
 			var ws = Export(main, true, Path.Combine(Path.GetTempPath(), "ruch-grupy.xlsx"));
 			Assert.AreEqual("Buty", ws.Cells[7, 3].Value);
