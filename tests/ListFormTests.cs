@@ -232,6 +232,27 @@ namespace Tests
 		}
 
 		[Test]
+		public void D4_ChildFilterFollowsTheCurrentRow()
+		{
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			using (var dzialy = new ListForm(null))
+			{
+				dzialy.SetConnection(NewSource());
+				dzialy.SetTable("dzialy", "id", "dzialy.zmiana", "dzialy.status");
+				dzialy.AddColumn("nazwa", "dzialy", typeof(string));
+				dzialy.ShowColumn("nazwa", "Dział", 100, true, null);
+				dzialy.Create(false);
+				list.Grid.AutoBindColumn("osoby.dzial_id", dzialy.Grid.Filters.Add(), "id");
+				list.Grid.CurrentCell = new DataGridCell(1, 1);
+				Assert.AreEqual(1, dzialy.Grid.Count);
+				Assert.AreEqual("Sprzedaż", dzialy.Grid.dataView[0]["nazwa"]);
+				list.Grid.CurrentCell = new DataGridCell(0, 1);
+				Assert.AreEqual("Magazyn", dzialy.Grid.dataView[0]["nazwa"]);
+			}
+		}
+
+		[Test]
 		public void D4_HardFilterGroupAndSortGoIntoTheQuery()
 		{
 			var source = NewSource();
