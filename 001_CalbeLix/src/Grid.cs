@@ -67,7 +67,7 @@ namespace Dalrilin
         public Grid Grid;
         public string StatusFieldName;
 
-        static int FilterSetNr;
+        int FilterSetNr;
 
 		System.Windows.Forms.Timer TimeRefresh;
 		TimeSpan TimeDiff;
