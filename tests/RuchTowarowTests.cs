@@ -123,7 +123,7 @@ namespace Tests
 			Assert.AreEqual(new[] { "Akcesoria", "Buty", "Czapki", "(brak)", "(wybrane)", "(dowolna)" },
 				Ruch.Combo(main, "tcmbGrupa").Items.Cast<object>().Select(o => o.ToString()).ToArray());
 			Assert.AreEqual("(dowolna)", Ruch.Combo(main, "tcmbGrupa").Text);
-			Assert.AreEqual(0L + 0, Convert.ToInt32(Ruch.Sql("SELECT COUNT(*) FROM ruch_RegulyRotacji")));
+			Assert.AreEqual(0, Convert.ToInt32(Ruch.Sql("SELECT COUNT(*) FROM ruch_RegulyRotacji")), "the rules table exists");
 			Assert.AreEqual(new[] { "", "Symbol towaru" }, Headers(main));
 		}
 
