@@ -243,13 +243,13 @@ namespace Dalrilin
 			public override void Create(int y, string Name, string Caption) {
 				base.Create(y,Name,Caption);
 				num1=new TextBox();
-				num1.Location=new Point(170,y);
+				num1.Location=new Point(170,3);
 				num1.Size=new Size(60,20);
 				num1.TextChanged+=new System.EventHandler(num_TextChanged);
 				num1.TabIndex=tabnr++;
 				num1.TabStop=true;
 				num2=new TextBox();
-				num2.Location=new Point(240,y);
+				num2.Location=new Point(240,3);
 				num2.Size=new Size(60,20);
 				num2.Visible=false;
 				num2.TextChanged+=new System.EventHandler(num_TextChanged);
