@@ -545,6 +545,8 @@ namespace Dalrilin
 		public void MergeChanges(Object sender, EventArgs arg)
 		{
 			DisableRefreshing = true;
+			int r = CurrentRowIndex;
+			DataSource = null; // Mono's grid loses its current row for good when the rows change under it
 			
 			// delete
 			DataView dv1 = Connection.GetDeleted();
@@ -569,6 +571,8 @@ namespace Dalrilin
 			DataView dv = Connection.GetChanges();
 			if (dv.Table.Rows.Count < 1)
 			{
+				DataSource = dataView;
+				if(IsHandleCreated && r < Count) CurrentRowIndex = r;
 				DisableRefreshing = false;
 				return;
 			}
@@ -602,6 +606,8 @@ namespace Dalrilin
 			{
 				dataView.Table.Rows.Add(newTable.Table.Rows[k].ItemArray);
 			}
+			DataSource = dataView;
+			if(IsHandleCreated && r < Count) CurrentRowIndex = r;
 
 			DisableRefreshing = false;
 		}
@@ -728,6 +734,7 @@ namespace Dalrilin
 				{
 					MessageBox.Show("W tej chwili nie można dodać nowej pozycji", "Blokada",
 						MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					Connection.DisableAutoSynchronization = false;
 					return;
 				}
 			}
@@ -756,6 +763,7 @@ namespace Dalrilin
 						Connection.CancelAllocateRow((long) newRowData[0]);
 					}
 					ModifiedRowData = null;
+					Connection.DisableAutoSynchronization = false;
 					return;
 				}
 				Connection.Columns.CopyFromControls(newRowData);
@@ -772,6 +780,7 @@ namespace Dalrilin
 						Connection.CancelAllocateRow((long) newRowData[0]);						
 					}
 					ModifiedRowData = null;
+					Connection.DisableAutoSynchronization = false;
 					return;
 				}
 			}
@@ -783,6 +792,7 @@ namespace Dalrilin
 					Connection.CancelAllocateRow((long) newRowData[0]);
 				}
 				ModifiedRowData = null;
+				Connection.DisableAutoSynchronization = false;
 				return;
 			}
 			ModifiedRowData = newRowData;
@@ -841,6 +851,7 @@ namespace Dalrilin
 			{
 				MessageBox.Show("W tej chwili nie można edytować tej pozycji", "Blokada",
 					MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				Connection.DisableAutoSynchronization = false;
 				return;
 			}
 
@@ -851,6 +862,7 @@ namespace Dalrilin
 				if(DetailsForm.ShowDialog() != DialogResult.OK)
 				{
 					Connection.FreeRow((long) data[0]);
+					Connection.DisableAutoSynchronization = false;
 					return;
 				}
 				Connection.Columns.CopyFromControls(data);
@@ -864,11 +876,13 @@ namespace Dalrilin
 					if (ev.res != DialogResult.OK) 
 					{
 						Connection.FreeRow((long) data[0]);
+						Connection.DisableAutoSynchronization = false;
 						return;
 					}
 				}
 				else
 				{
+					Connection.DisableAutoSynchronization = false;
 					return;
 				}
 			}
@@ -903,6 +917,7 @@ namespace Dalrilin
 			if(Connection.AllocateView((long) data[0]) == false)
 			{
 				MessageBox.Show("Nie możesz teraz oglądać tego wiersza\n\rjest on edytowany przez innego użytkownika");
+				Connection.DisableAutoSynchronization = false;
 				return;
 			}
 
@@ -1160,6 +1175,12 @@ namespace Dalrilin
 			base.OnKeyPress(e);
 		}
 		
+		// Mono's DataGrid keeps Enter and Escape to itself; the list acts on them in KeyDown
+		protected override bool IsInputKey(Keys keyData)
+		{
+			return keyData == Keys.Return || keyData == Keys.Escape || base.IsInputKey(keyData);
+		}
+
 		protected override void OnEnter(System.EventArgs e)
 		{
 			if (dataView.Count == 0) return; // Mono's DataGrid cannot start editing in a grid without rows
@@ -1170,6 +1191,7 @@ namespace Dalrilin
 		protected override void OnCurrentCellChanged(EventArgs e)
 		{
 			base.OnCurrentCellChanged(e);
+			Invalidate(); // the column styles draw the current row; Mono repaints only the (hidden) row headers
 			if (SelectionChangeEvent != null)
 			{
 			    SelectionChangeEvent(this, new RowEventArg(SelectedData()));
