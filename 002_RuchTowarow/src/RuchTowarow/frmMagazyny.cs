@@ -117,12 +117,6 @@ namespace RuchTowarow
 				}
 			}
 
-			if (m_strListaMagazynow.Length == 0)
-			{
-				MessageBox.Show(this, "Nie wybrano żadnego magazynu.", "Magazyny", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				return;
-			}
-
 			DialogResult = DialogResult.OK;
 			Close();
 		}
@@ -138,6 +132,7 @@ namespace RuchTowarow
 			this.myResultGrid.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			this.myResultGrid.CaptionVisible = false;
 			this.myResultGrid.Location = new Point(0, 0);
+			this.myResultGrid.ReadOnly = true;
 			this.myResultGrid.RowHeadersVisible = false;
 			this.myResultGrid.Size = new Size(392, 230);
 			this.myResultGrid.MouseClick += new MouseEventHandler(this.MyResultGridMouseClick);
