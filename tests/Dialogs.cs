@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -17,6 +18,9 @@ namespace Tests
 			var timer = new Timer { Interval = 30 };
 			timer.Tick += (s, e) =>
 			{
+				// a window is answered once it has loaded: not from a tick that its Load runs (Application.DoEvents),
+				// that is when a Load is newer on the stack than the newest modal loop
+				if (new StackTrace().GetFrames().Select(fr => fr.GetMethod().Name).FirstOrDefault(n => n == "OnLoad" || n == "RunLoop") == "OnLoad") return;
 				foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
 				{
 					if (!f.Modal || f.IsDisposed || handled.Contains(f)) continue;

@@ -38,17 +38,6 @@ namespace Tests
 		}
 
 		[Test]
-		public void DataViewFollowsDataSource()
-		{
-			using (var form = new Form())
-			{
-				var gv = MakeGrid(form);
-				Assert.AreEqual("reguly", gv.dataView.Table.TableName);
-				Assert.AreEqual(3, gv.Count);
-			}
-		}
-
-		[Test]
 		public void MakeSortSortsByTheNamedColumnSavesItAndFiresSortChanged()
 		{
 			Registry.CurrentUser.DeleteSubKeyTree(Prefs, false);

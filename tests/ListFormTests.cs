@@ -52,6 +52,21 @@ namespace Tests
 			return Enumerable.Range(0, g.dataView.Count).Select(i => g.dataView[i]["nazwisko"].ToString()).ToArray();
 		}
 
+		// a key as the message loop hands it to the grid: PreProcessMessage, then the window's own processing
+		static void Key(Grid g, Keys key)
+		{
+			var m = Message.Create(g.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+			if (!g.PreProcessMessage(ref m)) Dialogs.Call(g, "WndProc", m);
+		}
+
+		static void Click(Grid g, int row)
+		{
+			var r = g.GetCellBounds(row, 1);
+			var e = new MouseEventArgs(MouseButtons.Left, 1, r.X + 5, r.Y + 3, 0);
+			Dialogs.Call(g, "OnMouseDown", e);
+			Dialogs.Call(g, "OnMouseUp", e);
+		}
+
 		[SetUp]
 		public void Data()
 		{
@@ -145,6 +160,23 @@ namespace Tests
 		}
 
 		[Test]
+		public void D2_ARowChosenWithTheKeysIsEditedWithSynchronisationOn()
+		{
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			{
+				list.Grid.Connection.Synchronize(null, null); // the first tick of the example's SetSyncInterval
+				Key(list.Grid, Keys.Down);
+				Key(list.Grid, Keys.Down);
+				Dialogs.Run(() => Key(list.Grid, Keys.Return), f => { details.txtNazwisko.Text = "Zielińska"; f.DialogResult = DialogResult.OK; });
+				Assert.AreEqual("Zielińska", Sql("SELECT nazwisko FROM osoby WHERE id = 3"));
+				Assert.AreEqual("Nowak", Sql("SELECT nazwisko FROM osoby WHERE id = 1"));
+				list.Grid.Connection.Synchronize(null, null);
+				Assert.AreEqual(2, list.Grid.CurrentRowIndex, "the merge of the list's own change keeps the row");
+			}
+		}
+
+		[Test]
 		public void D2_ViewLocksTheRowAndAnEditedRowCannotBeTaken()
 		{
 			frmOsoba details;
@@ -192,11 +224,13 @@ namespace Tests
 				list.Grid.MakeSort();
 				Assert.AreEqual(new[] { "Zieliński", "Nowak", "Kowalska" }, Names(list.Grid));
 			}
+			Registry.CurrentUser.CreateSubKey(Prefs).SetValue("RowHeight", 40);
 			using (var again = Open(NewSource(), out details))
 			{
 				Assert.AreEqual(new[] { "Zieliński", "Nowak", "Kowalska" }, Names(again.Grid), "sort read back from the preferences");
+				Assert.AreEqual(40, again.Grid.RowHeight);
 				again.Grid.ResetPrefs();
-				Assert.IsNull(Registry.CurrentUser.OpenSubKey(Prefs + @"\x"));
+				Assert.IsNull(Registry.CurrentUser.OpenSubKey(Prefs).GetValue("RowHeight"), "the saved row height is removed");
 				Assert.AreEqual(new[] { "Nowak", "Kowalska", "Zieliński" }, Names(again.Grid));
 			}
 		}
@@ -253,6 +287,33 @@ namespace Tests
 		}
 
 		[Test]
+		public void D4_ANumberConditionOnALaterRowNarrowsTheList()
+		{
+			using (var list = new ListForm(null))
+			{
+				list.SetConnection(NewSource());
+				list.SetTable("osoby", "id", "osoby.zmiana", "osoby.status");
+				list.AddColumn("nazwisko", "osoby", typeof(string));
+				list.ShowColumn("nazwisko", "Nazwisko", 100, true, null);
+				list.AddColumn("dzial_id", "osoby", typeof(long));
+				list.ShowColumn("dzial_id", "Dział", 50, true, null);
+				list.Create(false);
+				list.Show();
+				bool seen = false;
+				Dialogs.Run(() => list.FilterForm.OpenFilter(), f =>
+				{
+					var panel = f.Controls.OfType<Panel>().ToList()[1];
+					var box = panel.Controls.OfType<TextBox>().First(b => b.Visible);
+					seen = panel.ClientRectangle.Contains(box.Bounds);
+					box.Text = "2";
+					f.DialogResult = DialogResult.OK;
+				});
+				Assert.IsTrue(seen, "the number box lies in its row");
+				Assert.AreEqual(new[] { "Nowak" }, Names(list.Grid));
+			}
+		}
+
+		[Test]
 		public void D4_HardFilterGroupAndSortGoIntoTheQuery()
 		{
 			var source = NewSource();
@@ -291,6 +352,21 @@ namespace Tests
 		}
 
 		[Test]
+		public void D5_AnotherClientsInsertMergesInAfterACancelledEdit()
+		{
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			{
+				Dialogs.Run(() => list.Grid.ModifyRow(), f => f.DialogResult = DialogResult.Cancel);
+				Sql("INSERT INTO osoby (nazwisko, status) VALUES ('Dąbrowski', 0); UPDATE changedate SET ChangeDate = NOW() + INTERVAL 1 DAY");
+				var end = DateTime.Now.AddSeconds(6);
+				while (!Names(list.Grid).Contains("Dąbrowski") && DateTime.Now < end)
+					Application.DoEvents();
+				Assert.Contains("Dąbrowski", Names(list.Grid), "the synchronisation timer runs again");
+			}
+		}
+
+		[Test]
 		public void D5_FullRefreshReloadsTheList()
 		{
 			frmOsoba details;
@@ -316,8 +392,9 @@ namespace Tests
 			Assert.AreEqual(ListStateEnum.Choose, list.ListState);
 			list.Show();
 			Application.DoEvents();
-			list.Grid.CurrentCell = new DataGridCell(1, 1);
-			Dialogs.Call(list, "Grid_KeyDown", list.Grid, new KeyEventArgs(Keys.Return));
+			list.Grid.Connection.Synchronize(null, null);
+			Click(list.Grid, 1);
+			Key(list.Grid, Keys.Return);
 			Assert.AreEqual(DialogResult.OK, list.DialogResult);
 			Assert.AreEqual("Kowalska", list.SelectedData[1]);
 		}

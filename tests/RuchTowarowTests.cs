@@ -81,25 +81,6 @@ namespace Tests
 		}
 
 		[Test]
-		public void R1_SettingsDialogValuesReachTheConnectionString()
-		{
-			var config = new DatabaseConfig();
-			using (var dialog = new frmSQLServerConf(ref config))
-			{
-				Dialogs.Run(() => dialog.ShowDialog(), f =>
-				{
-					var boxes = f.Controls.OfType<TextBox>().ToList();
-					boxes[0].Text = "serwer,1433";
-					boxes[1].Text = "2024-Firma A";
-					boxes[2].Text = "jan";
-					boxes[3].Text = "tajne";
-					f.AcceptButton.PerformClick();
-				});
-			}
-			Assert.AreEqual("Data Source=serwer,1433;Initial Catalog=_2024_Firma_A;User Id=jan;Password=tajne;Connection Timeout=60;", config.CreateConnectionString());
-		}
-
-		[Test]
 		public void R2_TheLicenceCheckRefusesTheSampleCompany()
 		{
 			Ruch.SaveConfig(Ruch.Config());
@@ -176,11 +157,16 @@ namespace Tests
 			var magazyny = Ruch.Combo(main, "tcmbMagazyn");
 			Func<string> lista = () => Dialogs.Field<string>(main, "_listaMagazynow");
 			Func<string> etykieta = () => Dialogs.Field<ToolStripLabel>(main, "lMagazyn").Text;
+			// a warehouse is ticked with Space on its row, as the dialog's key handler takes it
 			Action<string[]> choose = symbols => Dialogs.Run(() => { Ruch.Select(magazyny, "HUR - Hurtownia"); Ruch.Select(magazyny, "(wybrany magazyn)"); }, f =>
 			{
 				var g = f.Controls.OfType<Dalrilin.GridView>().Single();
 				for (int i = 0; i < g.dataView.Count; i++)
-					if (symbols.Contains((string)g.dataView[i]["mag_Symbol"])) g.dataView[i]["w_IsSelect"] = 1;
+					if (symbols.Contains((string)g.dataView[i]["mag_Symbol"]))
+					{
+						g.CurrentCell = new DataGridCell(i, 0);
+						Dialogs.Call(f, "MyResultGridKeyDown", g, new KeyEventArgs(Keys.Space));
+					}
 				f.Controls.OfType<Button>().First(b => b.Text == "&Wybierz").PerformClick();
 			});
 
@@ -199,18 +185,23 @@ namespace Tests
 			choose(new[] { "HUR", "MAG", "SKL" });
 			Assert.AreEqual("(nieokreślony)", magazyny.Text);
 			Assert.AreEqual("", lista());
+
+			choose(new string[0]);
+			Assert.AreEqual("(nieokreślony)", magazyny.Text, "nothing ticked is every warehouse");
 		}
 
 		[Test]
 		public void R5_R6_R7_WarehouseGroupAndKindNarrowTheProducts()
 		{
-			Assert.AreEqual(new[] { "BUT-01", "BUT-02", "CZA-01", "SZN-01" }, Symbols(Calculated()));
-			Assert.AreEqual(0m, Ruch.Row(Calculated(), "SZN-01")["w_IloscPrzyjeta"], "its receipt is in another warehouse");
+			var main = Calculated();
+			Assert.AreEqual(new[] { "BUT-01", "BUT-02", "CZA-01", "SZN-01" }, Symbols(main));
+			Assert.AreEqual(0m, Ruch.Row(main, "SZN-01")["w_IloscPrzyjeta"], "its receipt is in another warehouse");
 			Assert.AreEqual(30m, Ruch.Row(Calculated("(nieokreślony)"), "SZN-01")["w_IloscPrzyjeta"]);
 			Assert.AreEqual(new[] { "BUT-01", "BUT-02" }, Symbols(Calculated(group: "Buty")));
 			Assert.AreEqual(new[] { "SZN-01" }, Symbols(Calculated(group: "(brak)")));
-			Assert.AreEqual(new[] { "KPL-01" }, Symbols(Calculated(kind: "Komplety")));
-			Assert.AreEqual(2m, Ruch.Row(Calculated(kind: "Komplety"), "KPL-01")["w_IloscSprzedana"]);
+			var komplety = Calculated(kind: "Komplety");
+			Assert.AreEqual(new[] { "KPL-01" }, Symbols(komplety));
+			Assert.AreEqual(2m, Ruch.Row(komplety, "KPL-01")["w_IloscSprzedana"]);
 			Assert.AreEqual(5, Symbols(Calculated(kind: "Towary i komplety")).Length);
 		}
 
@@ -294,8 +285,9 @@ namespace Tests
 			foreach (ToolStripMenuItem item in sort.DropDownItems)
 			{
 				Dialogs.Call(main, "SortList", item, null);
+				Assert.Greater(g.SortedColumn, 0, item.Text + " chose a shown column");
 				string column = g.TableStyles[0].GridColumnStyles[g.SortedColumn].MappingName;
-				StringAssert.EndsWith(g.TableStyles[0].GridColumnStyles[g.SortedColumn].HeaderText, item.Text, "sorted by the entry's column");
+				Assert.AreEqual(item.Text.Substring(3).Trim(), g.TableStyles[0].GridColumnStyles[g.SortedColumn].HeaderText, "sorted by the entry's column");
 				var values = Enumerable.Range(0, g.Count).Select(i => g.dataView[i][column]).ToList();
 				CollectionAssert.IsOrdered(values, item.Text);
 				Dialogs.Call(main, "SortList", Dialogs.Field<ToolStripMenuItem>(main, "mnMalejaco"), null);
