@@ -49,6 +49,13 @@ namespace Dalrilin
 			base.OnDataSourceChanged(e);
 		}
 
+		// the column styles draw the current row; Mono repaints only the (hidden) row headers
+		protected override void OnCurrentCellChanged(EventArgs e)
+		{
+			base.OnCurrentCellChanged(e);
+			Invalidate();
+		}
+
 		// Mono's DataGrid cannot start editing in a grid without rows
 		protected override void OnEnter(EventArgs e)
 		{
