@@ -367,6 +367,23 @@ namespace Tests
 		}
 
 		[Test]
+		public void D5_ARowChangedInTheListIsSavedByTheSynchronisationAndTheRowStillMoves()
+		{
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			{
+				var data = list.Grid.dataView[1].Row.ItemArray;
+				data[1] = "Kowalska-Nowak";
+				list.Grid.ModifyRow(data);
+				list.Grid.Connection.Synchronize(null, null);
+				Assert.AreEqual("Kowalska-Nowak", Sql("SELECT nazwisko FROM osoby WHERE id = 2 AND status = 0"));
+				Key(list.Grid, Keys.Down);
+				Key(list.Grid, Keys.Down);
+				Assert.AreEqual(2, list.Grid.CurrentRowIndex);
+			}
+		}
+
+		[Test]
 		public void D5_FullRefreshReloadsTheList()
 		{
 			frmOsoba details;

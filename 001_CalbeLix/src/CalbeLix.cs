@@ -831,12 +831,18 @@ namespace Dalrilin
 					newTable.Table.Rows.Add(dataView.Table.Rows[i].ItemArray);
 				}
 			}
+			int r = CurrentRowIndex;
+			DisableRefreshing = true;
+			DataSource = null; // as in MergeChanges
 			dataView.Table.Rows.Clear();
 			for (int i=0; i < newTable.Count; i++) 
 			{
 				dataView.Table.Rows.Add(newTable.Table.Rows[i].ItemArray);
 			}
 			dataView.Table.AcceptChanges();
+			DataSource = dataView;
+			DisableRefreshing = false;
+			if(IsHandleCreated && r < Count) CurrentRowIndex = r;
 			this.ResumeLayout();
 		}
 
