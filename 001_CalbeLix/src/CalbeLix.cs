@@ -105,6 +105,7 @@ namespace Dalrilin
 				{
 					components.Dispose();
 				}
+				if(Connection != null) Connection.DisposeAll(); // the list's synchronisation ends with it
 			}
 			base.Dispose(disposing);
 		}
