@@ -177,6 +177,21 @@ namespace Tests
 		}
 
 		[Test]
+		public void D2_ARowAddedWithAnEmptyDateShowsOnceAfterTheNextTick()
+		{
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			{
+				list.Grid.Connection.Synchronize(null, null);
+				Dialogs.Run(() => list.Grid.AddRow(), f => { details.txtNazwisko.Text = "Adamska"; details.dtpUrodzony.Checked = false; f.DialogResult = DialogResult.OK; });
+				var messages = Dialogs.Answer(() => Assert.DoesNotThrow(() => list.Grid.Connection.Synchronize(null, null)));
+				CollectionAssert.IsEmpty(messages);
+				Assert.AreEqual(1, Names(list.Grid).Count(n => n == "Adamska"));
+				Assert.AreEqual(1L, Sql("SELECT COUNT(*) FROM osoby WHERE nazwisko = 'Adamska' AND urodzony IS NULL"));
+			}
+		}
+
+		[Test]
 		public void D2_ViewLocksTheRowAndAnEditedRowCannotBeTaken()
 		{
 			frmOsoba details;
@@ -372,11 +387,11 @@ namespace Tests
 			frmOsoba details;
 			using (var list = Open(NewSource(), out details))
 			{
-				var data = list.Grid.dataView[1].Row.ItemArray;
-				data[1] = "Kowalska-Nowak";
+				var data = list.Grid.dataView[2].Row.ItemArray;
+				data[1] = "Zielińska";
 				list.Grid.ModifyRow(data);
-				list.Grid.Connection.Synchronize(null, null);
-				Assert.AreEqual("Kowalska-Nowak", Sql("SELECT nazwisko FROM osoby WHERE id = 2 AND status = 0"));
+				Dialogs.Answer(() => list.Grid.Connection.Synchronize(null, null));
+				Assert.AreEqual("Zielińska", Sql("SELECT nazwisko FROM osoby WHERE id = 3 AND status = 0 AND urodzony IS NULL"), "an empty date is saved as NULL");
 				Key(list.Grid, Keys.Down);
 				Key(list.Grid, Keys.Down);
 				Assert.AreEqual(2, list.Grid.CurrentRowIndex);

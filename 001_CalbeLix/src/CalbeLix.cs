@@ -643,6 +643,7 @@ namespace Dalrilin
 				}
 
 				Connection.RefreshData(this);
+				Rows = new GridRows(dataView.Count);
 				Filters.mother = dataView;
 
 				if(sort != "")

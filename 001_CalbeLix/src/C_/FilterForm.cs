@@ -91,14 +91,14 @@ namespace Dalrilin
 				Button b=new Button();
 				b.DialogResult=System.Windows.Forms.DialogResult.OK;
 				b.Location=new Point(20,3);
-				b.Size=new Size(80,20);
+				b.Size=new Size(80,23);
 				b.Text="Zatwierdź";
 				okcancel.Controls.Add(b);
 
 				b=new Button();
 				b.DialogResult=System.Windows.Forms.DialogResult.Cancel;
 				b.Location=new Point(300,3);
-				b.Size=new Size(80,20);
+				b.Size=new Size(80,23);
 				b.Text="Zamknij";
 				okcancel.Controls.Add(b);
 			this.Controls.Add(okcancel);

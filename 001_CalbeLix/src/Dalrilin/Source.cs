@@ -553,7 +553,7 @@ namespace Dalrilin
 						continue;
 				
 				query+=", "+ColumnName +"=";
-				if(data[i]!=null)
+				if(data[i]!=null && data[i]!=DBNull.Value)
 					query+=MyString(data[i]);
 				else
 					query+="null";
