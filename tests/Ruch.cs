@@ -1,10 +1,12 @@
 using System;
 using System.Data.SqlClient;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using NUnit.Framework;
 using RuchTowarow;
 
 namespace Tests
@@ -88,6 +90,25 @@ namespace Tests
 		public static void Calculate(frmMain main)
 		{
 			Dialogs.Call(main, "MnCalculateClick", null, null);
+		}
+
+		/// <summary>What a dialog's check column shows: its TrueValue on the ticked rows, its FalseValue on the others,
+		/// and a mark drawn in the middle of the ticked rows' boxes only, the current row's too.</summary>
+		public static void AssertTicks(Dalrilin.GridView g, string name, string[] ticked)
+		{
+			var col = (DataGridBoolColumn)g.TableStyles[0].GridColumnStyles[0];
+			var rows = (CurrencyManager)g.BindingContext[g.DataSource, g.DataMember];
+			var shot = new Bitmap(g.Width, g.Height);
+			g.DrawToBitmap(shot, new Rectangle(Point.Empty, g.Size));
+			for (int i = 0; i < g.dataView.Count; i++)
+			{
+				bool tick = ticked.Contains((string)g.dataView[i][name]);
+				Assert.AreEqual(tick ? col.TrueValue : col.FalseValue, Dialogs.Call(col, "GetColumnValueAtRow", rows, i), (string)g.dataView[i][name]);
+				var box = g.GetCellBounds(i, 0);
+				int x = box.X + box.Width / 2, y = box.Y + box.Height / 2;
+				bool mark = Enumerable.Range(-3, 7).Any(dx => Enumerable.Range(-3, 7).Any(dy => shot.GetPixel(x + dx, y + dy).GetBrightness() < 0.3));
+				Assert.AreEqual(tick, mark, "drawn on " + g.dataView[i][name]);
+			}
 		}
 
 		public static System.Data.DataRowView Row(frmMain main, string symbol)

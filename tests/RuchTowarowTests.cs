@@ -167,6 +167,7 @@ namespace Tests
 						g.CurrentCell = new DataGridCell(i, 0);
 						Dialogs.Call(f, "MyResultGridKeyDown", g, new KeyEventArgs(Keys.Space));
 					}
+				Ruch.AssertTicks(g, "mag_Symbol", symbols);
 				f.Controls.OfType<Button>().First(b => b.Text == "&Wybierz").PerformClick();
 			});
 
@@ -205,7 +206,7 @@ namespace Tests
 			Assert.AreEqual(5, Symbols(Calculated(kind: "Towary i komplety")).Length);
 		}
 
-		// "(wybrane)" through frmGrupy: ticks the named groups and gives the names the dialog listed
+		// "(wybrane)" through frmGrupy: ticks the named groups with Space and gives the names the dialog listed
 		static object[] ChooseGroups(frmMain main, params string[] groups)
 		{
 			object[] shown = null;
@@ -214,7 +215,12 @@ namespace Tests
 				var g = f.Controls.OfType<Dalrilin.GridView>().Single();
 				shown = Enumerable.Range(0, g.Count).Select(i => g.dataView[i]["w_Nazwa"]).ToArray();
 				for (int i = 0; i < g.Count; i++)
-					if (groups.Contains((string)g.dataView[i]["w_Nazwa"])) g.dataView[i]["w_IsSelect"] = 1;
+					if (groups.Contains((string)g.dataView[i]["w_Nazwa"]))
+					{
+						g.CurrentCell = new DataGridCell(i, 0);
+						Dialogs.Call(f, "MyResultGridKeyDown", g, new KeyEventArgs(Keys.Space));
+					}
+				Ruch.AssertTicks(g, "w_Nazwa", groups);
 				Dialogs.Call(f, "MnWybierzClick", null, null);
 			});
 			return shown;

@@ -45,8 +45,17 @@ namespace Dalrilin
 			if (DataSource is DataView)
 			{
 				dataView = (DataView) DataSource;
+				dataView.ListChanged += new System.ComponentModel.ListChangedEventHandler(DataChanged);
 			}
 			base.OnDataSourceChanged(e);
+		}
+
+		// Mono's DataGridBoolColumn shows the current cell as it was when the cell was entered, also in a read-only
+		// grid, where .NET edits nothing: a change of the data ends that edit, so the cell shows its row's value
+		void DataChanged(object sender, System.ComponentModel.ListChangedEventArgs e)
+		{
+			if (ReadOnly && sender == dataView && TableStyles.Count > 0 && CurrentCell.ColumnNumber < TableStyles[0].GridColumnStyles.Count)
+				EndEdit(TableStyles[0].GridColumnStyles[CurrentCell.ColumnNumber], CurrentCell.RowNumber, true);
 		}
 
 		// the column styles draw the current row; Mono repaints only the (hidden) row headers

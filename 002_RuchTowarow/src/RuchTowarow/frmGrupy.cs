@@ -271,6 +271,7 @@ namespace RuchTowarow
 			dataView.Table.Columns.Add(myDCol);
 
 			dataView.Table.Columns.Add(new DataColumn("w_Id", Type.GetType("System.Int32")));
+			dataView.Table.Columns.Add(new DataColumn("w_Zaznaczony", typeof(bool), "w_IsSelect = 1"));
 
 			return dataView;
 		}
@@ -362,12 +363,10 @@ namespace RuchTowarow
 
 			myGridColStyle = new DataGridBoolColumn();
 			myGridColStyle.Width = m_MinColumnWidth;
-			myGridColStyle.MappingName = "w_IsSelect";
+			myGridColStyle.MappingName = "w_Zaznaczony";
 			myGridColStyle.HeaderText = "";
 			myGridColStyle.ReadOnly = false;
 			((DataGridBoolColumn)myGridColStyle).AllowNull = false;
-			((DataGridBoolColumn)myGridColStyle).TrueValue = 1;
-			((DataGridBoolColumn)myGridColStyle).FalseValue = 0;
 			myGridStyle.GridColumnStyles.Add(myGridColStyle);
 
 			myGridColStyle = new Dalrilin.TextColumn((Dalrilin.GridView)gv, (Font)gv.Font);

@@ -42,16 +42,15 @@ namespace RuchTowarow
 			{
 				cn.Open();
 				myResultGrid.DataSource = DataInterface.GetDataView(cn, "SELECT (0) AS w_IsSelect, mag_Symbol, mag_Nazwa, mag_Id FROM sl_Magazyn ORDER BY mag_Symbol");
+				myResultGrid.dataView.Table.Columns.Add(new DataColumn("w_Zaznaczony", typeof(bool), "w_IsSelect = 1"));
 			}
 
 			DataGridTableStyle myGridStyle = new DataGridTableStyle();
 			DataGridBoolColumn colSelect = new DataGridBoolColumn();
 			colSelect.Width = 20;
-			colSelect.MappingName = "w_IsSelect";
+			colSelect.MappingName = "w_Zaznaczony";
 			colSelect.HeaderText = "";
 			colSelect.AllowNull = false;
-			colSelect.TrueValue = 1;
-			colSelect.FalseValue = 0;
 			myGridStyle.GridColumnStyles.Add(colSelect);
 			AddTextColumn(myGridStyle, "mag_Symbol", "Symbol", 80);
 			AddTextColumn(myGridStyle, "mag_Nazwa", "Nazwa", 210);
