@@ -92,10 +92,18 @@ namespace Tests
 			Dialogs.Call(main, "MnCalculateClick", null, null);
 		}
 
-		/// <summary>What a dialog's check column shows: its TrueValue on the ticked rows, its FalseValue on the others,
-		/// and a mark drawn in the middle of the ticked rows' boxes only, the current row's too.</summary>
-		public static void AssertTicks(Dalrilin.GridView g, string name, string[] ticked)
+		/// <summary>Ticks the named rows of a dialog's grid with Space, as its key handler takes it; then asserts what the
+		/// check column shows: its TrueValue on the ticked rows, its FalseValue on the others, and a mark drawn in the
+		/// middle of the ticked rows' boxes only, the current row's too.</summary>
+		public static void Tick(Form f, string name, string[] ticked)
 		{
+			var g = f.Controls.OfType<Dalrilin.GridView>().Single();
+			for (int i = 0; i < g.dataView.Count; i++)
+				if (ticked.Contains((string)g.dataView[i][name]))
+				{
+					g.CurrentCell = new DataGridCell(i, 0);
+					Dialogs.Call(f, "MyResultGridKeyDown", g, new KeyEventArgs(Keys.Space));
+				}
 			var col = (DataGridBoolColumn)g.TableStyles[0].GridColumnStyles[0];
 			var rows = (CurrencyManager)g.BindingContext[g.DataSource, g.DataMember];
 			var shot = new Bitmap(g.Width, g.Height);

@@ -160,14 +160,7 @@ namespace Tests
 			// a warehouse is ticked with Space on its row, as the dialog's key handler takes it
 			Action<string[]> choose = symbols => Dialogs.Run(() => { Ruch.Select(magazyny, "HUR - Hurtownia"); Ruch.Select(magazyny, "(wybrany magazyn)"); }, f =>
 			{
-				var g = f.Controls.OfType<Dalrilin.GridView>().Single();
-				for (int i = 0; i < g.dataView.Count; i++)
-					if (symbols.Contains((string)g.dataView[i]["mag_Symbol"]))
-					{
-						g.CurrentCell = new DataGridCell(i, 0);
-						Dialogs.Call(f, "MyResultGridKeyDown", g, new KeyEventArgs(Keys.Space));
-					}
-				Ruch.AssertTicks(g, "mag_Symbol", symbols);
+				Ruch.Tick(f, "mag_Symbol", symbols);
 				f.Controls.OfType<Button>().First(b => b.Text == "&Wybierz").PerformClick();
 			});
 
@@ -214,13 +207,7 @@ namespace Tests
 			{
 				var g = f.Controls.OfType<Dalrilin.GridView>().Single();
 				shown = Enumerable.Range(0, g.Count).Select(i => g.dataView[i]["w_Nazwa"]).ToArray();
-				for (int i = 0; i < g.Count; i++)
-					if (groups.Contains((string)g.dataView[i]["w_Nazwa"]))
-					{
-						g.CurrentCell = new DataGridCell(i, 0);
-						Dialogs.Call(f, "MyResultGridKeyDown", g, new KeyEventArgs(Keys.Space));
-					}
-				Ruch.AssertTicks(g, "w_Nazwa", groups);
+				Ruch.Tick(f, "w_Nazwa", groups);
 				Dialogs.Call(f, "MnWybierzClick", null, null);
 			});
 			return shown;
