@@ -93,8 +93,7 @@ namespace Tests
 		}
 
 		/// <summary>Ticks the named rows of a dialog's grid with Space, as its key handler takes it; then asserts what the
-		/// check column shows: its TrueValue on the ticked rows, its FalseValue on the others, and a mark drawn in the
-		/// middle of the ticked rows' boxes only, the current row's too.</summary>
+		/// check column shows (<see cref="Shows"/>).</summary>
 		public static void Tick(Form f, string name, string[] ticked)
 		{
 			var g = f.Controls.OfType<Dalrilin.GridView>().Single();
@@ -104,6 +103,14 @@ namespace Tests
 					g.CurrentCell = new DataGridCell(i, 0);
 					Dialogs.Call(f, "MyResultGridKeyDown", g, new KeyEventArgs(Keys.Space));
 				}
+			Shows(f, name, ticked);
+		}
+
+		/// <summary>Asserts what a dialog's check column shows: its TrueValue on the ticked rows, its FalseValue on the
+		/// others, and a mark drawn in the middle of the ticked rows' boxes only, the current row's too.</summary>
+		public static void Shows(Form f, string name, string[] ticked)
+		{
+			var g = f.Controls.OfType<Dalrilin.GridView>().Single();
 			var col = (DataGridBoolColumn)g.TableStyles[0].GridColumnStyles[0];
 			var rows = (CurrencyManager)g.BindingContext[g.DataSource, g.DataMember];
 			var shot = new Bitmap(g.Width, g.Height);

@@ -203,7 +203,7 @@ namespace Tests
 		static object[] ChooseGroups(frmMain main, params string[] groups)
 		{
 			object[] shown = null;
-			Dialogs.Run(() => Ruch.Select(Ruch.Combo(main, "tcmbGrupa"), "(wybrane)"), f =>
+			OpenGroups(main, f =>
 			{
 				var g = f.Controls.OfType<Dalrilin.GridView>().Single();
 				shown = Enumerable.Range(0, g.Count).Select(i => g.dataView[i]["w_Nazwa"]).ToArray();
@@ -213,11 +213,27 @@ namespace Tests
 			return shown;
 		}
 
+		static void OpenGroups(frmMain main, Action<Form> answer)
+		{
+			var grupa = Ruch.Combo(main, "tcmbGrupa");
+			Dialogs.Run(() => { Ruch.Select(grupa, "(dowolna)"); Ruch.Select(grupa, "(wybrane)"); }, answer);
+		}
+
 		[Test]
 		public void R6_ChosenGroupsThroughTheDialog()
 		{
 			var main = Ruch.Behind();
 			Ruch.Period(main, From, To);
+			// the first row is current as the dialog opens: its tick shows before any other row is made current
+			ChooseGroups(main, "Akcesoria");
+			Assert.AreEqual("1 grupa", Dialogs.Field<ToolStripLabel>(main, "lGrupa").Text);
+			OpenGroups(main, f =>
+			{
+				Dialogs.Call(f, "MnZaznaczWszystkieClick", null, null);
+				Ruch.Shows(f, "w_Nazwa", new[] { "Akcesoria", "Buty", "Czapki" });
+				Dialogs.Call(f, "MnWybierzClick", null, null);
+			});
+			Assert.AreEqual("3 grupy", Dialogs.Field<ToolStripLabel>(main, "lGrupa").Text);
 			var shown = ChooseGroups(main, "Buty", "Czapki");
 			Assert.AreEqual(new[] { "Akcesoria", "Buty", "Czapki" }, shown);
 			Assert.AreEqual("2 grupy", Dialogs.Field<ToolStripLabel>(main, "lGrupa").Text);

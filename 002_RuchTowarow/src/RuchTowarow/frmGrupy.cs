@@ -206,7 +206,7 @@ namespace RuchTowarow
 
 			for (int i = 0; i < myResultGrid.dataView.Count; i++)
 			{
-				myResultGrid.dataView[i]["w_IsSelect"] = 1;
+				myResultGrid.dataView[i].Row["w_IsSelect"] = 1;
 			}
 
 			myResultGrid.Invalidate();
@@ -519,11 +519,11 @@ namespace RuchTowarow
 
 			if (myResultGrid.dataView[myResultGrid.CurrentRowIndex]["w_IsSelect"].ToString() == "1")
 			{
-				myResultGrid.dataView[myResultGrid.CurrentRowIndex]["w_IsSelect"] = 0;
+				myResultGrid.dataView[myResultGrid.CurrentRowIndex].Row["w_IsSelect"] = 0;
 			}
 			else
 			{
-				myResultGrid.dataView[myResultGrid.CurrentRowIndex]["w_IsSelect"] = 1;
+				myResultGrid.dataView[myResultGrid.CurrentRowIndex].Row["w_IsSelect"] = 1;
 			}
 
 			myResultGrid.Invalidate();
