@@ -80,15 +80,21 @@ namespace Tests
 		public void D1_ListShowsTheRowsWithTypedColumnsAndTheStatusLine()
 		{
 			frmOsoba details;
-			using (var list = Open(NewSource(), out details))
+			ListForm shown;
+			using (var list = shown = Open(NewSource(), out details))
 			{
 				Assert.AreEqual(new[] { "Nowak", "Kowalska", "Zieliński" }, Names(list.Grid), "deleted rows stay out");
+				Column byName = null;
+				CollectionAssert.IsEmpty(Dialogs.Answer(() => byName = list.Grid.Connection.Columns["id"]));
+				Assert.AreSame(list.Grid.Connection.Columns[0], byName, "the first column found by its name");
 				var styles = list.Grid.TableStyles[0].GridColumnStyles.Cast<DataGridColumnStyle>().Select(c => c.GetType()).ToArray();
 				Assert.AreEqual(new[] { typeof(ArrowColumn), typeof(TextColumn), typeof(DateColumn), typeof(EnumColumn), typeof(TextColumn) }, styles);
 				Assert.AreEqual("Magazyn", list.Grid.dataView[0]["nazwa"], "relation column joined");
 				Assert.AreEqual(new DateTime(1980, 5, 17), list.Grid.dataView[0]["urodzony"]);
 				Assert.IsTrue(list.Controls.Cast<Control>().Any(c => c.Text == "tester"), "user in the status line");
 			}
+			Assert.AreEqual(System.Data.ConnectionState.Closed, Dialogs.Field<MySqlConnection>(shown.Grid.Connection, "Connection").State);
+			Assert.IsFalse(Dialogs.Field<Timer>(shown, "TimeRefresh").Enabled, "the status line's clock ends with the list");
 		}
 
 		[Test]
@@ -99,6 +105,8 @@ namespace Tests
 			using (var list = Open(NewSource(), out details))
 			{
 				Assert.AreEqual(0, list.Grid.Count);
+				list.Grid.SelectionChangeEvent += (s, e) => { };
+				Assert.DoesNotThrow(() => Dialogs.Call(list.Grid, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, 30, 0)));
 				list.Grid.DetailsForm = null;
 				list.Grid.AddRowEvent += (s, e) => { var ev = (Grid.RowEventArg)e; ev.data[1] = "Pierwsza"; ev.res = DialogResult.OK; };
 				list.Grid.AddRow();
@@ -119,6 +127,7 @@ namespace Tests
 				images.Images.Add(new System.Drawing.Bitmap(16, 16));
 				images.Images.Add(new System.Drawing.Bitmap(16, 16));
 				list.Grid.SetImageColumn("plec", "Płeć", 30, false, images);
+				Assert.DoesNotThrow(() => list.Grid.SetTableName("osoby"), "the local table set up before Create");
 				Assert.IsTrue(list.Create(false));
 				Assert.IsInstanceOf<ImageColumn>(list.Grid.TableStyles[0].GridColumnStyles[1]);
 				list.Dispose();
@@ -156,6 +165,23 @@ namespace Tests
 				list.Grid.ModifyRow();
 				Assert.AreEqual((short)Source.SQLRowStatus.edited, statusWhileEdited);
 				Assert.AreEqual("Kowalska-Nowak", Sql("SELECT nazwisko FROM osoby WHERE id = 2 AND status = 0"));
+
+				string name = null;
+				list.Grid.AddRowEvent += (s, e) => { var ev = (Grid.RowEventArg)e; ev.data[1] = name; ev.res = DialogResult.OK; };
+				string status = list.Grid.Connection.RowStatusName;
+				list.Grid.Connection.RowStatusName = "nie_ma_takiej";
+				Assert.AreEqual("W tej chwili nie można dodać nowej pozycji", Dialogs.Answer(() => list.Grid.AddRow()).Single());
+				list.Grid.Connection.RowStatusName = status;
+				name = "Wójcik";
+				list.Grid.AddRow();
+				Assert.AreEqual(1L, Sql("SELECT COUNT(*) FROM osoby WHERE nazwisko = 'Wójcik' AND status = 0"), "added after a refused row");
+
+				list.Grid.AutomaticUpdate = false;
+				name = "Wrona";
+				list.Grid.AddRow();
+				Assert.Contains("Wrona", Names(list.Grid));
+				CollectionAssert.IsEmpty(Dialogs.Answer(() => list.Grid.UpdateBase(null, null)));
+				Assert.AreEqual(1L, Sql("SELECT COUNT(*) FROM osoby WHERE nazwisko = 'Wrona' AND status = 0"), "written by the next update");
 			}
 		}
 
@@ -207,6 +233,11 @@ namespace Tests
 				Assert.AreEqual((short)Source.SQLRowStatus.viewed, statusWhileViewed);
 				Assert.AreEqual((short)0, Sql("SELECT status FROM osoby WHERE id = 1"));
 
+				Form shown = null;
+				var show = new ToolBarButtonClickEventArgs(Dialogs.Field<ToolBarButton>(list, "tShow"));
+				Dialogs.Run(() => Dialogs.Call(list, "toolBar_ButtonClick", list.toolBar, show), f => { shown = f; f.DialogResult = DialogResult.Cancel; });
+				Assert.AreSame(details, shown, "the toolbar's Show button shows the row");
+
 				Sql("UPDATE osoby SET status = 3 WHERE id = 1");
 				var texts = Dialogs.Answer(() => list.Grid.ModifyRow());
 				Assert.AreEqual("W tej chwili nie można edytować tej pozycji", texts.Single());
@@ -238,6 +269,13 @@ namespace Tests
 				list.Grid.SortAscent = false;
 				list.Grid.MakeSort();
 				Assert.AreEqual(new[] { "Zieliński", "Nowak", "Kowalska" }, Names(list.Grid));
+
+				Dialogs.Call(list.Grid, "OnKeyPress", new KeyPressEventArgs('Z'));
+				var search = Dialogs.Field<TextBox>(list.Grid, "flowEdit");
+				search.Text = "Zielińskiego";
+				Assert.AreEqual(0, list.Grid.CurrentRowIndex);
+				Assert.DoesNotThrow(() => Dialogs.Call(list.Grid, "flowTimer_Tick", null, EventArgs.Empty), "quick search longer than the row's value");
+				Assert.AreEqual("Zieliński", search.Text);
 			}
 			Registry.CurrentUser.CreateSubKey(Prefs).SetValue("RowHeight", 40);
 			using (var again = Open(NewSource(), out details))
@@ -256,12 +294,16 @@ namespace Tests
 			frmOsoba details;
 			using (var list = Open(NewSource(), out details))
 			{
+				bool captionFree = false;
 				Dialogs.Run(() => list.FilterForm.OpenFilter(), f =>
 				{
 					var panels = f.Controls.OfType<Panel>().ToList();
+					var caption = panels[2].Controls.OfType<Label>().Single().Bounds;
+					captionFree = !panels[2].Controls.OfType<ComboBox>().Any(c => c.Bounds.IntersectsWith(caption));
 					panels[0].Controls.OfType<TextBox>().Single().Text = "wal";
 					f.DialogResult = DialogResult.OK;
 				});
+				Assert.IsTrue(captionFree, "the enum's choices leave its caption free");
 				Assert.AreEqual("nazwisko LIKE '%wal%'", list.FilterForm.filter.FilterString);
 				Assert.AreEqual(new[] { "Kowalska" }, Names(list.Grid));
 
@@ -277,6 +319,18 @@ namespace Tests
 
 				Dialogs.Call(list, "mWszystko_Click", null, null);
 				Assert.AreEqual(3, list.Grid.Count);
+
+				Dialogs.Run(() => list.FilterForm.OpenFilter(), f =>
+				{
+					var panels = f.Controls.OfType<Panel>().ToList();
+					panels[2].Controls.OfType<ComboBox>().First(c => c.Items.Count == 3).SelectedIndex = 0;
+					panels[1].Controls.OfType<ComboBox>().Single().SelectedIndex = 7;
+					var pickers = panels[1].Controls.OfType<DateTimePicker>().ToList(); // date2, date1
+					pickers[1].Value = new DateTime(1980, 1, 1);
+					pickers[0].Value = new DateTime(1985, 1, 1);
+					f.DialogResult = DialogResult.OK;
+				});
+				Assert.AreEqual(new[] { "Nowak" }, Names(list.Grid), "born in the period from the first date to the second");
 			}
 		}
 
@@ -325,6 +379,13 @@ namespace Tests
 				});
 				Assert.IsTrue(seen, "the number box lies in its row");
 				Assert.AreEqual(new[] { "Nowak" }, Names(list.Grid));
+
+				Dialogs.Run(() => list.FilterForm.OpenFilter(), f =>
+				{
+					f.Controls.OfType<Panel>().ToList()[1].Controls.OfType<TextBox>().First(b => b.Visible).Text = "12345678901";
+					f.DialogResult = DialogResult.OK;
+				});
+				CollectionAssert.IsEmpty(Names(list.Grid), "a number longer than an int");
 			}
 		}
 
@@ -399,6 +460,22 @@ namespace Tests
 		}
 
 		[Test]
+		public void D5_AnotherClientsChangesMergeBesideARowChangedInTheList()
+		{
+			frmOsoba details;
+			using (var list = Open(NewSource(), out details))
+			{
+				list.Grid.Connection.Synchronize(null, null);
+				var data = list.Grid.dataView[0].Row.ItemArray;
+				data[1] = "Nowakowa";
+				list.Grid.ModifyRow(data);
+				Sql("UPDATE osoby SET nazwisko = CONCAT(nazwisko, '-B'), zmiana = NOW() + INTERVAL 1 DAY WHERE id IN (1, 3); UPDATE changedate SET ChangeDate = NOW() + INTERVAL 1 DAY");
+				list.Grid.Connection.Synchronize(null, null);
+				Assert.AreEqual(new[] { "Nowakowa", "Kowalska", "Zieliński-B" }, Names(list.Grid));
+			}
+		}
+
+		[Test]
 		public void D5_FullRefreshReloadsTheList()
 		{
 			frmOsoba details;
@@ -406,6 +483,8 @@ namespace Tests
 			{
 				list.Grid.FullRefresh = true;
 				list.Grid.Connection.SourceChange = null;
+				Sql("UPDATE changedate SET ChangeDate = NOW() + INTERVAL 1 DAY");
+				Assert.DoesNotThrow(() => list.Grid.Connection.Synchronize(null, null), "a change with no handler");
 				list.Grid.SetSyncInterval(60000);
 				Sql("INSERT INTO osoby (nazwisko, plec, status) VALUES ('Lewandowski', 1, 0); UPDATE changedate SET ChangeDate = NOW() + INTERVAL 1 DAY");
 				int before = list.Grid.FullRefreshCounter;
@@ -455,6 +534,10 @@ namespace Tests
 				Dialogs.Call(instynkt, "ControlKeyUp", text, new KeyEventArgs(Keys.Enter));
 				Assert.AreEqual("Magazyn", text.Text);
 				Assert.AreEqual(2L, instynkt.GetValue());
+
+				text.Focus();
+				CollectionAssert.IsEmpty(Dialogs.Answer(() => Assert.DoesNotThrow(() => text.Text = "Ma\\")), "a backslash typed at the end");
+				Assert.IsTrue(instynkt.InstynktList.Visible);
 
 				text.Focus();
 				text.Text = "Księgowość";

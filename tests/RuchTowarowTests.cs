@@ -121,7 +121,7 @@ namespace Tests
 			var expected = new[]
 			{
 				text(t, t),
-				text(t.AddDays(-(int)t.DayOfWeek), t.AddDays(7 - (int)t.DayOfWeek)),
+				text(t.AddDays(-(int)t.DayOfWeek), t.AddDays(6 - (int)t.DayOfWeek)),
 				text(first, first.AddMonths(1).AddDays(-1)),
 				text(quarter, quarter.AddMonths(3).AddDays(-1)),
 				text(new DateTime(t.Year, 1, 1), new DateTime(t.Year, 12, 31)),
@@ -239,6 +239,17 @@ namespace Tests
 			Assert.AreEqual("2 grupy", Dialogs.Field<ToolStripLabel>(main, "lGrupa").Text);
 			Ruch.Calculate(main);
 			Assert.AreEqual(new[] { "BUT-01", "BUT-02", "CZA-01" }, Symbols(main));
+
+			OpenGroups(main, f => f.DialogResult = DialogResult.Cancel);
+			Assert.AreEqual("0 grup", Dialogs.Field<ToolStripLabel>(main, "lGrupa").Text);
+			CollectionAssert.IsEmpty(Dialogs.Answer(() => Ruch.Calculate(main)), "no groups chosen");
+			CollectionAssert.IsEmpty(Symbols(main));
+
+			using (var groups = new frmGrupy(Ruch.Config("zle"), false))
+			{
+				var texts = Dialogs.Run(() => groups.ShowDialog(), f => f.DialogResult = DialogResult.Cancel);
+				StringAssert.StartsWith("Wystąpił błąd.", texts.Single(), "groups that cannot be read");
+			}
 		}
 
 		[Test]
@@ -263,6 +274,20 @@ namespace Tests
 			Assert.AreEqual("13.000", totals.Controls["lIloscPrzyjeta"].Text, "6 + 7 of CZA-01");
 			Assert.AreEqual("7.000", totals.Controls["lIloscSprzedana"].Text, "3 + 3 of CZA-01 + 1 of BUT-02");
 			Assert.AreEqual("8.000", totals.Controls["lSuma_K_N"].Text);
+
+			Ruch.Sql("INSERT INTO dok_magruch VALUES (7, 1, 1, 2, NULL, '2026-02-01', 2)");
+			try
+			{
+				Ruch.Calculate(main);
+				r = Ruch.Row(main, "BUT-01");
+				Assert.AreEqual(10m, Convert.ToDecimal(r["w_StanPoczatkowy"]), "a movement of the first day is not in the opening stock");
+				Assert.AreEqual(18m, Convert.ToDecimal(r["w_StanKoncowy"]));
+			}
+			finally { Ruch.Sql("DELETE FROM dok_magruch WHERE mr_Id = 7"); }
+
+			Ruch.Sql("ALTER TABLE dok_MagWart RENAME TO dok_MagWart_x");
+			try { StringAssert.StartsWith("Wystąpił błąd.", Dialogs.Answer(() => Ruch.Calculate(main)).Single(), "a failed query is shown"); }
+			finally { Ruch.Sql("ALTER TABLE dok_MagWart_x RENAME TO dok_MagWart"); }
 		}
 
 		[Test]
@@ -407,6 +432,20 @@ namespace Tests
 			ws = Export(main, true, file);
 			Assert.IsNull(ws.Cells[7, 1].Value, "no product rows in the summary");
 			Assert.AreEqual("SUM(D2:D6)", ws.Cells[8, 4].Formula);
+
+			var texts = Dialogs.Run(() => Dialogs.Call(main, "MnExportXLSXClick", null, null), f =>
+			{
+				if (Dialogs.MessageText(f) != null)
+					f.DialogResult = DialogResult.No;
+				else
+				{
+					f.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = new string('r', 300) + ".xlsx";
+					f.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+				}
+			});
+			StringAssert.StartsWith("Wystąpił błąd.", texts.Last(), "a file that cannot be saved");
+			Assert.IsFalse(Dialogs.Field<bool>(main, "m_bProcessing"));
+			Assert.IsNotNull(Export(main, false, file), "the next export runs");
 		}
 
 		[Test]

@@ -190,7 +190,7 @@ namespace Dalrilin
 			dataView = new DataView();
 			dataView.Table = new DataTable(TableName);
 			
-			TableStyle.MappingName = TableName;
+			if (TableStyle != null) TableStyle.MappingName = TableName;
             foreach (Column c in Connection.Columns)
             {
 				dataView.Table.Columns.Add(c.Name, c.Type);
@@ -378,6 +378,7 @@ namespace Dalrilin
 				    	{
 				    		c.Width = (int) wo;
 				    	}
+						rk.Close();
 				    }
 
                     if (c.Type.ToString() == "System.DateTime")
@@ -446,6 +447,7 @@ namespace Dalrilin
 					if(resort)
 						MakeSort();
 				}
+				rk.Close();
 			}
 
 			TableStyle.AllowSorting = false;
@@ -593,6 +595,7 @@ namespace Dalrilin
 				}
 				else
 				{
+					if((l < dvrows.Count) && ((long)(dvrows_2[k].ItemArray[idFieldNumber]) == (long)(dvrows[l].ItemArray[idFieldNumber]))) l++;
 					newTable.Table.Rows.Add(dvrows_2[k].ItemArray);
 				}
 			}
@@ -682,6 +685,7 @@ namespace Dalrilin
 			catch(Exception e)
 			{
 				e.Source = e.Source;
+				this.ResumeLayout();
 				Refreshing = false;
 				return;
 			}
@@ -736,6 +740,7 @@ namespace Dalrilin
 				{
 					MessageBox.Show("W tej chwili nie można dodać nowej pozycji", "Blokada",
 						MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					Connection.RollbackTransaction();
 					Connection.DisableAutoSynchronization = false;
 					return;
 				}
@@ -798,7 +803,7 @@ namespace Dalrilin
 				return;
 			}
 			ModifiedRowData = newRowData;
-			Rows.Add(RowState.Modified);
+			Rows.Add(AutomaticUpdate ? RowState.Modified : RowState.Added);
 			
 			if ((Connection != null)  && (AutomaticUpdate))
 			{
@@ -806,8 +811,12 @@ namespace Dalrilin
 				Connection.TouchBase();
 				Connection.CommitTransaction();
 			}
+			else
+			{
+				dataView.Table.Rows.Add(newRowData); // written by UpdateBase
+			}
 			
-			RefreshSource();
+			if (AutomaticUpdate) RefreshSource();
 			
 			if(FinishUpdateEvent != null)
 			{
@@ -1013,6 +1022,7 @@ namespace Dalrilin
 					RegistryKey rk = Registry.CurrentUser.CreateSubKey(RegisterPrefsPath);
 					rk.SetValue("SortedColumn", SortedColumn);
 					rk.SetValue("SortAscent", SortAscent);
+					rk.Close();
 				}
 				
 				if(SortChanged != null)
@@ -1094,7 +1104,7 @@ namespace Dalrilin
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 		    base.OnMouseUp (e);
-			if (SelectionChangeEvent != null)
+			if (SelectionChangeEvent != null && dataView.Count > 0)
 			{
 			    SelectionChangeEvent(this, new RowEventArg(SelectedData()));
 			}
@@ -1134,6 +1144,7 @@ namespace Dalrilin
 				{
 					RegistryKey rk = Registry.CurrentUser.CreateSubKey(RegisterPrefsPath);
 					rk.SetValue("RowHeight", RowHeight);
+					rk.Close();
 				}
 
 				bool sortVal = false;
@@ -1250,7 +1261,7 @@ namespace Dalrilin
 			else
 			{
 				int l = s.Length;
-				for(i=0; i<et-1; i++)
+				for(i=0; i<et; i++)
 				{
 					String vs = this[i, SortedColumn].ToString().ToUpper();
 					if(l < vs.Length)
@@ -1302,7 +1313,7 @@ namespace Dalrilin
 				String val = this[ri, SortedColumn].ToString();
 				String s = flowEdit.Text;
 				int j;
-				for(j=0; j<s.Length; j++)
+				for(j=0; j<s.Length && j<val.Length; j++)
 				{
 					if(Char.ToLower(s[j]) != Char.ToLower(val[j]))
 						break;

@@ -124,6 +124,7 @@ namespace Dalrilin
             }
 
             g.FillRectangle(fillBrush, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
+            fillBrush.Dispose();
 
             Object ob;
 
@@ -191,8 +192,9 @@ namespace Dalrilin
                     20,
                     Bounds.Height - 3);
 
-                g.DrawRectangle(new Pen(Color.Black), rect.X, rect.Y, rect.Width, rect.Height);
+                g.DrawRectangle(Pens.Black, rect.X, rect.Y, rect.Width, rect.Height);
                 g.FillRectangle(colorBrush, rect.X, rect.Y, rect.Width, rect.Height);
+                colorBrush.Dispose();
             }
         }
 
@@ -223,12 +225,14 @@ namespace Dalrilin
             {
                 RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(grid.RegisterPrefsPath);
                 registryKey.SetValue(this.HeaderText, this.Width);
+                registryKey.Close();
             }
 
             if (gridview != null && gridview.RegisterPrefsPath != null && gridview.RegisterPrefsPath != "")
             {
                 RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(gridview.RegisterPrefsPath);
                 registryKey.SetValue(this.HeaderText, this.Width);
+                registryKey.Close();
             }
         }
 

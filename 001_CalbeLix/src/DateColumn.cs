@@ -36,6 +36,7 @@ namespace Dalrilin
 
             Graphics g = Graphics.FromHwnd(this.grid.FindForm().Handle);
             SizeF size = g.MeasureString("9999-99-99", ColumnFont);
+            g.Dispose();
             colsize = new Size((int)size.Width + 2, (int)size.Height);
 
             this.WidthChanged += new EventHandler(CheckWidth);
@@ -49,6 +50,7 @@ namespace Dalrilin
 
             Graphics g = Graphics.FromHwnd(gridview.FindForm().Handle);
             SizeF size = g.MeasureString("9999-99-99", ColumnFont);
+            g.Dispose();
             colsize = new Size((int)size.Width + 2, (int)size.Height);
 
             this.WidthChanged += new EventHandler(CheckWidth);
@@ -139,6 +141,7 @@ namespace Dalrilin
             }
 
             g.FillRectangle(fillBrush, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
+            fillBrush.Dispose();
             Object ob;
 
             try
@@ -172,6 +175,7 @@ namespace Dalrilin
                         int length = format.IndexOf("}", keybegin);
                         string hexcolor = format.Substring(keybegin, length - keybegin).Trim();
                         int hex = int.Parse(hexcolor.Replace("#", ""), NumberStyles.HexNumber);
+                        if (hexcolor.Replace("#", "").Length <= 6) hex |= unchecked((int)0xFF000000); // no alpha given: opaque
                         Color color = Color.FromArgb(hex);
                         ForeBrush = new SolidBrush(color);
                     }
@@ -255,7 +259,9 @@ namespace Dalrilin
                 {
                     g.DrawString(s, ColumnFont, ForeBrush, rect, form);
                 }
+                form.Dispose();
             }
+            ForeBrush.Dispose();
         }
 
         protected override void Paint(Graphics g, Rectangle Bounds, CurrencyManager Source, int RowNum)
@@ -285,12 +291,14 @@ namespace Dalrilin
             {
                 RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(grid.RegisterPrefsPath);
                 registryKey.SetValue(this.HeaderText, this.Width);
+                registryKey.Close();
             }
 
             if (gridview != null && gridview.RegisterPrefsPath != null && gridview.RegisterPrefsPath != "")
             {
                 RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(gridview.RegisterPrefsPath);
                 registryKey.SetValue(this.HeaderText, this.Width);
+                registryKey.Close();
             }
         }
 
@@ -303,11 +311,13 @@ namespace Dalrilin
             {
                 g = Graphics.FromHwnd(grid.FindForm().Handle);
                 size = g.MeasureString(this.HeaderText, ColumnFont);
+                g.Dispose();
             }
             else if (gridview != null)
             {
                 g = Graphics.FromHwnd(gridview.FindForm().Handle);
                 size = g.MeasureString(this.HeaderText, ColumnFont);
+                g.Dispose();
             }
             else
             {

@@ -313,6 +313,7 @@ namespace Dalrilin
 				{
 					components.Dispose();
 				}
+				if (TimeRefresh != null) TimeRefresh.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -814,7 +815,7 @@ namespace Dalrilin
                 int sortedColumn = 0;
 
                 string c = ((System.Windows.Forms.MenuItem)sender).Text;
-                c = c.Substring(3, c.Length - 3);
+                c = c.Substring(c.IndexOf(' ') + 1);
 
                 foreach (Column column in Grid.Connection.Columns)
                 {
@@ -850,7 +851,7 @@ namespace Dalrilin
 
         private void mOk_Click(object sender, System.EventArgs e)
         {
-            if (Grid.dataView.Table.Rows.Count > 0) this.DialogResult = DialogResult.OK;
+            if (Grid.dataView.Count > 0) this.DialogResult = DialogResult.OK;
             this.Close();
         }
 
@@ -921,7 +922,7 @@ namespace Dalrilin
                     mUsun_Click(null, null);
                     break;
                 case "Show":
-                    mnPodglad_Click(null, null);
+                    mPokaz_Click(null, null);
                     break;
                 case "Print":
                     mnDrukuj_Click(null, null);

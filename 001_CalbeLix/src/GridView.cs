@@ -90,6 +90,7 @@ namespace Dalrilin
 				RegistryKey rk = Registry.CurrentUser.CreateSubKey(RegisterPrefsPath);
 				rk.SetValue("SortedColumn", SortedColumn);
 				rk.SetValue("SortAscent", SortAscent);
+				rk.Close();
 			}
 
 			if(SortChanged != null)

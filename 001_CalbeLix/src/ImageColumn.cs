@@ -135,6 +135,7 @@ namespace Dalrilin
             }
 
             g.FillRectangle(fillBrush, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
+            fillBrush.Dispose();
 
             Object ob;
 
@@ -214,7 +215,7 @@ namespace Dalrilin
                     xpos = x + width - iwidth;
                 }
 
-                g.DrawImageUnscaled(Images.Images[index], xpos, ypos, iwidth, iheight);
+                g.DrawImageUnscaledAndClipped(Images.Images[index], new Rectangle(xpos, ypos, iwidth, iheight));
 
             }
         }
@@ -246,12 +247,14 @@ namespace Dalrilin
             {
                 RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(grid.RegisterPrefsPath);
                 registryKey.SetValue(this.HeaderText, this.Width);
+                registryKey.Close();
             }
 
             if (gridview != null && gridview.RegisterPrefsPath != null && gridview.RegisterPrefsPath != "")
             {
                 RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(gridview.RegisterPrefsPath);
                 registryKey.SetValue(this.HeaderText, this.Width);
+                registryKey.Close();
             }
         }
 
@@ -264,11 +267,13 @@ namespace Dalrilin
             {
                 g = Graphics.FromHwnd(grid.FindForm().Handle);
                 size = g.MeasureString(this.HeaderText, grid.Font);
+                g.Dispose();
             }
             else if (gridview != null)
             {
                 g = Graphics.FromHwnd(gridview.FindForm().Handle);
                 size = g.MeasureString(this.HeaderText, gridview.Font);
+                g.Dispose();
             }
             else
             {

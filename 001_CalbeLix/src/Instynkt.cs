@@ -94,7 +94,7 @@ namespace Dalrilin {
     //-    //-    //-    //-    //-    //-    //-    //-    //-    //-    //-    //-
 
         public long FindValueByString(string text) {
-            text=CleanString(text);
+            text=text.Replace("\\","\\\\").Replace("'","''");
             string FS=MainColumn.Name;
             if(FS.IndexOf(" as ")>0) {
                 FS=FS.Substring(0,FS.IndexOf(" as "));
@@ -414,7 +414,7 @@ namespace Dalrilin {
         private string CleanString(string txt) {
             string retvalue="";
             for(int i=0;i<txt.Length;i++) {
-                if(txt[i]!='\'' && txt[i]!='\"' && txt[i]!='_' && txt[i]!='%' && txt[i]!='\n' && txt[i]!='\r') {
+                if(txt[i]!='\'' && txt[i]!='\"' && txt[i]!='_' && txt[i]!='%' && txt[i]!='\\' && txt[i]!='\n' && txt[i]!='\r') {
                     retvalue+=txt[i];
                 }
             }

@@ -127,6 +127,7 @@ namespace RuchTowarow
                 originalFileStream.Read(uncompresBuffer, 0, (int)originalFileStream.Length);
 
             }
+            File.Delete(temp);
 
             using (FileStream fileStream = new FileStream(fileName, FileMode.Create))
             {
@@ -168,19 +169,21 @@ namespace RuchTowarow
             using (SqlCommand cmd = new SqlCommand(sql, connection))
             {
                 cmd.CommandTimeout = 240;
-                SqlDataReader reader = cmd.ExecuteReader();
-                object[] oa = new object[reader.FieldCount];
-                for (int i = 0; i < reader.FieldCount; ++i)
+                using (SqlDataReader reader = cmd.ExecuteReader())
                 {
-                    dv.Table.Columns.Add(new DataColumn(reader.GetName(i), reader.GetFieldType(i)));
+                    object[] oa = new object[reader.FieldCount];
+                    for (int i = 0; i < reader.FieldCount; ++i)
+                    {
+                        dv.Table.Columns.Add(new DataColumn(reader.GetName(i), reader.GetFieldType(i)));
+                    }
+                    dv.Table.BeginLoadData();
+                    while (reader.Read())
+                    {
+                        reader.GetValues(oa);
+                        dv.Table.Rows.Add(oa);
+                    }
+                    reader.Close();
                 }
-                dv.Table.BeginLoadData();
-                while (reader.Read())
-                {
-                    reader.GetValues(oa);
-                    dv.Table.Rows.Add(oa);
-                }
-                reader.Close();
                 dv.Table.EndLoadData();
             }
             return dv;

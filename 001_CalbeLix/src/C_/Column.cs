@@ -220,15 +220,11 @@ namespace Dalrilin {
 				int MainTableNames=0;
 				string fieldNameSecondTimeATry=((Column)List[MainTableNames]).Table+"."+name;
 				foreach (Column test in this) {
-					if (MainTableNames!=0) {
-						if (name==test.Name)
-							return test;
-						//somthing went wrong like Log1.id is 'id' and Log1.id is 'Log1.id'
-						if (fieldNameSecondTimeATry==test.Name) {
-							return test;
-						}
-					} else {
-						MainTableNames=1;
+					if (name==test.Name)
+						return test;
+					//somthing went wrong like Log1.id is 'id' and Log1.id is 'Log1.id'
+					if (fieldNameSecondTimeATry==test.Name) {
+						return test;
 					}
 				}
 				string text="Try get column "+name;

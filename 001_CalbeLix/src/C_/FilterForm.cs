@@ -104,7 +104,7 @@ namespace Dalrilin
 			this.Controls.Add(okcancel);
 
 			this.Width=400;
-			this.Height=filters.GetHeight()+70;
+			this.Height=posXY+65;
 			this.MinimumSize = new Size(400, Height);
 			this.MaximumSize = new Size(400, Height);
 			this.FormBorderStyle=FormBorderStyle.FixedDialog;
@@ -187,7 +187,7 @@ namespace Dalrilin
 			public int GetComboWidth(int MinWidth) {return 100;}
 			public void	SetSize(int LabelWidth,int ComboWidth) {
 				FilterCombo.Size=new Size(ComboWidth,24);
-				FilterCombo.Size=new Size(LabelWidth,FilterCombo.Size.Height);
+				FilterLabel.Size=new Size(LabelWidth,FilterLabel.Size.Height);
 			}
 		}
 
@@ -289,17 +289,17 @@ namespace Dalrilin
 				box.SelectionStart=selIndex;
 			}
 			public override string GetFilterString(string query) {
-				string[] param={"=",">=","<="};
+				string[] param={"=",">","<"};
 				int i=FilterCombo.SelectedIndex;
 				if(num1.Text=="")return query;
 				if(i==3 && num2.Text=="")return query;
-				int j=int.Parse(num1.Text);
+				long j=long.Parse(num1.Text);
 				if(query!="")query+=" AND ";
 				query+=ColumnName;
 				if(i<3) {
 					query+=param[i]+j;
 				} else {
-					int k=int.Parse(num2.Text);
+					long k=long.Parse(num2.Text);
 					query=query+">="+j+" AND "+ColumnName+"<="+k;
 				}
 				return query;
@@ -317,7 +317,7 @@ namespace Dalrilin
 			public override void Create(int y, string Name, string Caption) {
 				base.Create(y,Name,Caption);
 				this.combo=new ComboBox();
-				combo.Dock=System.Windows.Forms.DockStyle.Left;
+				combo.Dock=System.Windows.Forms.DockStyle.None;
 				combo.Location=new Point(170,3);
 				combo.Size=new Size(100,20);
 				FilterCombo.Items.Add("równy");
@@ -357,13 +357,13 @@ namespace Dalrilin
 			public override void Create(int y, string Name, string Caption) {
 				base.Create(y,Name,Caption);
 				date1=new DateTimePicker();
-				date1.Dock=System.Windows.Forms.DockStyle.Left;
+				date1.Dock=System.Windows.Forms.DockStyle.None;
 				date1.Format=DateTimePickerFormat.Custom;
 				date1.Location=new Point(170,3);
 				date1.Size=new Size(100,20);
 				date1.Visible=false;
 				date2=new DateTimePicker();
-				date2.Dock=System.Windows.Forms.DockStyle.Left;
+				date2.Dock=System.Windows.Forms.DockStyle.None;
 				date2.Format=DateTimePickerFormat.Custom;
 				date2.Location=new Point(280,3);
 				date2.Size=new Size(100,20);
@@ -450,8 +450,8 @@ namespace Dalrilin
 						to=from.AddYears(1);
 					break;
 					case 7:
-						from=date2.Value;
-						to=date1.Value;
+						from=date1.Value;
+						to=date2.Value;
 					break;
 				}
 				query=query+ColumnName+">='"+from.ToShortDateString()+"'";

@@ -69,6 +69,7 @@ namespace Dalrilin
         c = new SolidBrush(DataGridTableStyle.SelectionBackColor);
 
         g.FillRectangle(c, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
+        c.Dispose();
         Point[] array = new Point[3];
         int x = Bounds.X + ArrowLeft;
         int y = Bounds.Y + (Bounds.Height - ArrowHeight)/2;
@@ -77,7 +78,7 @@ namespace Dalrilin
         array[1] = new Point(x, y + ArrowHeight);
         array[2] = new Point(x + ArrowWidth, y + ArrowHeight/2);
 
-        g.FillPolygon(new SolidBrush(Color.Black), array);
+        g.FillPolygon(Brushes.Black, array);
         return;
       }
       if ((RowNum & 1) == 1) {
@@ -86,6 +87,7 @@ namespace Dalrilin
         c = new SolidBrush(DataGridTableStyle.BackColor);
       }
       g.FillRectangle(c, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
+      c.Dispose();
     }
     protected override void Paint(Graphics g, Rectangle Bounds, CurrencyManager Source, int RowNum) {
       DrawArrow(g, Bounds, Source, RowNum);

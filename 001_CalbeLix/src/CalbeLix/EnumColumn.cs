@@ -49,6 +49,7 @@ namespace Dalrilin
           maxheight = (int)tabsize.Height;
         }
       }
+      g.Dispose();
       if (maxwidth < 10) {
         maxwidth = 10;
       }
@@ -84,6 +85,7 @@ namespace Dalrilin
           maxheight = (int)tabsize.Height;
         }
       }
+      g.Dispose();
       if (maxwidth < 10) {
         maxwidth = 10;
       }
@@ -147,6 +149,7 @@ namespace Dalrilin
         }
       }
       g.FillRectangle(background, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
+      background.Dispose();
 
       object o;
       try {
@@ -169,6 +172,7 @@ namespace Dalrilin
             int f = s.IndexOf("}", i);
             string sub = s.Substring(i, f - i).Trim();
             int colorcode = System.Int32.Parse(sub.Replace("#",""), System.Globalization.NumberStyles.HexNumber);
+            if (sub.Replace("#","").Length <= 6) colorcode |= unchecked((int)0xFF000000); // no alpha given: opaque
             System.Drawing.Color color = System.Drawing.Color.FromArgb(colorcode);
 
             draw = new SolidBrush(color);
@@ -252,10 +256,12 @@ namespace Dalrilin
       if (grid != null && grid.RegisterPrefsPath != null && grid.RegisterPrefsPath !="") {
         RegistryKey rk = Registry.CurrentUser.CreateSubKey(grid.RegisterPrefsPath);
         rk.SetValue(HeaderText, Width);
+        rk.Close();
       }
       if (gridview != null && gridview.RegisterPrefsPath != null && gridview.RegisterPrefsPath != "")	{
         RegistryKey rk = Registry.CurrentUser.CreateSubKey(gridview.RegisterPrefsPath);
         rk.SetValue(HeaderText, Width);
+        rk.Close();
       }
     }
     void CalcMinWidth(object sender, System.EventArgs e) {
@@ -264,9 +270,11 @@ namespace Dalrilin
       if (grid != null) {
         g = Graphics.FromHwnd(grid.FindForm().Handle);
         size = g.MeasureString(HeaderText, ColumnFont);
+        g.Dispose();
       } else if (gridview != null) {
         g = Graphics.FromHwnd(gridview.FindForm().Handle);
         size = g.MeasureString(HeaderText, ColumnFont);
+        g.Dispose();
       } else
         size = new SizeF(20, 12);
 

@@ -12,13 +12,13 @@ namespace Dalrilin
 {
 	public class DalrilinException : ApplicationException 
 	{
-		public DalrilinException( string FunMsg)
+		public DalrilinException( string FunMsg) : base(FunMsg)
 		{
 
 			Write(FunMsg);
 
 		}
-		public DalrilinException( bool end, string FunMsg)
+		public DalrilinException( bool end, string FunMsg) : base(FunMsg)
 		{
 
 			Write(FunMsg);

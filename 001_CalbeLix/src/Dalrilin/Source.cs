@@ -107,6 +107,7 @@ namespace Dalrilin
 				SyncBase.Stop();
 				SyncBase.Dispose();
 			}
+			Connection.Dispose();
 		}
 
 		private void ConnectionBroken(object sender, StateChangeEventArgs e)
@@ -284,10 +285,12 @@ namespace Dalrilin
 				FiltrString+=" AND ";
 			FiltrString+=DateStampField+">='"+UpdateTime.ToString("yyyy-MM-dd HH:mm:ss")+"'";
 			WithoutDeleted=false;
-			DataView DV=GetDataView();
-			FiltrString=FiltrCopy;
-			WithoutDeleted=true;
-			return DV;
+			try {
+				return GetDataView();
+			} finally {
+				FiltrString=FiltrCopy;
+				WithoutDeleted=true;
+			}
 
 		}
 		
@@ -513,7 +516,7 @@ namespace Dalrilin
 
 			for(i=0;i<Columns.Count;i++)
 			{
-				if(data[i] == null || Columns[i].Table != TableName )
+				if(data[i] == null || data[i] == DBNull.Value || Columns[i].Table != TableName )
 					continue;
 				ColumnName=Columns[i].Name;
 				if(ColumnName==IDFieldName || 
@@ -598,10 +601,11 @@ namespace Dalrilin
 			if(o!=null && o.GetType().ToString() == "System.DateTime")
 				Last=(DateTime)o;
 			else {
+				if(SyncBase!=null) SyncBase.Start();
 				return;
 			}
 			if(UpdateTime <= Last) {
-				SourceChange(this, new EventArgs());
+				if(SourceChange!=null) SourceChange(this, new EventArgs());
 				UpdateTime=(DateTime)GetObject("GetNow","SELECT NOW()"); 
 			}
 
@@ -622,6 +626,7 @@ namespace Dalrilin
 			}
 			UpdateString="SELECT ChangeDate FROM changedate WHERE TableName='"+TableName+"'";
 			
+			if(SyncBase!=null) SyncBase.Dispose(); // a new interval: the old timer ends
 			SyncBase=new Timer();
 
 		

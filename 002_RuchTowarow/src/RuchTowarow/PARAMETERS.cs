@@ -191,7 +191,7 @@ namespace RuchTowarow
 		/// </summary>
 		private void FormatGridRotacje()
 		{
-			using (DataGridTableStyle ts = new DataGridTableStyle())
+			DataGridTableStyle ts = new DataGridTableStyle();
 			{
 				ts.AllowSorting = false;
 				ts.ColumnHeadersVisible = true;

@@ -331,8 +331,9 @@ namespace RuchTowarow
 
 				Application.DoEvents();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(this, "Wystąpił błąd.\n" + ex.Message, "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			finally
 			{

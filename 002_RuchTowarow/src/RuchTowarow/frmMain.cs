@@ -1346,7 +1346,7 @@ namespace RuchTowarow
 				case 1:
 					// bieżący tydzień
 					m_dtDateFrom = DateTime.Today.AddDays(-1 * Convert.ToInt32(DateTime.Today.DayOfWeek));
-					m_dtDateTo = DateTime.Today.AddDays(7 - Convert.ToInt32(DateTime.Today.DayOfWeek));
+					m_dtDateTo = DateTime.Today.AddDays(6 - Convert.ToInt32(DateTime.Today.DayOfWeek));
 					break;
 				case 2:
 					// bieżący miesiąc
@@ -1631,6 +1631,7 @@ namespace RuchTowarow
 						CurrentUser.SetValue("Width", this.Width);
 						CurrentUser.SetValue("Height", this.Height);
 					}
+					CurrentUser.Close();
 				}
 			}
 			
@@ -1641,6 +1642,7 @@ namespace RuchTowarow
 			
 			if (CurrentUser != null) {
 				CurrentUser.SetValue("RowHeight", myResultGrid.RowHeight);
+				CurrentUser.Close();
 			}
 		}
 
@@ -1762,6 +1764,7 @@ namespace RuchTowarow
 				
 				int intGrupaTow = 0;
 				int.TryParse(((ComboItem) tcmbGrupa.SelectedItem).Value.ToString(), out intGrupaTow);
+				if (intGrupaTow == -2 && string.IsNullOrEmpty(m_strWybraneGrupy)) { return fillDataView; }
 				
 				// surowe towary bez przyjęć
 				string strTowar = "SELECT tw_Symbol, tw_Nazwa, ISNULL(grt_Nazwa, '') AS grt_Nazwa, tw_Id, ISNULL(tw_IdGrupa, 0) AS tw_IdGrupa FROM tw__Towar LEFT JOIN sl_GrupaTw ON tw__Towar.tw_IdGrupa = sl_GrupaTw.grt_Id";
@@ -1833,7 +1836,7 @@ namespace RuchTowarow
 				strTowar += " GROUP BY P.mr_TowId";
 				if (_p.ColStanPoczatkowy || _p.ColWartoscMagPoczatkowa) {
 					viewP_Magruch = DataInterface.GetDataView(conn, 
-                          String.Format(strTowar, m_dtDateFrom.ToString("yyyy-MM-dd")));
+                          String.Format(strTowar, m_dtDateFrom.AddDays(-1).ToString("yyyy-MM-dd")));
 					Application.DoEvents();
 				}
 				
@@ -2067,7 +2070,8 @@ namespace RuchTowarow
 
 				fillDataView.Table.EndLoadData();
 
-			} catch (Exception) {
+			} catch (Exception ex) {
+				MessageBox.Show(this, "Wystąpił błąd.\n" + ex.Message, "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			} finally {
 				if (conn != null) {
 					if (conn.State == ConnectionState.Open) { conn.Close(); }
@@ -2518,6 +2522,7 @@ namespace RuchTowarow
 
 			gv.TableStyles.Clear();
 			gv.TableStyles.Add(_t);
+			if (CurrentUser != null) { CurrentUser.Close(); }
 		}
 		
 		private void SetLabelValue()
@@ -3115,161 +3120,169 @@ namespace RuchTowarow
 			lWait.Visible = true;
 			this.Refresh();
 
-			if (File.Exists(strFilePath)) {
-				File.Delete(strFilePath);
-			}
-			
-			FileInfo excelFile = new FileInfo(strFilePath);
-			using (ExcelPackage pck = new ExcelPackage(excelFile)) {
-				ExcelWorksheet workSheet = pck.Workbook.Worksheets.Add("RuchTowarow");
-				workSheet.PrinterSettings.Orientation = eOrientation.Landscape;
-
-				// Opis wystawienia
-				workSheet.Cells[1, 1].Value = "Okres:";
-				workSheet.Cells[2, 1].Value = "Magazyn:";
-				workSheet.Cells[3, 1].Value = "Grupa towarowa:";
-				workSheet.Cells[4, 1].Value = "Rodzaj:";
-				using (ExcelRange objZakres = workSheet.Cells[1, 1, 4, 1]) {
-					objZakres.Style.Font.Bold = true;
+			try {
+				if (File.Exists(strFilePath)) {
+					File.Delete(strFilePath);
 				}
-				workSheet.Cells[1, 2].Value = lOkres.Text;
-				workSheet.Cells[2, 2].Value = tcmbMagazyn.Text;
-				workSheet.Cells[3, 2].Value = (((ComboItem) tcmbGrupa.SelectedItem).Value.ToString() == "-2" ? m_strWybraneGrupyNazwy : tcmbGrupa.Text);
-				workSheet.Cells[4, 2].Value = tcmbRodzaj.Text;
-				
-				{
-					Int32 nRow = 6;
-					
-					// Nagłówek
-					for (Int32 nLoop = 1; nLoop < myResultGrid.TableStyles[0].GridColumnStyles.Count; nLoop++) {
-						workSheet.Cells[nRow, nLoop].Value = myResultGrid.TableStyles[0].GridColumnStyles[nLoop].HeaderText;
-					}
-					using (ExcelRange objRange = workSheet.Cells[nRow, 1, nRow, myResultGrid.TableStyles[0].GridColumnStyles.Count + 1]) {
-						objRange.Style.Font.Bold = true;
-					}
-					
-					if (!summaryOnly) {
-						// wspólne dane tabeli
-						for (Int32 nIdxData = 0; nIdxData < myResultGrid.Count; nIdxData++) {
-							nRow++;
-							Int32 nColumn;
-							
-							for (nColumn = 1; nColumn < myResultGrid.TableStyles[0].GridColumnStyles.Count; nColumn++) {
-								workSheet.Cells[nRow, nColumn].Value = myResultGrid.dataView[nIdxData][myResultGrid.TableStyles[0].GridColumnStyles[nColumn].MappingName];
-							}
-							
-							string __conditionalFormatting = myResultGrid.dataView[nIdxData]["w_Format"].ToString();
-							string __color = "Color={";
-							
-							if (__conditionalFormatting.Contains(__color)) {
-								int valueStartIndex = __conditionalFormatting.IndexOf(__color) + __color.Length;
-								int valueEndIndex = __conditionalFormatting.IndexOf("}", valueStartIndex);
-								string hexColor = __conditionalFormatting.Substring(valueStartIndex, valueEndIndex - valueStartIndex).Trim();
+			
+				FileInfo excelFile = new FileInfo(strFilePath);
+				using (ExcelPackage pck = new ExcelPackage(excelFile)) {
+					ExcelWorksheet workSheet = pck.Workbook.Worksheets.Add("RuchTowarow");
+					workSheet.PrinterSettings.Orientation = eOrientation.Landscape;
 
-								int iColorValue = Int32.Parse(hexColor.Replace("#", ""), System.Globalization.NumberStyles.HexNumber);
-								Color color = Color.FromArgb(iColorValue);
-								using (ExcelRange objRange = workSheet.Cells[nRow, 1, nRow, myResultGrid.TableStyles[0].GridColumnStyles.Count]) {
-									objRange.Style.Font.Color.SetColor(color);
-								}
-							}
+					// Opis wystawienia
+					workSheet.Cells[1, 1].Value = "Okres:";
+					workSheet.Cells[2, 1].Value = "Magazyn:";
+					workSheet.Cells[3, 1].Value = "Grupa towarowa:";
+					workSheet.Cells[4, 1].Value = "Rodzaj:";
+					using (ExcelRange objZakres = workSheet.Cells[1, 1, 4, 1]) {
+						objZakres.Style.Font.Bold = true;
+					}
+					workSheet.Cells[1, 2].Value = lOkres.Text;
+					workSheet.Cells[2, 2].Value = tcmbMagazyn.Text;
+					workSheet.Cells[3, 2].Value = (((ComboItem) tcmbGrupa.SelectedItem).Value.ToString() == "-2" ? m_strWybraneGrupyNazwy : tcmbGrupa.Text);
+					workSheet.Cells[4, 2].Value = tcmbRodzaj.Text;
+				
+					{
+						Int32 nRow = 6;
+					
+						// Nagłówek
+						for (Int32 nLoop = 1; nLoop < myResultGrid.TableStyles[0].GridColumnStyles.Count; nLoop++) {
+							workSheet.Cells[nRow, nLoop].Value = myResultGrid.TableStyles[0].GridColumnStyles[nLoop].HeaderText;
 						}
-					} else {
-						if (((ComboItem) tcmbGrupa.SelectedItem).Value.ToString() == "-2") {
-							DataView viewTemporary = new DataView(myResultGrid.dataView.Table.Copy());
-							viewTemporary.RowFilter = myResultGrid.dataView.RowFilter;
-							viewTemporary.Sort = "w_IdGrupy ASC";
+						using (ExcelRange objRange = workSheet.Cells[nRow, 1, nRow, myResultGrid.TableStyles[0].GridColumnStyles.Count + 1]) {
+							objRange.Style.Font.Bold = true;
+						}
+					
+						if (!summaryOnly) {
+							// wspólne dane tabeli
+							for (Int32 nIdxData = 0; nIdxData < myResultGrid.Count; nIdxData++) {
+								nRow++;
+								Int32 nColumn;
 							
-							Int32 nIndexGroup = 0;
-							string strPreviousValue = string.Empty;
-							Dictionary<string, DecimalState> dicDecimals = new Dictionary<string, DecimalState>();
-							for (Int32 nLoop = 1; nLoop < myResultGrid.TableStyles[0].GridColumnStyles.Count; nLoop++) {
-								object objValue = myResultGrid.dataView[0][myResultGrid.TableStyles[0].GridColumnStyles[nLoop].MappingName];
-								
-								if (nIndexGroup == 0 && nLoop > 1) { nIndexGroup = 1; }
-								if (myResultGrid.TableStyles[0].GridColumnStyles[nLoop].MappingName == "w_Grupa") { nIndexGroup = nLoop; }
-								
-								if (objValue != null && objValue.GetType() == typeof(decimal)) {
-									dicDecimals.Add(myResultGrid.TableStyles[0].GridColumnStyles[nLoop].MappingName, new DecimalState());
+								for (nColumn = 1; nColumn < myResultGrid.TableStyles[0].GridColumnStyles.Count; nColumn++) {
+									workSheet.Cells[nRow, nColumn].Value = myResultGrid.dataView[nIdxData][myResultGrid.TableStyles[0].GridColumnStyles[nColumn].MappingName];
+								}
+							
+								string __conditionalFormatting = myResultGrid.dataView[nIdxData]["w_Format"].ToString();
+								string __color = "Color={";
+							
+								if (__conditionalFormatting.Contains(__color)) {
+									int valueStartIndex = __conditionalFormatting.IndexOf(__color) + __color.Length;
+									int valueEndIndex = __conditionalFormatting.IndexOf("}", valueStartIndex);
+									string hexColor = __conditionalFormatting.Substring(valueStartIndex, valueEndIndex - valueStartIndex).Trim();
+
+									int iColorValue = Int32.Parse(hexColor.Replace("#", ""), System.Globalization.NumberStyles.HexNumber);
+									Color color = Color.FromArgb(iColorValue);
+									using (ExcelRange objRange = workSheet.Cells[nRow, 1, nRow, myResultGrid.TableStyles[0].GridColumnStyles.Count]) {
+										objRange.Style.Font.Color.SetColor(color);
+									}
 								}
 							}
+						} else {
+							if (((ComboItem) tcmbGrupa.SelectedItem).Value.ToString() == "-2") {
+								DataView viewTemporary = new DataView(myResultGrid.dataView.Table.Copy());
+								viewTemporary.RowFilter = myResultGrid.dataView.RowFilter;
+								viewTemporary.Sort = "w_IdGrupy ASC";
 							
-							if (viewTemporary.Count > 0) {
-								strPreviousValue = viewTemporary[0]["w_Grupa"].ToString();
-							}
+								Int32 nIndexGroup = 0;
+								string strPreviousValue = string.Empty;
+								Dictionary<string, DecimalState> dicDecimals = new Dictionary<string, DecimalState>();
+								for (Int32 nLoop = 1; nLoop < myResultGrid.TableStyles[0].GridColumnStyles.Count; nLoop++) {
+									object objValue = myResultGrid.dataView[0][myResultGrid.TableStyles[0].GridColumnStyles[nLoop].MappingName];
+								
+									if (nIndexGroup == 0 && nLoop > 1) { nIndexGroup = 1; }
+									if (myResultGrid.TableStyles[0].GridColumnStyles[nLoop].MappingName == "w_Grupa") { nIndexGroup = nLoop; }
+								
+									if (objValue != null && objValue.GetType() == typeof(decimal)) {
+										dicDecimals.Add(myResultGrid.TableStyles[0].GridColumnStyles[nLoop].MappingName, new DecimalState());
+									}
+								}
 							
-							for (Int32 nLoop = 0; nLoop < viewTemporary.Count; nLoop++) {
-								if (strPreviousValue != viewTemporary[nLoop]["w_Grupa"].ToString()) {
-									nRow++;
-									for (Int32 nLoop1 = 1; nLoop1 < myResultGrid.TableStyles[0].GridColumnStyles.Count; nLoop1++) {
-										if (dicDecimals.ContainsKey(myResultGrid.TableStyles[0].GridColumnStyles[nLoop1].MappingName)) {
-											workSheet.Cells[nRow, nLoop1].Value = dicDecimals[myResultGrid.TableStyles[0].GridColumnStyles[nLoop1].MappingName].Value;
+								if (viewTemporary.Count > 0) {
+									strPreviousValue = viewTemporary[0]["w_Grupa"].ToString();
+								}
+							
+								for (Int32 nLoop = 0; nLoop < viewTemporary.Count; nLoop++) {
+									if (strPreviousValue != viewTemporary[nLoop]["w_Grupa"].ToString()) {
+										nRow++;
+										for (Int32 nLoop1 = 1; nLoop1 < myResultGrid.TableStyles[0].GridColumnStyles.Count; nLoop1++) {
+											if (dicDecimals.ContainsKey(myResultGrid.TableStyles[0].GridColumnStyles[nLoop1].MappingName)) {
+												workSheet.Cells[nRow, nLoop1].Value = dicDecimals[myResultGrid.TableStyles[0].GridColumnStyles[nLoop1].MappingName].Value;
+											}
+										}
+	                                    if (nIndexGroup > 0) {
+										    workSheet.Cells[nRow, nIndexGroup].Value = string.IsNullOrEmpty(strPreviousValue) ? "bez grupy" : strPreviousValue;
+	                                    }
+									
+										strPreviousValue = viewTemporary[nLoop]["w_Grupa"].ToString();
+										foreach(string key in dicDecimals.Keys) {
+											dicDecimals[key].Value = 0;
 										}
 									}
-                                    if (nIndexGroup > 0) {
-									    workSheet.Cells[nRow, nIndexGroup].Value = string.IsNullOrEmpty(strPreviousValue) ? "bez grupy" : strPreviousValue;
-                                    }
-									
-									strPreviousValue = viewTemporary[nLoop]["w_Grupa"].ToString();
+								
 									foreach(string key in dicDecimals.Keys) {
-										dicDecimals[key].Value = 0;
+										object objValue = viewTemporary[nLoop][key];
+										if (objValue != null && !Convert.IsDBNull(objValue)) {
+											decimal nValue = 0;
+											decimal.TryParse(objValue.ToString(), out nValue);
+											dicDecimals[key].Value += nValue;
+										}
 									}
 								}
-								
-								foreach(string key in dicDecimals.Keys) {
-									object objValue = viewTemporary[nLoop][key];
-									if (objValue != null && !Convert.IsDBNull(objValue)) {
-										decimal nValue = 0;
-										decimal.TryParse(objValue.ToString(), out nValue);
-										dicDecimals[key].Value += nValue;
-									}
-								}
-							}
 							
-							if (viewTemporary.Count > 0) {
-								nRow++;
-								for (Int32 nLoop = 1; nLoop < myResultGrid.TableStyles[0].GridColumnStyles.Count; nLoop++) {
-									if (dicDecimals.ContainsKey(myResultGrid.TableStyles[0].GridColumnStyles[nLoop].MappingName)) {
-										workSheet.Cells[nRow, nLoop].Value = dicDecimals[myResultGrid.TableStyles[0].GridColumnStyles[nLoop].MappingName].Value;
+								if (viewTemporary.Count > 0) {
+									nRow++;
+									for (Int32 nLoop = 1; nLoop < myResultGrid.TableStyles[0].GridColumnStyles.Count; nLoop++) {
+										if (dicDecimals.ContainsKey(myResultGrid.TableStyles[0].GridColumnStyles[nLoop].MappingName)) {
+											workSheet.Cells[nRow, nLoop].Value = dicDecimals[myResultGrid.TableStyles[0].GridColumnStyles[nLoop].MappingName].Value;
+										}
 									}
+									if (nIndexGroup > 0) {
+									    workSheet.Cells[nRow, nIndexGroup].Value = string.IsNullOrEmpty(strPreviousValue) ? "bez grupy" : strPreviousValue;
+	                                }
 								}
-								if (nIndexGroup > 0) {
-								    workSheet.Cells[nRow, nIndexGroup].Value = string.IsNullOrEmpty(strPreviousValue) ? "bez grupy" : strPreviousValue;
-                                }
 							}
 						}
-					}
 					
-					nRow += 2;
+						nRow += 2;
 					
-					// Podsumowanie wiersza
-					for (Int32 nLoop = 1; nLoop < myResultGrid.TableStyles[0].GridColumnStyles.Count; nLoop++) {
-						object objValue = myResultGrid.dataView[0][myResultGrid.TableStyles[0].GridColumnStyles[nLoop].MappingName];
+						// Podsumowanie wiersza
+						for (Int32 nLoop = 1; nLoop < myResultGrid.TableStyles[0].GridColumnStyles.Count; nLoop++) {
+							object objValue = myResultGrid.dataView[0][myResultGrid.TableStyles[0].GridColumnStyles[nLoop].MappingName];
 						
-						if (objValue != null && objValue.GetType() == typeof(decimal)) {
-							if (_p.EksportPodsumowanieFormula) {
-								using (ExcelRange objRange = workSheet.Cells[2, nLoop, nRow - 2, nLoop]) {
-									workSheet.Cells[nRow, nLoop].Formula = string.Format("SUM({0})", objRange.Address);
-								}
-							} else {
-								decimal nValue = 0;
-								string strValue = myResultGrid.TableStyles[0].GridColumnStyles[nLoop].MappingName.Replace("w_", "l");
-								if (panelRazem.Controls.ContainsKey(strValue)) {
-									decimal.TryParse(panelRazem.Controls[strValue].Text, out nValue);
-								}
+							if (objValue != null && objValue.GetType() == typeof(decimal)) {
+								if (_p.EksportPodsumowanieFormula) {
+									using (ExcelRange objRange = workSheet.Cells[2, nLoop, nRow - 2, nLoop]) {
+										workSheet.Cells[nRow, nLoop].Formula = string.Format("SUM({0})", objRange.Address);
+									}
+								} else {
+									decimal nValue = 0;
+									string strValue = myResultGrid.TableStyles[0].GridColumnStyles[nLoop].MappingName.Replace("w_", "l");
+									if (panelRazem.Controls.ContainsKey(strValue)) {
+										decimal.TryParse(panelRazem.Controls[strValue].Text, out nValue);
+									}
 								
-								workSheet.Cells[nRow, nLoop].Value = nValue;
+									workSheet.Cells[nRow, nLoop].Value = nValue;
+								}
 							}
 						}
-					}
 					
-					using (ExcelRange objRange = workSheet.Cells[1, 1, nRow, myResultGrid.TableStyles[0].GridColumnStyles.Count + 1]) {
-						objRange.AutoFitColumns();
+						using (ExcelRange objRange = workSheet.Cells[1, 1, nRow, myResultGrid.TableStyles[0].GridColumnStyles.Count + 1]) {
+							objRange.AutoFitColumns();
+						}
+
+						nRow += 2;
+
+						pck.Save();
 					}
-
-					nRow += 2;
-
-					pck.Save();
 				}
+			} catch (Exception ex) {
+				m_bProcessing = false;
+				lWait.Visible = false;
+				this.Cursor = oldCursor;
+				MessageBox.Show(this, "Wystąpił błąd.\n" + ex.Message, "Eksport do pliku XLSX", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
 			}
 			
 			// przerwanie informacji o eksporcie

@@ -50,8 +50,8 @@ namespace RuchTowarow
         dtpDateTo.Visible = true;
         lMiesiac.Visible = false;
         dtpMiesiac.Visible = false;
-        dtpDateFrom.Value = m_dtDateFrom;
         dtpDateTo.Value = m_dtDateTo;
+        dtpDateFrom.Value = m_dtDateFrom;
       }
     }
 

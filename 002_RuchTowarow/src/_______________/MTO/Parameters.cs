@@ -131,11 +131,12 @@ namespace RuchTowarow
       if (bool.TryParse(regKeyParams.GetValue("ColSuma_K_N", false).ToString(), out buffer))
         ColSuma_K_N = buffer;
 
-      if (bool.TryParse(regKeyParams.GetValue("EksportPodsumowanieWartosc", false).ToString(), out buffer))
+      if (bool.TryParse(regKeyParams.GetValue("EksportPodsumowanieWartosc", EksportPodsumowanieWartosc).ToString(), out buffer))
         EksportPodsumowanieWartosc = buffer;
 
       if (bool.TryParse(regKeyParams.GetValue("EksportPodsumowanieFormula", false).ToString(), out buffer))
         EksportPodsumowanieFormula = buffer;
+      regKeyParams.Close();
     }
 
     void ReadDb()
@@ -186,6 +187,7 @@ namespace RuchTowarow
 
       regKeyParams.SetValue("EksportPodsumowanieWartosc", EksportPodsumowanieWartosc);
       regKeyParams.SetValue("EksportPodsumowanieFormula", EksportPodsumowanieFormula);
+      regKeyParams.Close();
     }
   }
 }

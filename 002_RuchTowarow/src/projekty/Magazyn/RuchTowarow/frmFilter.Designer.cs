@@ -744,6 +744,8 @@ namespace RuchTowarow
 			this.txtIloscPrzyjecWew.Size = new System.Drawing.Size(168, 20);
 			this.txtIloscPrzyjecWew.TabIndex = 9;
 			this.txtIloscPrzyjecWew.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			this.txtIloscPrzyjecWew.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TxtWartoscKeyPress);
+			this.txtIloscPrzyjecWew.Leave += new System.EventHandler(this.TxtWartoscLeave);
 			// 
 			// label20
 			// 
@@ -777,6 +779,8 @@ namespace RuchTowarow
 			this.txtIloscWydanWew.Size = new System.Drawing.Size(168, 20);
 			this.txtIloscWydanWew.TabIndex = 23;
 			this.txtIloscWydanWew.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+			this.txtIloscWydanWew.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TxtWartoscKeyPress);
+			this.txtIloscWydanWew.Leave += new System.EventHandler(this.TxtWartoscLeave);
 			// 
 			// label21
 			// 
