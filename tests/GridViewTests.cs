@@ -84,5 +84,46 @@ namespace Tests
 				Assert.IsInstanceOf<TextColumn>(seen.style);
 			}
 		}
+
+		[Test]
+		public void ASixDigitColourInTheFormatColumnColoursTheText()
+		{
+			using (var form = new Form { Size = new Size(600, 200) })
+			{
+				var gv = new GridView { Dock = DockStyle.Fill };
+				form.Controls.Add(gv);
+				var table = new DataTable("t");
+				table.Columns.Add("nazwa", typeof(string));
+				table.Columns.Add("data", typeof(DateTime));
+				table.Columns.Add("rodzaj", typeof(short));
+				table.Columns.Add("w_Format", typeof(string));
+				table.Rows.Add("WWWWWW", new DateTime(2026, 2, 1), (short)0, "");
+				table.Rows.Add("WWWWWW", new DateTime(2026, 2, 1), (short)0, "Color={#FF0000}");
+				gv.DataSource = new DataView(table);
+				form.Show();
+				var ts = new DataGridTableStyle { MappingName = "t" };
+				ts.GridColumnStyles.Add(new TextColumn(gv, gv.Font) { MappingName = "nazwa", ListNumber = 0, FormatMappingName = "w_Format", Width = 120 });
+				ts.GridColumnStyles.Add(new DateColumn(gv, gv.Font) { MappingName = "data", ListNumber = 1, FormatMappingName = "w_Format", Width = 120 });
+				ts.GridColumnStyles.Add(new EnumColumn(gv, gv.Font, new[] { "WWWWWW" }) { MappingName = "rodzaj", ListNumber = 2, FormatMappingName = "w_Format", Width = 120 });
+				gv.TableStyles.Add(ts);
+				Application.DoEvents();
+				using (var bmp = new Bitmap(gv.Width, gv.Height))
+				{
+					gv.DrawToBitmap(bmp, new Rectangle(Point.Empty, gv.Size));
+					for (int c = 0; c < 3; c++)
+					{
+						var cell = gv.GetCellBounds(1, c);
+						bool red = false;
+						for (int x = cell.Left; x < cell.Right; x++)
+							for (int y = cell.Top; y < cell.Bottom; y++)
+							{
+								var p = bmp.GetPixel(x, y);
+								red |= p.R > 200 && p.G < 100 && p.B < 100;
+							}
+						Assert.IsTrue(red, ts.GridColumnStyles[c].MappingName);
+					}
+				}
+			}
+		}
 	}
 }
