@@ -1701,7 +1701,7 @@ namespace RuchTowarow
         {
 		    // Zmiana wyboru na liście sortowania
             for (int iLoop = 0; iLoop < mnUporzadkuj.DropDownItems.Count; iLoop++) {
-                if (iLoop == myResultGrid.SortedColumn - 1) {
+                if (((ToolStripMenuItem) mnUporzadkuj.DropDownItems[iLoop]).Text.Substring(3).Trim() == myResultGrid.TableStyles[0].GridColumnStyles[myResultGrid.SortedColumn].HeaderText) {
 					((ToolStripMenuItem) mnUporzadkuj.DropDownItems[iLoop]).Checked = true;
 				} else {
 					((ToolStripMenuItem) mnUporzadkuj.DropDownItems[iLoop]).Checked = false;
