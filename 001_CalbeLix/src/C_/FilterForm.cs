@@ -496,15 +496,6 @@ namespace Dalrilin
 					this_l=this_l.next;
 				}
 			}
-			public int GetHeight() {
-				int height=0;
-				Lista this_l=first;
-				while(this_l.next!=null) {
-					height+=this_l.here.FilterPanel.Height;
-					this_l=this_l.next;
-				}
-				return height;
-			}
 			public string GetFilterString() {
 				string query="";
 				Lista this_l=first;
