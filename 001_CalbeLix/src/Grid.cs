@@ -1,1061 +1,1378 @@
-using System;
-using System.Data;
-using System.Windows.Forms;
-using System.Drawing;
-using System.ComponentModel;
-using System.Drawing.Printing;
-
 namespace Dalrilin
 {
-    public class ListForm : System.Windows.Forms.Form
-    {
-		private System.Windows.Forms.MainMenu mainMenu1;
-		public System.Windows.Forms.ToolBar toolBar;
-		private System.Windows.Forms.MenuItem mModul;
-		private System.Windows.Forms.MenuItem mOk;
-		private System.Windows.Forms.MenuItem mCancel;
-		private System.Windows.Forms.MenuItem mWidok;
-		private System.Windows.Forms.MenuItem mDokument;
-		private System.Windows.Forms.MenuItem mUporzadkuj;
-		private System.Windows.Forms.MenuItem menuItem23;
-		private System.Windows.Forms.MenuItem mRosnaca;
-		private System.Windows.Forms.MenuItem mMalejaco;
-		private System.Windows.Forms.MenuItem mInfo;
-		private System.Windows.Forms.MenuItem mStan;
-		private System.Windows.Forms.MenuItem mOdswiez;
-		private System.Windows.Forms.MenuItem mDodaj;
-		private System.Windows.Forms.MenuItem mPopraw;
-		private System.Windows.Forms.MenuItem mPokaz;
-		private System.Windows.Forms.MenuItem mDrukuj;
-		private System.Windows.Forms.ToolBarButton tOk;
-		private System.Windows.Forms.ToolBarButton tCancel;
-		private System.Windows.Forms.ToolBarButton sep1;
-		private System.Windows.Forms.ToolBarButton tNew;
-		private System.Windows.Forms.ToolBarButton tUpdate;
-		private System.Windows.Forms.ToolBarButton sep2;
-		private System.Windows.Forms.ToolBarButton tShow;
-		private System.Windows.Forms.ToolBarButton tPrint;
-		private System.Windows.Forms.ToolBarButton sep4;
-		private System.Windows.Forms.ToolBarButton tFiltr;
-		private System.Windows.Forms.ToolBarButton tAll;
-		private System.Windows.Forms.MenuItem sep31;
-		private System.Windows.Forms.MenuItem sep41;
-		private System.Windows.Forms.MenuItem mNarzedziaPas;
-		private System.Windows.Forms.MenuItem sep42;
-		private System.Windows.Forms.MenuItem sep32;
-		private System.Windows.Forms.MenuItem mFiltruj;
-		private System.Windows.Forms.MenuItem mWszystko;
+	using System;
+	using System.ComponentModel;
+	using System.Data;
+	using System.Drawing;
+	using System.Windows.Forms;
+	using System.Data.SqlClient;
+	using Microsoft.Win32;
+
+	public class Grid : System.Windows.Forms.DataGrid
+	{
+		private System.Windows.Forms.ContextMenu contextMenu1;
+		private System.Windows.Forms.TextBox flowEdit;
+		private System.Windows.Forms.Timer flowTimer;
 		private System.ComponentModel.IContainer components;
-		private System.Windows.Forms.ToolBarButton tDel;
-		private System.Windows.Forms.MenuItem mUsun;
-		public System.Windows.Forms.ImageList ToolBarImages;
-		private System.Windows.Forms.MenuItem menuItem2;
-		public FilterForm FilterForm;
-		public ListStateEnum ListState;
-		private System.Windows.Forms.Label lCurCzas;
-		private System.Windows.Forms.Label lCzas;
-		private System.Windows.Forms.Label lCurData;
-		private System.Windows.Forms.Label lData;
-		private System.Windows.Forms.Label lCurUser;
-		private System.Windows.Forms.Label lUser;
-        public EventHandler PreviewPrintEvent;
-        public EventHandler PrintEvent;
-		private System.Windows.Forms.MenuItem mnSep2;
-		private System.Windows.Forms.MenuItem mnPodglad;
-		private System.Windows.Forms.MenuItem mnDrukuj;
-		private System.Windows.Forms.MenuItem mnSep1;
-        public Grid Grid;
-        public string StatusFieldName;
 
-        int FilterSetNr;
+		public System.Windows.Forms.Form DetailsForm;
+		public System.Data.DataView dataView;
+		public OperationColection Operations;
 
-		System.Windows.Forms.Timer TimeRefresh;
-		TimeSpan TimeDiff;
+		DataGridTableStyle TableStyle;
+		
+		public Source Connection;
+		public FilterColection Filters;
+		public GridRows Rows;
+		
+		public int RowHeight;
+		int DefRowHeight;
+		
+		public bool Selectable = true;
+		public bool Sortable = true;
+		public bool AutomaticUpdate = true;
+		public int CellPadding;
+		public bool FullRefresh;
+		
+		public string RegisterPrefsPath;
+		public int SortedColumn;
+		public bool SortAscent = true;
+		
+		public System.EventHandler SortChanged;
+		public System.EventHandler AddRowEvent;
+		public System.EventHandler ModifyRowEvent;
+		public System.EventHandler ViewRowEvent;
+		public System.EventHandler DeleteRowEvent;
+		public System.EventHandler FinishUpdateEvent;
+		public System.EventHandler DataChangeEvent;
+		public System.EventHandler SelectionChangeEvent;
+		
+		public object[] ModifiedRowData;
 
-        /// <summary>
-        /// Konstrukcja uzaleznia sie od potrzeb -
-        /// np set Filtr, set Sort, ...
-        /// </summary>
-        public void SetOwnFilter()
-        {
-            mFiltruj.Visible = false;
-            mWszystko.Visible = false;
-            tFiltr.Visible = false;
-            tAll.Visible = false;
-        }
+		public bool DisableRefreshing;
 
-        public object[] SelectedData
-        {
-            get { return Grid.SelectedData(); }
-        }
+		private bool RowResizePos;
+		private bool RowResizeDrag;
+		private int MouseX;
+		private int MouseY;
 
-        public int ToolbarButtonsWidth=190;
-
-        public ListForm(System.Windows.Forms.Form MotherForm)
+		public class RowEventArg : EventArgs
 		{
-			//
-			// Required for Windows Form Designer support
-			//
+			public object[] data;
+			public DialogResult res;
+			
+			public RowEventArg(object[] data)
+			{
+				this.data = data;
+			}
+		}
+		
+		public class ColumnPaintCtrlArgs : EventArgs
+		{
+			public string strval;
+			public Font font;
+			public SolidBrush draw;
+			public StringFormat format;
+			public object[] data;
+			public Column column;
+			public Grid grid;
+		}
+		public EventHandler ColumnPaintCtrl;
+
+		public Grid()
+		{
 			InitializeComponent();
-			Grid.DetailsForm = MotherForm;
+			flowTimer.Stop();
+
+			Operations = new OperationColection();
 		}
 
+		public Int32 Count
+		{
+			get{ return dataView.Count;}
+		}
+
+		public Object[] SelectedData()
+		{
+		    return dataView[this.CurrentCell.RowNumber].Row.ItemArray;
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+				if(Connection != null) Connection.DisposeAll(); // the list's synchronisation ends with it
+			}
+			base.Dispose(disposing);
+		}
+		
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.dataView = new System.Data.DataView();
+			this.flowEdit = new System.Windows.Forms.TextBox();
+			this.flowTimer = new System.Windows.Forms.Timer(this.components);
+			this.contextMenu1 = new System.Windows.Forms.ContextMenu();
+			((System.ComponentModel.ISupportInitialize)(this.dataView)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
+			this.SuspendLayout();
+			// 
+			// flowEdit
+			// 
+			this.flowEdit.BorderStyle = System.Windows.Forms.BorderStyle.None;
+			this.flowEdit.Location = new System.Drawing.Point(144, 112);
+			this.flowEdit.MaxLength = 50;
+			this.flowEdit.Multiline = true;
+			this.flowEdit.Name = "flowEdit";
+			this.flowEdit.Size = new System.Drawing.Size(100, 20);
+			this.flowEdit.TabIndex = 1;
+			this.flowEdit.Text = "";
+			this.flowEdit.Visible = false;
+			this.flowEdit.WordWrap = false;
+			this.flowEdit.TextChanged += new System.EventHandler(this.flowEdit_TextChanged);
+			this.flowEdit.KeyUp += new System.Windows.Forms.KeyEventHandler(this.flowEdit_KeyUp);
+			// 
+			// flowTimer
+			//
+			this.flowTimer.Enabled = true;
+			this.flowTimer.Interval = 3000;
+			this.flowTimer.Tick += new System.EventHandler(this.flowTimer_Tick);
+			//
+			// contextMenu1
+			// 
+			this.contextMenu1.Popup += new System.EventHandler(this.contextMenu1_Popup);
+			// 
+			// Grid
+			// 
+			AllowSorting = false;
+			this.AlternatingBackColor = System.Drawing.Color.FromArgb(((System.Byte)(247)), ((System.Byte)(247)), ((System.Byte)(248)));
+			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(255)));
+			BackgroundColor = System.Drawing.SystemColors.Control;
+			CaptionVisible = false;
+			this.Controls.AddRange(new System.Windows.Forms.Control[] {this.flowEdit});
+			FlatMode = true;
+			this.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(0)), ((System.Byte)(0)), ((System.Byte)(0)));
+			GridLineColor = System.Drawing.Color.FromArgb(((System.Byte)(231)), ((System.Byte)(231)), ((System.Byte)(234)));
+			HeaderBackColor = System.Drawing.Color.FromArgb(((System.Byte)(190)), ((System.Byte)(190)), ((System.Byte)(194)));
+			ReadOnly = true;
+			RowHeadersVisible = false;
+			this.SelectionBackColor = System.Drawing.Color.FromArgb(((System.Byte)(178)), ((System.Byte)(180)), ((System.Byte)(191)));
+			this.SelectionForeColor = System.Drawing.Color.FromArgb(((System.Byte)(0)), ((System.Byte)(0)), ((System.Byte)(0)));
+			this.Size = new System.Drawing.Size(336, 240);
+			((System.ComponentModel.ISupportInitialize)(this.dataView)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this)).EndInit();
+			this.ResumeLayout(false);
+		}
+        
 		public void SetConnection(Source MotherConnection)
 		{
-			Grid.SetConnection(MotherConnection);
+			Connection = new Source(MotherConnection);
 		}
 
-        public void SetTable(string TableName, string IDFieldName, string DateStampField, string RowStatusName)
+		public void SetTable(string TableName, string IDFieldName, string DateStampField, string RowStatusName)
 		{
-			Grid.SetTable(TableName, IDFieldName, DateStampField, RowStatusName);
+			Connection.SetTable(TableName, IDFieldName, DateStampField, RowStatusName);
+			Column c = new Column();
+			
+			c.Name = TableName+"."+IDFieldName;
+			c.Table = TableName;
+			c.Type = Type.GetType("System.Int64");
+			c.Width = 15;
+			Connection.Columns.Add(c);
 		}
-
+		
+		public void SetTableName(string TableName)
+		{
+			dataView = new DataView();
+			dataView.Table = new DataTable(TableName);
+			
+			if (TableStyle != null) TableStyle.MappingName = TableName;
+            foreach (Column c in Connection.Columns)
+            {
+				dataView.Table.Columns.Add(c.Name, c.Type);
+			}
+			Rows = new GridRows(0);
+		}
+		
 		public void SetHardFilter(string HardFilterString)
 		{
-			Grid.SetHardFilter(HardFilterString);
+			Connection.FiltrString = HardFilterString;
+			FullRefresh = true;
 		}
-
+		
+		public string GetHardFilter()
+		{
+			return Connection.FiltrString;
+		}
+		
 		public void SetGroup(string GroupString)
 		{
-			Grid.SetGroup(GroupString);
+			Connection.GroupString = GroupString;
 		}
 
-        public void SetSort(string SortString)
-        {
-            Grid.SetSort(SortString);
-        }
-
-        public void SetSyncInterval(int Interval)
-        {
-            Grid.SetSyncInterval(Interval);
-        }
-
-
-
-		/// <summary>
-		/// Dodaje kolumny widoczne i ukryte
-		/// </summary>
-		/// <param name="Name"></param>
-		/// <param name="Table"></param>
-		/// <param name="Type"></param>
-		public void AddColumn(string Name, string Table, Type Type)
+		public void SetSort(string SortString)
 		{
-			Grid.AddColumn(Name,Table,Type);
+			Connection.SortString = SortString;
+		}
+		
+		public void AddRelation(string mField, string sTable, string sField)
+		{
+			Connection.Columns.Relations.Add(mField, sTable, sField);
+		}
+		
+		public void AddRelation(string mTable, string mField, string sTable, string sField)
+		{
+			Connection.Columns.Relations.Add(mTable, mField, sTable, sField);
+		}
+		
+		public void AddRelation(string RelationType, string mTable, string mField, string sTable, string sField)
+		{
+			Connection.Columns.Relations.Add(RelationType, mTable, mField, sTable, sField);
+		}
+		
+		public void AddColumn(string Name, string Table, System.Type Type)
+		{
+			Connection.Columns.Add(Name, Table, Type);
+			Connection.Columns[Name].CellPadding = CellPadding;
 		}
 
 		public void SetPattern(string Name, string Format)
 		{
-			Grid.SetPattern(Name, Format);
+			Connection.Columns.SetPattern(Name, Format);
 		}
 		
-        public void SetPattern(string Name, string Format, StringAlignment StringAlignment)
-        {
-            Grid.SetPattern(Name, Format, StringAlignment);
-        }
-		/// <summary>
-		/// sets gui parameters for gui
-		/// </summary>
-		/// <param name="Name"></param>
-		/// <param name="Caption"></param>
-		/// <param name="Width"></param>
-		/// <param name="Filtrable"></param>
-		public void ShowColumn(string Name, string Caption, int Width, bool Filtrable, Font Font)
+		public void SetPattern(string Name, string Format, StringAlignment StringAlignment)
 		{
-			Grid.ShowColumn(Name,Caption,Width,Filtrable,Font);
+			Connection.Columns.SetPattern(Name, Format, StringAlignment);
 		}
 
-		/// <summary>
-		/// use row_modify_ created automatically in grid
-		/// </summary>
-		/// <param name="Name"></param>
-		/// <param name="DataView"></param>
-		public void BindColumn(string Name, System.Windows.Forms.Control DataView)
+		public void ShowColumn(String Name, String Caption, Int32 Width, bool Filtrable, Font Font)
 		{
-			Grid.BindColumn(Name,DataView);
+			Connection.Columns.ShowColumn(Name, Caption, Width, Filtrable, Font);
 		}
-		/// <summary>
-		/// use row_modify_ created automatically in grid
-		/// </summary>
-		/// <param name="Name"></param>
-		/// <param name="DataView"></param>
-		public void BindColumn(string Name, System.Windows.Forms.ComboBox DataView)
+
+		public void SetImageColumn(string Name, string Caption, int Width, bool Filtrable, ImageList Images)
 		{
-			Grid.BindColumn(Name,DataView);
+			Connection.Columns.SetImageColumn(Name, Caption, Width, Filtrable, Images);
 		}
-		/// <summary>
-		/// use row_modify_ created automatically in grid
-		/// </summary>
-		/// <param name="Name"></param>
-		/// <param name="DataView"></param>
-		public void BindColumn(string Name, System.Windows.Forms.DateTimePicker DataView)
+		
+		public void BindColumn(string Name, Control DataView)
 		{
-			Grid.BindColumn(Name,DataView);
+			Connection.Columns.BindColumn(false, Name, DataView);
 		}
-		/// <summary>
-		/// use row_modify_ created automatically in grid
-		/// </summary>
-		/// <param name="Name"></param>
-		/// <param name="DataView"></param>
-		/// <param name="DataRelationIDField">GID</param>
-		/// <param name="dstIDField">IDEntity</param>
-		public void BindColumn(string Name, System.Windows.Forms.ComboBox DataView, string DataRelationIDField, string dstIDField)
+		
+		public void AutoBindColumn(string Name, Control DataView, string NullValue)
 		{
-			Grid.BindColumn(Name,DataView, DataRelationIDField, dstIDField);
+			Connection.Columns.BindColumn(true, Name, DataView, NullValue);
 		}
-		/// <summary>
-		/// use row_modify_ created automatically in grid
-		/// </summary>
-		/// <param name="Name"></param>
-		/// <param name="DataView"></param>
-		/// <param name="DataRelationIDField">GID</param>
-		/// <param name="dstIDField">IDEntity</param>
+		
+		public void AutoBindColumn(string Name, Control DataView)
+		{
+			Connection.Columns.BindColumn(true, Name, DataView);
+		}
+
+		public void AutoBindColumn(string Name, CheckBox DataView)
+		{
+			Connection.Columns.BindColumn(true, Name, (Control) DataView);
+		}
+
+		public void AutoBindColumn(string Name, Filter ChildFilter, string ChildFilterName)
+		{
+			Connection.Columns[Name].ChildFilter = ChildFilter;
+			Connection.Columns[Name].ChildFilterName = ChildFilterName;
+		}
+		
+		public void BindColumn(string Name, ComboBox DataView)
+		{
+			Connection.Columns.BindColumn(Name, DataView);
+		}
+		
+		public void BindColumn(string Name, DateTimePicker DataView)
+		{
+			Connection.Columns.BindColumn(Name, DataView);
+		}
+		
+		public void BindColumn(string Name, ComboBox DataView, string DataRelationIDField, string dstIDField)
+		{
+			Connection.Columns.BindColumn(Name, DataView, DataRelationIDField, dstIDField);
+		}
+		
 		public void BindColumn(string Name, Instynkt DataView, string DataRelationIDField, string dstIDField)
 		{
-			Grid.BindColumn(Name,DataView, DataRelationIDField, dstIDField);
+			Connection.Columns.BindColumn(Name, DataView, DataRelationIDField, dstIDField);
 		}
 
-        public void SetEnumColumn(string Name, string[] Posibilities)
-        {
-  			Column c = Grid.Connection.Columns[Name];
-
-			c.Posibilities=Posibilities;
-			c.Filtrable=true;
-			c.StringAlignment=StringAlignment.Near;
-            
-            System.Windows.Forms.MenuItem mFiltrEnum  = new System.Windows.Forms.MenuItem("Filtruj po "+c.Caption);
-            mFiltrEnum.MenuItems.Add("Wyłącz " + c.Caption, new System.EventHandler(FiltrEnum));
-			for (int i=0; i< Posibilities.Length; i++)
+		public bool Create()
+		 {
+			int l = Connection.Columns.Count;
+			if (l == 0)
 			{
-                mFiltrEnum.MenuItems.Add(Posibilities[i],new System.EventHandler(FiltrEnum));
+				MessageBox.Show("Columns not added");
+				return false;
 			}
-            this.mWidok.MenuItems.Add(FilterSetNr++, mFiltrEnum);
-        }
 
-        void FiltrEnum(object sender, System.EventArgs arg)
-        {
-        }
-
-
-		public void AddOperation(string Name, OpFunction OperationHandler, bool[] VisibleTab)
-		{
-			Grid.AddOperation(Name, OperationHandler, VisibleTab);
-		} 
-
-
-        public bool Create(bool Chooser)
-		{
-            if (Chooser)
-                return Create(ListStateEnum.Choose);
-            return Create(ListStateEnum.View);
-        }
-
-        public bool Create(ListStateEnum ListState)
-        {
-
-            if (!Grid.Create())
-                return false;
-
-            this.ListState = ListState;
-			bool oknowe = (this.ListState==ListStateEnum.Choose) ? true : false;	
-			
-			tOk.Visible = oknowe;
-			mOk.Visible = oknowe;
-            mnSep1.Visible = oknowe;
-			tCancel.Visible = oknowe;
-			sep1.Visible = oknowe;
-			tNew.Visible = !oknowe;
-			mDodaj.Visible = !oknowe;
-			tUpdate.Visible = !oknowe;
-			mPopraw.Visible = !oknowe;
-			tDel.Visible = !oknowe;
-			mUsun.Visible = !oknowe;
-			sep2.Visible = !oknowe;
-
-			sep41.Visible = !oknowe;
-			tShow.Visible = !oknowe;
-			tPrint.Visible = !oknowe;
-			sep4.Visible = !oknowe;
-
-			int j=1;
-			string ItemName;
-			System.Windows.Forms.MenuItem mu;
-			foreach (Column column in Grid.Connection.Columns)
+			if ((Connection != null) && (Connection.Initialized))
 			{
-				if (column.Width > 0)
-					if (column.Number != 0)
+				String fs = "";
+				foreach (Column c in Connection.Columns)
+				{
+					if(fs != "") fs += ", ";
+					fs += c.Name;
+				}
+				
+				Connection.Fields = fs;
+				Connection.RefreshData(this);
+				Rows = new GridRows(dataView.Count);
+				Rows.SetState(RowState.Unchanged);
+			}
+			
+			TableStyle = new DataGridTableStyle();
+			Int32 j = 0;
+			Int32 h;
+			DataGridColumnStyle c1;
+			
+			foreach(Column c in Connection.Columns)
+			{
+                if (dataView.Table.Columns[j].DataType != c.Type)
+                {
+					MessageBox.Show("Column type: " + c.Type.ToString() + "\n\rData type: " +
+                                    dataView.Table.Columns[j].DataType + "\n\rIn column " + c.Name);
+                }
+    
+                if (c.Font == null) c.Font = Font;
+                
+                h = (int) (c.Font.GetHeight() * 1.25) * RowLines;
+                if (RowHeight < h)
+                {
+                	RowHeight = h;
+                	DefRowHeight = h;
+                }
+                
+			    if (j == 0) // Generic index column
+                {
+                    c1 = new ArrowColumn(this);
+                    c1.Width = 20;
+                    ((ArrowColumn) c1).ListNumber = j;
+                }
+                else
+    			{
+    		        if (c.Width == 0)
+    		        {
+    		        	j++;
+    		        	continue;
+    		        }
+
+				    if(RegisterPrefsPath != null && RegisterPrefsPath != "")
+				    {
+						RegistryKey rk = Registry.CurrentUser.CreateSubKey(RegisterPrefsPath);
+				    	Object wo = rk.GetValue(c.Caption);
+				    	if(wo == null)
+				    	{
+							rk.SetValue(c.Caption, c.Width);
+				    	}
+				    	else
+				    	{
+				    		c.Width = (int) wo;
+				    	}
+						rk.Close();
+				    }
+
+                    if (c.Type.ToString() == "System.DateTime")
+                    {
+						c1 = new DateColumn(this, c.Font);
+						((DateColumn) c1).StringFormat = c.StringFormat;
+						((DateColumn) c1).StringAlignment = c.StringAlignment;
+						((DateColumn) c1).ListNumber = j;
+                        ((DateColumn)c1).CellPadding = c.CellPadding;
+                    }
+                    else if (c.Posibilities != null)
+                    {
+						c1 = new EnumColumn(this, c.Font, c.Posibilities);
+						((EnumColumn) c1).StringAlignment = c.StringAlignment;
+						((EnumColumn) c1).ListNumber = j;
+                        ((EnumColumn)c1).CellPadding = c.CellPadding;
+                    }
+					else if (c.Images != null)
 					{
-						ItemName = "&"+j+" "+column.Caption;
-						mu = new System.Windows.Forms.MenuItem(ItemName, new System.EventHandler(SortList));
-						mUporzadkuj.MenuItems.Add(j-1,mu);
-						j++;
+						c1 = new ImageColumn(this, c.Images);
+						((ImageColumn) c1).ImageAlignment = c.StringAlignment;
+						((ImageColumn) c1).ListNumber = j;
+                        ((ImageColumn)c1).CellPadding = c.CellPadding;
 					}
+					else
+                    {
+						c1 = new TextColumn(this, c.Font);
+						((TextColumn) c1).StringFormat = c.StringFormat;
+						((TextColumn) c1).StringAlignment = c.StringAlignment;
+						((TextColumn) c1).ListNumber = j;
+                        ((TextColumn)c1).CellPadding = c.CellPadding;
+					}
+					
+  					c1.Width = c.Width;
+                }
+
+				c1.MappingName = dataView.Table.Columns[j].ColumnName;
+				c1.HeaderText = c.Caption;
+				TableStyle.GridColumnStyles.Add(c1);
+				j++;
+			}
+			
+			if(RegisterPrefsPath != null && RegisterPrefsPath != "")
+		    {
+				RegistryKey rk = Registry.CurrentUser.CreateSubKey(RegisterPrefsPath);
+				Object wo = rk.GetValue("RowHeight");
+				if(wo != null)
+				{
+					RowHeight = (int) wo;
+				}
+				if(Sortable)
+				{
+					bool resort = false;
+					wo = rk.GetValue("SortedColumn");
+					if(wo != null)
+					{
+						SortedColumn = (int) wo;
+						resort = true;
+					}
+					wo = rk.GetValue("SortAscent");
+					if(wo != null)
+					{
+						SortAscent = bool.Parse((string) wo);
+						resort = true;
+					}
+					if(resort)
+						MakeSort();
+				}
+				rk.Close();
 			}
 
+			TableStyle.AllowSorting = false;
+			TableStyle.AlternatingBackColor = System.Drawing.Color.FromArgb(((System.Byte)(240)), ((System.Byte)(240)), ((System.Byte)(240)));
+			TableStyle.BackColor = System.Drawing.Color.White;
+			TableStyle.ColumnHeadersVisible = true;
+			TableStyle.DataGrid = this;
+			TableStyle.ForeColor = ForeColor;
+			TableStyle.GridLineColor = System.Drawing.Color.FromArgb(((System.Byte)(231)), ((System.Byte)(231)), ((System.Byte)(234)));
+			TableStyle.HeaderBackColor = System.Drawing.Color.Gray;
+			TableStyle.HeaderForeColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(255)));
+			if (Connection != null)
+			{
+				TableStyle.MappingName = Connection.TableName;
+			}
+			TableStyle.ReadOnly = true;
+			TableStyle.RowHeadersVisible = false;
+			TableStyle.RowHeaderWidth = 0;
+			TableStyle.SelectionBackColor = System.Drawing.Color.FromArgb(((System.Byte)(12)), ((System.Byte)(7)), ((System.Byte)(169)));
+			TableStyle.SelectionForeColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(255)), ((System.Byte)(255)));
+
+			TableStyles.Add(TableStyle);
+
+			Filters = new FilterColection(dataView);
 			
-			Grid.SortChanged += new EventHandler(SortChanged);
-
-			Grid.KeyDown += new KeyEventHandler(Grid_KeyDown);
-			Grid.MouseDown +=  new MouseEventHandler(Grid_MouseDown);
-
-			FilterForm = new FilterForm(Grid.Connection.Columns);
-			FilterForm.filter = Grid.Filters.Add();
-
+            RefreshChilds();
 
 			return true;
 		}
-
-
-		protected override void Dispose( bool disposing )
+		
+		public void ResetPrefs()
 		{
-			if( disposing )
-			{
-				if (components != null) 
-				{
-					components.Dispose();
+			if(RegisterPrefsPath != null && RegisterPrefsPath != "")
+		    {
+		    	try
+		    	{
+					Registry.CurrentUser.DeleteSubKeyTree(RegisterPrefsPath);
 				}
-				if (TimeRefresh != null) TimeRefresh.Dispose();
-			}
-			base.Dispose( disposing );
-		}
-
-
-		#region Windows Form Designer generated code
-		/// <summary>
-		/// Required method for Designer support - do not modify
-		/// the contents of this method with the code editor.
-		/// </summary>
-		private void InitializeComponent()
-		{
-            components = new System.ComponentModel.Container();
-			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(ListForm));
-			this.mainMenu1 = new System.Windows.Forms.MainMenu();
-			this.mModul = new System.Windows.Forms.MenuItem();
-			this.mOk = new System.Windows.Forms.MenuItem();
-			this.mnSep1 = new System.Windows.Forms.MenuItem();
-			this.mnPodglad = new System.Windows.Forms.MenuItem();
-			this.mnDrukuj = new System.Windows.Forms.MenuItem();
-			this.mnSep2 = new System.Windows.Forms.MenuItem();
-			this.mCancel = new System.Windows.Forms.MenuItem();
-			this.mWidok = new System.Windows.Forms.MenuItem();
-			this.mFiltruj = new System.Windows.Forms.MenuItem();
-			this.mWszystko = new System.Windows.Forms.MenuItem();
-			this.menuItem2 = new System.Windows.Forms.MenuItem();
-			this.mUporzadkuj = new System.Windows.Forms.MenuItem();
-			this.mRosnaca = new System.Windows.Forms.MenuItem();
-			this.mMalejaco = new System.Windows.Forms.MenuItem();
-			this.sep32 = new System.Windows.Forms.MenuItem();
-			this.mNarzedziaPas = new System.Windows.Forms.MenuItem();
-			this.mInfo = new System.Windows.Forms.MenuItem();
-			this.mStan = new System.Windows.Forms.MenuItem();
-			this.sep31 = new System.Windows.Forms.MenuItem();
-			this.mOdswiez = new System.Windows.Forms.MenuItem();
-			this.mDokument = new System.Windows.Forms.MenuItem();
-			this.mDodaj = new System.Windows.Forms.MenuItem();
-			this.mPopraw = new System.Windows.Forms.MenuItem();
-			this.mUsun = new System.Windows.Forms.MenuItem();
-			this.sep41 = new System.Windows.Forms.MenuItem();
-			this.mPokaz = new System.Windows.Forms.MenuItem();
-			this.mDrukuj = new System.Windows.Forms.MenuItem();
-			this.sep42 = new System.Windows.Forms.MenuItem();
-			this.menuItem23 = new System.Windows.Forms.MenuItem();
-			this.toolBar = new System.Windows.Forms.ToolBar();
-			this.tOk = new System.Windows.Forms.ToolBarButton();
-			this.tCancel = new System.Windows.Forms.ToolBarButton();
-			this.sep1 = new System.Windows.Forms.ToolBarButton();
-			this.tNew = new System.Windows.Forms.ToolBarButton();
-			this.tUpdate = new System.Windows.Forms.ToolBarButton();
-			this.tDel = new System.Windows.Forms.ToolBarButton();
-			this.sep2 = new System.Windows.Forms.ToolBarButton();
-			this.tShow = new System.Windows.Forms.ToolBarButton();
-			this.tPrint = new System.Windows.Forms.ToolBarButton();
-			this.sep4 = new System.Windows.Forms.ToolBarButton();
-			this.tFiltr = new System.Windows.Forms.ToolBarButton();
-			this.tAll = new System.Windows.Forms.ToolBarButton();
-			this.ToolBarImages = new System.Windows.Forms.ImageList(this.components);
-			this.lCurCzas = new System.Windows.Forms.Label();
-			this.lCzas = new System.Windows.Forms.Label();
-			this.lCurData = new System.Windows.Forms.Label();
-			this.lData = new System.Windows.Forms.Label();
-			this.lCurUser = new System.Windows.Forms.Label();
-			this.lUser = new System.Windows.Forms.Label();
-			this.Grid = new Dalrilin.Grid();
-			((System.ComponentModel.ISupportInitialize)(this.Grid)).BeginInit();
+				catch
+				{
+				}
+		    }
+		    
+			Int32 j = 0;
+			Int32 k = 1;
 			this.SuspendLayout();
-			// 
-			// mainMenu1
-			// 
-			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.mModul,
-            this.mWidok,
-            this.mDokument});
-			// 
-			// mModul
-			// 
-			this.mModul.Index = 0;
-			this.mModul.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.mOk,
-            this.mnSep1,
-            this.mnPodglad,
-            this.mnDrukuj,
-            this.mnSep2,
-            this.mCancel});
-			this.mModul.Text = "Moduł";
-			// 
-			// mOk
-			// 
-			this.mOk.Index = 0;
-			this.mOk.Text = "Zaakceptuj";
-			this.mOk.Visible = false;
-			this.mOk.Click += new System.EventHandler(this.mOk_Click);
-			// 
-			// mnSep1
-			// 
-			this.mnSep1.Index = 1;
-			this.mnSep1.Text = "-";
-			this.mnSep1.Visible = false;
-			// 
-			// mnPodglad
-			// 
-			this.mnPodglad.Index = 2;
-			this.mnPodglad.Shortcut = System.Windows.Forms.Shortcut.CtrlP;
-			this.mnPodglad.Text = "Podglad wydruku...";
-			this.mnPodglad.Click += new System.EventHandler(this.mnPodglad_Click);
-			// 
-			// mnDrukuj
-			// 
-			this.mnDrukuj.Index = 3;
-			this.mnDrukuj.Shortcut = System.Windows.Forms.Shortcut.CtrlD;
-			this.mnDrukuj.Text = "Drukuj";
-			this.mnDrukuj.Click += new System.EventHandler(this.mnDrukuj_Click);
-			// 
-			// mnSep2
-			// 
-			this.mnSep2.Index = 4;
-			this.mnSep2.Text = "-";
-			// 
-			// mCancel
-			// 
-			this.mCancel.Index = 5;
-			this.mCancel.Text = "Zamknij";
-			this.mCancel.Click += new System.EventHandler(this.mCancel_Click);
-			// 
-			// mWidok
-			// 
-			this.mWidok.Index = 1;
-			this.mWidok.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.mFiltruj,
-            this.mWszystko,
-            this.menuItem2,
-            this.mUporzadkuj,
-            this.mRosnaca,
-            this.mMalejaco,
-            this.sep32,
-            this.mNarzedziaPas,
-            this.mInfo,
-            this.mStan,
-            this.sep31,
-            this.mOdswiez});
-			this.mWidok.Text = "Widok";
-			// 
-			// mFiltruj
-			// 
-			this.mFiltruj.Index = 0;
-			this.mFiltruj.Shortcut = System.Windows.Forms.Shortcut.CtrlF;
-			this.mFiltruj.Text = "Filtruj";
-			this.mFiltruj.Click += new System.EventHandler(this.mFiltruj_Click);
-			// 
-			// mWszystko
-			// 
-			this.mWszystko.Index = 1;
-			this.mWszystko.Shortcut = System.Windows.Forms.Shortcut.CtrlG;
-			this.mWszystko.Text = "Pokaż wszystko";
-			this.mWszystko.Click += new System.EventHandler(this.mWszystko_Click);
-			// 
-			// menuItem2
-			// 
-			this.menuItem2.Index = 2;
-			this.menuItem2.Text = "-";
-			// 
-			// mUporzadkuj
-			// 
-			this.mUporzadkuj.Index = 3;
-			this.mUporzadkuj.Text = "Uporządkuj wg";
-			// 
-			// mRosnaca
-			// 
-			this.mRosnaca.Checked = true;
-			this.mRosnaca.Index = 4;
-			this.mRosnaca.Text = "Rosnąco";
-			this.mRosnaca.Click += new System.EventHandler(this.SortList);
-			// 
-			// mMalejaco
-			// 
-			this.mMalejaco.Index = 5;
-			this.mMalejaco.Text = "Malejąco";
-			this.mMalejaco.Click += new System.EventHandler(this.SortList);
-			// 
-			// sep32
-			// 
-			this.sep32.Index = 6;
-			this.sep32.Text = "-";
-			// 
-			// mNarzedziaPas
-			// 
-			this.mNarzedziaPas.Index = 7;
-			this.mNarzedziaPas.Text = "Pasek narzędzi";
-			// 
-			// mInfo
-			// 
-			this.mInfo.Index = 8;
-			this.mInfo.Text = "Pasek informacji";
-			// 
-			// mStan
-			// 
-			this.mStan.Index = 9;
-			this.mStan.Text = "Pasek stanu";
-			// 
-			// sep31
-			// 
-			this.sep31.Index = 10;
-			this.sep31.Text = "-";
-			// 
-			// mOdswiez
-			// 
-			this.mOdswiez.Index = 11;
-			this.mOdswiez.Shortcut = System.Windows.Forms.Shortcut.F5;
-			this.mOdswiez.Text = "Odśwież";
-			this.mOdswiez.Click += new System.EventHandler(this.mOdswiez_Click);
-			// 
-			// mDokument
-			// 
-			this.mDokument.Index = 2;
-			this.mDokument.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.mDodaj,
-            this.mPopraw,
-            this.mUsun,
-            this.sep41,
-            this.mPokaz,
-            this.mDrukuj,
-            this.sep42});
-			this.mDokument.Text = "Pozycja";
-			// 
-			// mDodaj
-			// 
-			this.mDodaj.Index = 0;
-			this.mDodaj.Shortcut = System.Windows.Forms.Shortcut.CtrlN;
-			this.mDodaj.Text = "Dodaj";
-			this.mDodaj.Click += new System.EventHandler(this.mDodaj_Click);
-			// 
-			// mPopraw
-			// 
-			this.mPopraw.Index = 1;
-			this.mPopraw.Text = "Popraw";
-			this.mPopraw.Click += new System.EventHandler(this.mPopraw_Click);
-			// 
-			// mUsun
-			// 
-			this.mUsun.Index = 2;
-			this.mUsun.Shortcut = System.Windows.Forms.Shortcut.Del;
-			this.mUsun.Text = "Usun";
-			this.mUsun.Click += new System.EventHandler(this.mUsun_Click);
-			// 
-			// sep41
-			// 
-			this.sep41.Index = 3;
-			this.sep41.Text = "-";
-			// 
-			// mPokaz
-			// 
-			this.mPokaz.Index = 4;
-			this.mPokaz.Shortcut = System.Windows.Forms.Shortcut.F3;
-			this.mPokaz.Text = "Pokaż";
-			this.mPokaz.Click += new System.EventHandler(this.mPokaz_Click);
-			// 
-			// mDrukuj
-			// 
-			this.mDrukuj.Index = 5;
-			this.mDrukuj.Text = "Drukuj";
-			this.mDrukuj.Visible = false;
-			// 
-			// sep42
-			// 
-			this.sep42.Index = 6;
-			this.sep42.Text = "-";
-			this.sep42.Visible = false;
-			// 
-			// menuItem23
-			// 
-			this.menuItem23.Index = -1;
-			this.menuItem23.Text = "Numeru";
-			this.menuItem23.Click += new System.EventHandler(this.SortList);
-			// 
-			// toolBar
-			// 
-			this.toolBar.Appearance = System.Windows.Forms.ToolBarAppearance.Flat;
-			this.toolBar.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
-            this.tOk,
-            this.tCancel,
-            this.sep1,
-            this.tNew,
-            this.tUpdate,
-            this.tDel,
-            this.sep2,
-            this.tShow,
-            this.tPrint,
-            this.sep4,
-            this.tFiltr,
-            this.tAll});
-			this.toolBar.ButtonSize = new System.Drawing.Size(26, 20);
-			this.toolBar.DropDownArrows = true;
-			this.toolBar.ImageList = this.ToolBarImages;
-			this.toolBar.Name = "toolBar";
-			this.toolBar.ShowToolTips = true;
-			this.toolBar.Size = new System.Drawing.Size(742, 25);
-			this.toolBar.TabIndex = 0;
-			this.toolBar.Wrappable = false;
-			this.toolBar.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBar_ButtonClick);
-			// 
-			// tOk
-			// 
-			this.tOk.ImageIndex = 0;
-			this.tOk.Tag = "Ok";
-			this.tOk.ToolTipText = "Wybór zaznaczonego rekordu";
-			this.tOk.Visible = false;
-			// 
-			// tCancel
-			// 
-			this.tCancel.ImageIndex = 1;
-			this.tCancel.Tag = "Cancel";
-			this.tCancel.ToolTipText = "Zamknięcie okna";
-			this.tCancel.Visible = false;
-			// 
-			// sep1
-			// 
-			this.sep1.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
-			this.sep1.Visible = false;
-			// 
-			// tNew
-			// 
-			this.tNew.ImageIndex = 2;
-			this.tNew.Tag = "New";
-			this.tNew.ToolTipText = "Utworzenie nowego rekordu";
-			// 
-			// tUpdate
-			// 
-			this.tUpdate.ImageIndex = 3;
-			this.tUpdate.Tag = "Edit";
-			this.tUpdate.ToolTipText = "Zmiana wartości w zaznaczonym rekordzie";
-			// 
-			// tDel
-			// 
-			this.tDel.ImageIndex = 4;
-			this.tDel.Tag = "Delete";
-			this.tDel.ToolTipText = "Skasowanie zaznaczonego rekordu";
-			// 
-			// sep2
-			// 
-			this.sep2.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
-			// 
-			// tShow
-			// 
-			this.tShow.ImageIndex = 5;
-			this.tShow.Tag = "Show";
-			this.tShow.ToolTipText = "Pokazanie danych z zaznaczonego rekordu";
-			// 
-			// tPrint
-			// 
-			this.tPrint.ImageIndex = 6;
-			this.tPrint.Tag = "Print";
-			this.tPrint.ToolTipText = "Wydruk danych z zaznaczonego rekordu";
-			// 
-			// sep4
-			// 
-			this.sep4.Style = System.Windows.Forms.ToolBarButtonStyle.Separator;
-			// 
-			// tFiltr
-			// 
-			this.tFiltr.ImageIndex = 7;
-			this.tFiltr.Style = System.Windows.Forms.ToolBarButtonStyle.ToggleButton;
-			this.tFiltr.Tag = "Filter";
-			this.tFiltr.ToolTipText = "Filtracja danych w tabeli";
-			// 
-			// tAll
-			// 
-			this.tAll.ImageIndex = 8;
-			this.tAll.Tag = "All";
-			this.tAll.ToolTipText = "Pokazanie wszystkich danych";
-			// 
-			// ToolBarImages
-			// 
-			this.ToolBarImages.ColorDepth = System.Windows.Forms.ColorDepth.Depth8Bit;
-			this.ToolBarImages.ImageSize = new System.Drawing.Size(16, 16);
-			this.ToolBarImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ToolBarImages.ImageStream")));
-			this.ToolBarImages.TransparentColor = System.Drawing.Color.Transparent;
-			// 
-			// lCurCzas
-			// 
-			this.lCurCzas.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-			this.lCurCzas.Location = new System.Drawing.Point(680, 5);
-			this.lCurCzas.Name = "lCurCzas";
-			this.lCurCzas.Size = new System.Drawing.Size(55, 16);
-			this.lCurCzas.TabIndex = 17;
-			this.lCurCzas.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			// 
-			// lCzas
-			// 
-			this.lCzas.Location = new System.Drawing.Point(650, 5);
-			this.lCzas.Name = "lCzas";
-			this.lCzas.Size = new System.Drawing.Size(40, 16);
-			this.lCzas.TabIndex = 16;
-			this.lCzas.Text = "Czas:";
-			this.lCzas.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			// 
-			// lCurData
-			// 
-			this.lCurData.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-			this.lCurData.Location = new System.Drawing.Point(576, 5);
-			this.lCurData.Name = "lCurData";
-			this.lCurData.Size = new System.Drawing.Size(69, 16);
-			this.lCurData.TabIndex = 15;
-			this.lCurData.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			// 
-			// lData
-			// 
-			this.lData.Location = new System.Drawing.Point(546, 5);
-			this.lData.Name = "lData";
-			this.lData.Size = new System.Drawing.Size(32, 16);
-			this.lData.TabIndex = 14;
-			this.lData.Text = "Data:";
-			this.lData.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			// 
-			// lCurUser
-			// 
-			this.lCurUser.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-			this.lCurUser.Location = new System.Drawing.Point(404, 5);
-			this.lCurUser.Name = "lCurUser";
-			this.lCurUser.Size = new System.Drawing.Size(138, 16);
-			this.lCurUser.TabIndex = 13;
-			this.lCurUser.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			// 
-			// lUser
-			// 
-			this.lUser.Location = new System.Drawing.Point(341, 5);
-			this.lUser.Name = "lUser";
-			this.lUser.Size = new System.Drawing.Size(65, 16);
-			this.lUser.TabIndex = 12;
-			this.lUser.Text = "Użytkownik:";
-			this.lUser.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			// 
-			// Grid
-			// 
-			this.Grid.AllowSorting = false;
-			this.Grid.AlternatingBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(247)))), ((int)(((byte)(247)))), ((int)(((byte)(248)))));
-			this.Grid.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
-			this.Grid.BackgroundColor = System.Drawing.SystemColors.Control;
-			this.Grid.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.Grid.CaptionVisible = false;
-			this.Grid.DataMember = "";
-			this.Grid.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.Grid.FlatMode = true;
-			this.Grid.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-			this.Grid.GridLineColor = System.Drawing.Color.FromArgb(((int)(((byte)(231)))), ((int)(((byte)(231)))), ((int)(((byte)(234)))));
-			this.Grid.HeaderBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(190)))), ((int)(((byte)(190)))), ((int)(((byte)(194)))));
-			this.Grid.HeaderForeColor = System.Drawing.SystemColors.ControlText;
-			this.Grid.Location = new System.Drawing.Point(0, 25);
-			this.Grid.Name = "Grid";
-			this.Grid.ReadOnly = true;
-			this.Grid.RowHeadersVisible = false;
-			this.Grid.SelectionBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(178)))), ((int)(((byte)(180)))), ((int)(((byte)(191)))));
-			this.Grid.SelectionForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
-			this.Grid.Size = new System.Drawing.Size(742, 297);
-			this.Grid.TabIndex = 18;
-			// 
-			// ListForm
-			// 
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.ClientSize = new System.Drawing.Size(742, 322);
-			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-            this.Grid,
-            this.lCurUser,
-            this.lCurCzas,
-            this.lCzas,
-            this.lCurData,
-            this.lData,
-            this.lUser,
-            this.toolBar});
-			this.KeyPreview = true;
-			this.Menu = this.mainMenu1;
-			this.Name = "ListForm";
-			this.Text = "frmKontrahenci";
-			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ListForm_KeyDown);
-			this.Resize += new System.EventHandler(this.ListForm_Resize);
-			this.Load += new System.EventHandler(this.ListForm_Load);
-			((System.ComponentModel.ISupportInitialize)(this.Grid)).EndInit();
-			this.ResumeLayout(false);
-
-		}
-        #endregion
-
-        private void SortList(object sender, System.EventArgs arg)
-        {
-            if (sender.Equals(mRosnaca))
-            {
-                mRosnaca.Checked = true;
-                mMalejaco.Checked = false;
-                Grid.SortAscent = true;
-            }
-            else if (sender.Equals(mMalejaco))
-            {
-                mRosnaca.Checked = false;
-                mMalejaco.Checked = true;
-                Grid.SortAscent = false;
-            }
-            else
-            {
-                int sortedColumn = 0;
-
-                string c = ((System.Windows.Forms.MenuItem)sender).Text;
-                c = c.Substring(c.IndexOf(' ') + 1);
-
-                foreach (Column column in Grid.Connection.Columns)
-                {
-                    if (column.Caption == c) break;
-                    if (column.Width > 0) sortedColumn++;
-                }
-
-                Grid.SortedColumn = sortedColumn;
-            }
-
-            Grid.MakeSort();
-        }
-
-        private void SortChanged(object sender, System.EventArgs arg)
-        {
-            for (int i = 0; i < mUporzadkuj.MenuItems.Count; i++)
-                if (mUporzadkuj.MenuItems[i].Index+1 == Grid.SortedColumn)
-                    mUporzadkuj.MenuItems[i].Checked = true;
-                else
-                    mUporzadkuj.MenuItems[i].Checked = false;
-
-            if (Grid.SortAscent)
-            {
-                mRosnaca.Checked = true;
-                mMalejaco.Checked = false;
-            }
-            else
-            {
-                mRosnaca.Checked = false;
-                mMalejaco.Checked = true;
-            }
-        }
-
-        private void mOk_Click(object sender, System.EventArgs e)
-        {
-            if (Grid.dataView.Count > 0) this.DialogResult = DialogResult.OK;
-            this.Close();
-        }
-
-        private void mCancel_Click(object sender, System.EventArgs e)
-        {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
-        }
-
-        private void mOdswiez_Click(object sender, System.EventArgs e)
-        {
-            Grid.RefreshSource();
-        }
-
-        private void mDodaj_Click(object sender, System.EventArgs e)
-        {
-            Grid.AddRow();
-        }
-
-        private void mPopraw_Click(object sender, System.EventArgs e)
-        {
-            Grid.ModifyRow();
-        }
-
-        private void mUsun_Click(object sender, System.EventArgs e)
-        {
-            Grid.DeleteRow((long)SelectedData[0]);
-        }
-
-        private void mPokaz_Click(object sender, System.EventArgs e)
-        {
-            Grid.ViewRow();
-        }
-
-        private void mFiltruj_Click(object sender, System.EventArgs e)
-        {
-            FilterForm.OpenFilter();
-
-            if ((FilterForm.filter.FilterString != null) && (FilterForm.filter.FilterString != ""))
-                tFiltr.Pushed = true;
-            else
-                tFiltr.Pushed = false;
-        }
-
-        private void mWszystko_Click(object sender, System.EventArgs e)
-        {
-            Grid.dataView.RowFilter = "";
-            tFiltr.Pushed = false;
-        }
-
-        private void toolBar_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
-        {
-            switch ((string)e.Button.Tag)
-            {
-                case "Ok":
-                    mOk_Click(null, null);
-                    break;
-                case "Cancel":
-                    mCancel_Click(null, null);
-                    break;
-                case "New":
-                    mDodaj_Click(null, null);
-                    break;
-                case "Edit":
-                   mPopraw_Click(null, null);
-                    break;
-                case "Delete":
-                    mUsun_Click(null, null);
-                    break;
-                case "Show":
-                    mPokaz_Click(null, null);
-                    break;
-                case "Print":
-                    mnDrukuj_Click(null, null);
-                    break;
-                case "Filter":
-                    mFiltruj_Click(null, null);
-                    break;
-                case "All":
-                    mWszystko_Click(null, null);
-                    break;
-                default:
-                    FiltrEnum(new MenuItem(e.Button.Text), null);
-                    break;
-            }
-        }
-
-        private void Grid_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
-        {
-            if (e.Clicks == 2)
-                if (e.Button == MouseButtons.Left)
-                    if (Grid.HitTest(e.X,e.Y).Type == DataGrid.HitTestType.Cell)
-                    {
-                        if (ListState == ListStateEnum.Choose) this.mOk_Click(null, null);
-                        else Grid.ModifyRow();
-                    }
-        }
-
-        private void Grid_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
-        {
-            switch (e.KeyData)
-            {
-                case Keys.Return:
-                    if (ListState == ListStateEnum.Choose) this.mOk_Click(null, null);
-                    else Grid.ModifyRow();
-                    break;
-                case Keys.Escape:
-                    if (ListState == ListStateEnum.View) this.mCancel_Click(null, null);
-                    break;
-            }
-        }
-
-        private void ListForm_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
-        {
-            if ((e.KeyCode == Keys.Escape) && (ListState == ListStateEnum.Choose)) this.mCancel_Click(null, null);
-        }
-
-        private void ListForm_Load(object sender, System.EventArgs e)
-        {
-            StatusInit();
-
-            this.ActiveControl = Grid;
-            if (Grid.Count > 0) Grid.CurrentCell = new DataGridCell(0, 0);
-        }
-
-        private void ActivateGrid(object sender, System.EventArgs e)
-        {
-            System.Windows.Forms.Timer Activator=(System.Windows.Forms.Timer)sender;
-            Activator.Stop();
-            Activator.Dispose();
-            Grid.CurrentCell = new DataGridCell(0, 0);
-            Grid.CurrentCell = new DataGridCell(0, 1);
-        }
-
-        private void StatusInit()
-        {
-            lCurUser.Text = Grid.Connection.CurrentUser.Name;
-            TimeDiff = new TimeSpan(0);
-            TimeRefresh = new System.Windows.Forms.Timer();
-            TimeRefresh.Interval = 500;
-            TimeRefresh.Tick += new System.EventHandler(StatusRefresh);
-            TimeRefresh.Enabled = true;
-            StatusRefresh(null, null);
-            TimeRefresh.Start();
-        }
-
-        private void StatusRefresh(object sender, System.EventArgs e)
-        {
-            System.DateTime d = System.DateTime.Now.Add(TimeDiff);
-            lCurData.Text = d.ToShortDateString();
-            lCurCzas.Text = d.ToLongTimeString();
-        }
-
-        private void ListForm_Resize(object sender, System.EventArgs e)
-        {
-            if (this.Width - ToolbarButtonsWidth > 395)
+			
+			foreach (Column c in Connection.Columns)
 			{
-				lUser.Left = this.Width - 405;
-				lCurUser.Left = this.Width - 340;
-				lUser.Visible=true;
-				lCurUser.Visible=true;
+				if (j == 0)
+				{
+					j++;
+					continue;
+				}
+				if(c.Width > 0)
+				{
+					TableStyles[0].GridColumnStyles[k].Width = c.DefWidth;
+					k++;
+				}
+				j++;
 			}
-			else
+
+			dataView.Sort = "";
+			RowHeight = DefRowHeight;
+
+			bool sortVal = false;
+			if(dataView.Sort == "")
 			{
-				lUser.Visible=false;
-				lCurUser.Visible=false;
+				sortVal = true;
 			}
-            if (this.Width - ToolbarButtonsWidth > 190)
+			
+			SortAscent = !SortAscent;
+			MakeSort();
+			SortAscent = !SortAscent;
+			MakeSort();
+			
+			if(sortVal || Sortable == false) 
 			{
-				lData.Left = this.Width - 200;
-				lCurData.Left = this.Width - 170;
-				lData.Visible=true;
-				lCurData.Visible=true;
+				dataView.Sort = "";
 			}
-			else
-			{
-				lData.Visible=false;
-				lCurData.Visible=false;
-			}
-            if (this.Width - ToolbarButtonsWidth > 90)
-			{
-				lCzas.Left = this.Width - 100;
-				lCurCzas.Left = this.Width - 70;
-				lCzas.Visible = true;
-				lCurCzas.Visible = true;
-			}
-			else
-			{
-				lCzas.Visible = false;
-				lCurCzas.Visible = false;
-			}
+			this.ResumeLayout();
 		}
 
-		private void mnPodglad_Click(object sender, System.EventArgs e)
+		public void SetSyncInterval(Int32 Interval)
 		{
-			if (PreviewPrintEvent != null) this.PreviewPrintEvent.Invoke(this, new Grid.RowEventArg(null));
+			Connection.SetSyncTimer(Interval);
+			if(FullRefresh)
+			{
+				Connection.SourceChange += new EventHandler(FullRefreshSource);
+			}
+			else
+			{
+				Connection.SourceChange += new EventHandler(MergeChanges);
+			}
+			Connection.UpdateBase += new EventHandler(UpdateBase);
 		}
-
-		private void mnDrukuj_Click(object sender, System.EventArgs e)
+		
+		public void MergeChanges(Object sender, EventArgs arg)
 		{
-			if (PrintEvent != null) this.PrintEvent.Invoke(this, new Grid.RowEventArg(null));
+			DisableRefreshing = true;
+			int r = CurrentRowIndex;
+			DataSource = null; // Mono's grid loses its current row for good when the rows change under it
+			
+			// delete
+			DataView dv1 = Connection.GetDeleted();
+			int i, j;
+			if(dv1.Count > 0)
+			{
+				for (i=0;i<dv1.Count;i++)
+				{
+					for(j=0;j<dataView.Table.Rows.Count;j++)
+					{
+						if(dataView.Table.Rows[j].RowState != DataRowState.Deleted &&
+							Object.Equals(dv1.Table.Rows[i].ItemArray[0], dataView.Table.Rows[j].ItemArray[0]))
+						{
+							dataView.Table.Rows[j].Delete();
+						}
+					}
+				}
+			}
+			dataView.Table.AcceptChanges();
+
+			// insert
+			DataView dv = Connection.GetChanges();
+			if (dv.Table.Rows.Count < 1)
+			{
+				DataSource = dataView;
+				if(IsHandleCreated && r < Count) CurrentRowIndex = r;
+				DisableRefreshing = false;
+				return;
+			}
+			DataView newTable = new DataView(dataView.Table.Clone());
+			newTable.AllowEdit = true;
+			newTable.AllowNew = true;
+			int idFieldNumber = 0;
+			DataRowCollection dvrows = dv.Table.Rows;
+			DataRowCollection dvrows_2 = dataView.Table.Rows;
+			int k = 0;
+			int l = 0;
+			for(; k < dvrows_2.Count; k++)
+			{
+				if((l < dvrows.Count) && ((long)(dvrows_2[k].ItemArray[idFieldNumber]) == (long)(dvrows[l].ItemArray[idFieldNumber])) && (k < Rows.State.Length) && ((int)Rows.State[k] == (int)(RowState.Unchanged)))
+				{
+					newTable.Table.Rows.Add(dvrows[l++].ItemArray);
+				}
+				else
+				{
+					if((l < dvrows.Count) && ((long)(dvrows_2[k].ItemArray[idFieldNumber]) == (long)(dvrows[l].ItemArray[idFieldNumber]))) l++;
+					newTable.Table.Rows.Add(dvrows_2[k].ItemArray);
+				}
+			}
+			for(; l < dvrows.Count; l++)
+			{
+				newTable.Table.Rows.Add(dvrows[l].ItemArray);
+				Rows.Resize(newTable.Count);
+				Rows.State[newTable.Count-1] = RowState.Unchanged;
+			}
+			dataView.Table.Rows.Clear();
+			for(k = 0; k < newTable.Count; k++)
+			{
+				dataView.Table.Rows.Add(newTable.Table.Rows[k].ItemArray);
+			}
+			DataSource = dataView;
+			if(IsHandleCreated && r < Count) CurrentRowIndex = r;
+
+			DisableRefreshing = false;
+		}
+		
+		private static bool Refreshing = false;
+		
+		public Int32 FullRefreshCounter = 0;
+		
+		public void FullRefreshSource(Object sender, EventArgs arg)
+		{
+			if(Refreshing) return;
+			FullRefreshCounter++;
+			Refreshing = true;
+
+			try
+			{
+				this.SuspendLayout();
+				
+				String sort = dataView.Sort;
+				String filter = dataView.RowFilter;
+				int r = this.CurrentCell.RowNumber;
+
+				int o = 0;
+				Rectangle rect;
+				if(Count>0)
+				{
+					for (;o <= r; o++)
+					{
+						rect = this.GetCellBounds(r-o,0);
+						if(rect.Y < 10) break;
+					}
+				}
+
+				Connection.RefreshData(this);
+				Rows = new GridRows(dataView.Count);
+				Filters.mother = dataView;
+
+				if(sort != "")
+				{
+					dataView.Sort = sort;
+				}
+
+				if(filter != "")
+				{
+					dataView.RowFilter = filter;
+				}
+
+				this.ResumeLayout();
+
+				int count = dataView.Count;
+				if(r < count)
+				{
+					int r3 = r-o + this.VisibleRowCount-1;
+
+					if(r3 < count)
+					{
+						this.CurrentRowIndex = r3;
+					}
+					else 
+					{
+						this.CurrentRowIndex = count-1;
+					}
+
+					this.CurrentRowIndex = r;
+				}
+				else
+				{
+					this.CurrentCell = new DataGridCell(0,0);
+				}
+			}
+			catch(Exception e)
+			{
+				e.Source = e.Source;
+				this.ResumeLayout();
+				Refreshing = false;
+				return;
+			}
+			Refreshing = false;
+			return;
 		}
 
+		public void UpdateBase(Object sender, EventArgs arg)
+		{
+			Boolean upd = false;
+			int l = dataView.Table.Rows.Count;
+			if(l > Rows.Count) l = Rows.Count;
+			for (int j=0; j<l; j++)
+			{
+				switch (Rows.State[j])
+				{
+					case RowState.Added:
+						Connection.InsertRow(dataView.Table.Rows[j].ItemArray);
+						Rows.State[j] = RowState.Unchanged;
+						upd = true;
+						break;
 
-    }
+					case RowState.Modified:
+						Connection.UpdateRow(dataView.Table.Rows[j].ItemArray);
+						Rows.State[j] = RowState.Unchanged;
+						upd = true;
+						break;
+				}
+			}
+			if (upd)
+			{
+				Connection.TouchBase();
+			}
+		}
+		
+		public void RefreshSource()
+		{
+			FullRefreshSource(null, null);
+		}
 
+		public void AddRow()
+		{
+			Connection.DisableAutoSynchronization = true;
+			
+			Object[] newRowData = new Object[Connection.Columns.Count];
+			
+			if ((Connection != null) && (AutomaticUpdate))
+			{
+				newRowData[0] = Connection.AllocateNewRow();
+				Connection.BeginTransaction();
+				if ((long) newRowData[0] == -1)
+				{
+					MessageBox.Show("W tej chwili nie można dodać nowej pozycji", "Blokada",
+						MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					Connection.RollbackTransaction();
+					Connection.DisableAutoSynchronization = false;
+					return;
+				}
+			}
+			else
+			{
+				if(dataView.Table.Rows.Count > 0)
+				{
+					newRowData[0] = (long) dataView.Table.Rows[dataView.Table.Rows.Count-1].ItemArray[0] + 1;
+				}
+				else
+				{
+					newRowData[0] = (long) 1;
+				}
+			}
+
+			RowEventArg ev;
+			
+			if (DetailsForm != null)
+			{
+				Connection.Columns.CopyToControls(newRowData, true);
+				if(DetailsForm.ShowDialog() != DialogResult.OK)
+				{
+					if ((Connection != null)  && (AutomaticUpdate)) 
+					{
+						Connection.RollbackTransaction();
+						Connection.CancelAllocateRow((long) newRowData[0]);
+					}
+					ModifiedRowData = null;
+					Connection.DisableAutoSynchronization = false;
+					return;
+				}
+				Connection.Columns.CopyFromControls(newRowData);
+			}
+			else if (AddRowEvent != null)
+			{
+				ev = new RowEventArg(newRowData);
+				AddRowEvent(this, ev);
+				if (ev.res != DialogResult.OK) 
+				{
+					if ((Connection != null)  && (AutomaticUpdate))
+					{
+						Connection.RollbackTransaction();
+						Connection.CancelAllocateRow((long) newRowData[0]);						
+					}
+					ModifiedRowData = null;
+					Connection.DisableAutoSynchronization = false;
+					return;
+				}
+			}
+			else
+			{
+				if ((Connection != null)  && (AutomaticUpdate))
+				{
+					Connection.RollbackTransaction();
+					Connection.CancelAllocateRow((long) newRowData[0]);
+				}
+				ModifiedRowData = null;
+				Connection.DisableAutoSynchronization = false;
+				return;
+			}
+			ModifiedRowData = newRowData;
+			Rows.Add(AutomaticUpdate ? RowState.Modified : RowState.Added);
+			
+			if ((Connection != null)  && (AutomaticUpdate))
+			{
+				Connection.UpdateRow(newRowData);
+				Connection.TouchBase();
+				Connection.CommitTransaction();
+			}
+			else
+			{
+				dataView.Table.Rows.Add(newRowData); // written by UpdateBase
+			}
+			
+			if (AutomaticUpdate) RefreshSource();
+			
+			if(FinishUpdateEvent != null)
+			{
+				ev = new RowEventArg(newRowData);
+				FinishUpdateEvent(this, ev);
+			}
+			Connection.DisableAutoSynchronization = false;
+		}
+		
+		public void ModifyRow(object[] data)
+		{
+		    if (dataView.Count == 0) {return;}
+			DataView newTable = new DataView(dataView.Table.Clone());
+
+			this.SuspendLayout();
+			for (int i=0; i < dataView.Table.Rows.Count; i++) {
+				if (dataView.Table.Rows[i].ItemArray[0].Equals(data[0])) {
+					newTable.Table.Rows.Add(data);
+					Rows.State[i] = RowState.Modified;
+				}
+				else 
+				{
+					newTable.Table.Rows.Add(dataView.Table.Rows[i].ItemArray);
+				}
+			}
+			int r = CurrentRowIndex;
+			DisableRefreshing = true;
+			DataSource = null; // as in MergeChanges
+			dataView.Table.Rows.Clear();
+			for (int i=0; i < newTable.Count; i++) 
+			{
+				dataView.Table.Rows.Add(newTable.Table.Rows[i].ItemArray);
+			}
+			dataView.Table.AcceptChanges();
+			DataSource = dataView;
+			DisableRefreshing = false;
+			if(IsHandleCreated && r < Count) CurrentRowIndex = r;
+			this.ResumeLayout();
+		}
+
+		public void ModifyRow()
+		{
+		    if (dataView.Count == 0) {return;}
+
+			Connection.DisableAutoSynchronization = true;
+			object[] data = SelectedData();
+
+			if(Connection.AllocModify((long) data[0]) == false)
+			{
+				MessageBox.Show("W tej chwili nie można edytować tej pozycji", "Blokada",
+					MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				Connection.DisableAutoSynchronization = false;
+				return;
+			}
+
+			if(DetailsForm != null)
+			{
+				Connection.Columns.CopyToControls(data, true);
+
+				if(DetailsForm.ShowDialog() != DialogResult.OK)
+				{
+					Connection.FreeRow((long) data[0]);
+					Connection.DisableAutoSynchronization = false;
+					return;
+				}
+				Connection.Columns.CopyFromControls(data);
+			}
+			else 
+			{
+				if(ModifyRowEvent != null)
+				{
+					RowEventArg ev = new RowEventArg(data);
+					ModifyRowEvent(this, ev);
+					if (ev.res != DialogResult.OK) 
+					{
+						Connection.FreeRow((long) data[0]);
+						Connection.DisableAutoSynchronization = false;
+						return;
+					}
+				}
+				else
+				{
+					Connection.DisableAutoSynchronization = false;
+					return;
+				}
+			}
+
+			if ((Connection != null) && (AutomaticUpdate))
+			{
+				Connection.BeginTransaction();
+				Connection.UpdateRow(data);
+				Connection.TouchBase();
+				Connection.CommitTransaction();
+			}
+
+			Connection.FreeRow((long) data[0]);
+
+			RefreshSource();
+
+			if(FinishUpdateEvent != null)
+			{
+				RowEventArg ev = new RowEventArg(data);
+				FinishUpdateEvent(this, ev);
+			}
+			Connection.DisableAutoSynchronization = false;
+		}
+
+		public void ViewRow()
+		{
+		    if (dataView.Count == 0) {return;}
+
+			Connection.DisableAutoSynchronization = true;
+			object[] data = SelectedData();
+			
+			if(Connection.AllocateView((long) data[0]) == false)
+			{
+				MessageBox.Show("Nie możesz teraz oglądać tego wiersza\n\rjest on edytowany przez innego użytkownika");
+				Connection.DisableAutoSynchronization = false;
+				return;
+			}
+
+			if(DetailsForm != null)
+			{
+				Connection.Columns.CopyToControls(data, false);
+				DetailsForm.ShowDialog();
+	  		}
+			else if(ViewRowEvent != null)
+			{
+				RowEventArg ev = new RowEventArg(data);
+				ViewRowEvent(this, ev);
+	  		}
+
+			Connection.FreeView((long) data[0]);
+			Connection.DisableAutoSynchronization = false;
+		}
+		
+		public void DeleteRow(long id)
+		{
+		    if (dataView.Count == 0) {return;}
+
+		    int i = 0; 
+        	for (; i<dataView.Table.Rows.Count; i++)
+        	{
+                if((long) dataView.Table.Rows[i].ItemArray[0] == id)
+                	break;
+			}
+        	if(i>=dataView.Table.Rows.Count)		{ return  ;}
+                
+			if(DeleteRowEvent != null)
+			{
+				object[] data = dataView.Table.Rows[i].ItemArray;
+				RowEventArg ev = new RowEventArg(data);
+				DeleteRowEvent(this, ev);
+				if (ev.res != DialogResult.OK) 
+				{
+	  		    	return;
+				}
+			}
+			else if(MessageBox.Show("Czy na pewno chcesz skasować ten rekord?", 
+				"Uwaga", MessageBoxButtons.YesNo) != DialogResult.Yes)
+			  	return;
+			
+			if(this.CurrentCell.RowNumber >= dataView.Count - 1)
+			{
+				this.CurrentRowIndex -= 1;
+			}
+
+			dataView.Table.Rows[i].Delete();
+			dataView.Table.AcceptChanges();
+			if (Connection != null)
+			{
+				Connection.DeleteRow(id);
+				Connection.TouchBase();
+			}
+		}
+
+		public void MakeSort()
+		{
+			String sortString = null;
+			int sc = SortedColumn;
+			
+			foreach (Column c in Connection.Columns)
+			{
+				if(c.Width > 0)
+				{
+					if((sc -= 1) < 0)
+					{
+						sortString = dataView.Table.Columns[c.Number].ColumnName;
+						break;
+					}
+				}
+			}
+
+			if (sortString != null && sortString != "")
+			{
+				if(!SortAscent)
+					sortString += " DESC";
+
+				dataView.Sort = sortString;
+				
+				if(RegisterPrefsPath != null && RegisterPrefsPath != "")
+				{
+					RegistryKey rk = Registry.CurrentUser.CreateSubKey(RegisterPrefsPath);
+					rk.SetValue("SortedColumn", SortedColumn);
+					rk.SetValue("SortAscent", SortAscent);
+					rk.Close();
+				}
+				
+				if(SortChanged != null)
+				{
+					SortChanged(this, new EventArgs());
+				}
+			}
+		}
+
+		public void RefreshChilds()
+		{
+			Object[] data;
+		    if (CurrentCell.RowNumber < dataView.Count)
+		    {
+    		    data = SelectedData();
+    		}
+		    else 
+		    {
+    			data = new Object[Connection.Columns.Count];
+		    }
+
+			foreach (Column c in Connection.Columns)
+			{
+				if (c.RealTimeRefresh)
+				{
+					c.DataView.SetValue(data[c.Number], c.Type);
+				}
+				if (c.ChildFilter != null)
+				{
+				        if(data[c.Number] != null)
+				        {
+					c.ChildFilter.FilterString = c.ChildFilterName +"=" +
+						data[c.Number].ToString();
+				        }
+				        else
+				        {
+					c.ChildFilter.FilterString = c.ChildFilterName +"= -1";
+                                }
+				}
+			}
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+		    base.OnMouseDown(e);
+            MouseX = e.X;
+            MouseY = e.Y;
+            if(RowResizePos)
+            {
+            	RowResizeDrag = true;
+            	return;
+            }
+            RowResizeDrag = false;
+            
+            	if(Sortable && e.Button == MouseButtons.Left && e.Clicks == 2 
+					&& HitTest(e.X, e.Y).Type == HitTestType.ColumnHeader)
+			{
+				Int32 j = HitTest(e.X, e.Y).Column;
+				if (j == 0)
+				{
+					SortAscent = true;
+					SortedColumn = 0;
+					dataView.Sort = "";
+					return;
+				}
+				else if (SortedColumn == j)
+				{
+					SortAscent = !SortAscent;
+				}
+				else
+				{
+					SortAscent = true;
+					SortedColumn = j;
+				}
+				MakeSort();
+			}
+		}
+		
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+		    base.OnMouseUp (e);
+			if (SelectionChangeEvent != null && dataView.Count > 0)
+			{
+			    SelectionChangeEvent(this, new RowEventArg(SelectedData()));
+			}
+		
+			RowResizeDrag = false;
+			RowResizePos = false;
+			Cursor.Current = Cursors.Default;
+		}
+
+		public int RowLines = 1;
+		public int RowLinesMax = 4;
+		
+		int ResizeRow = 1;
+		
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove (e);
+			
+			if(RowResizeDrag && Focused)
+			{
+				Cursor.Current = Cursors.SizeNS;
+				if(ResizeRow < 1)
+				{
+					return;
+				}
+                int mr = (int) (Font.GetHeight() * 1.25);
+				RowHeight = (e.Y-18)/ResizeRow;
+				if(RowHeight < mr)
+				{
+					RowHeight = mr;
+				}
+				else if(RowHeight > mr * RowLinesMax)
+				{
+					RowHeight = mr * RowLinesMax;
+				}
+				if(RegisterPrefsPath != null && RegisterPrefsPath != "")
+				{
+					RegistryKey rk = Registry.CurrentUser.CreateSubKey(RegisterPrefsPath);
+					rk.SetValue("RowHeight", RowHeight);
+					rk.Close();
+				}
+
+				bool sortVal = false;
+				if(dataView.Sort == "")
+				{
+					sortVal = true;
+				}
+				
+				SortAscent = !SortAscent;
+				MakeSort();
+				SortAscent = !SortAscent;
+				MakeSort();
+				
+				if(sortVal || Sortable == false) 
+				{
+					dataView.Sort = "";
+				}
+				return;
+			}
+			
+			if(HitTest(e.X, e.Y).Type == HitTestType.Cell && HitTest(e.X, e.Y).Column == 0)
+			{
+				int a = e.Y - 18;
+				ResizeRow = a / (RowHeight+1);
+
+				int m = ResizeRow * RowHeight;
+				if(ResizeRow > 0 && a > m-4 && a < m+4)
+				{
+					Cursor.Current = Cursors.SizeNS;
+					RowResizePos = true;
+					return;
+				}
+			}
+			Cursor.Current = Cursors.Default;
+			RowResizePos = false;
+		}
+
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			if(dataView.Count > 1 && Sortable && SortedColumn > 0 && Char.IsLetterOrDigit(e.KeyChar))
+			{
+				flowTimer.Interval = 1000;
+				flowTimer.Start();
+				flowEdit.Visible = true;
+				flowEdit.Text = e.KeyChar.ToString();
+			}
+			base.OnKeyPress(e);
+		}
+		
+		// Mono's DataGrid keeps Enter and Escape to itself; the list acts on them in KeyDown
+		protected override bool IsInputKey(Keys keyData)
+		{
+			return keyData == Keys.Return || keyData == Keys.Escape || base.IsInputKey(keyData);
+		}
+
+		protected override void OnEnter(System.EventArgs e)
+		{
+			if (dataView.Count == 0) return; // Mono's DataGrid cannot start editing in a grid without rows
+			base.OnEnter(e);
+			CurrentRowIndex = CurrentCell.RowNumber;
+		}
+		
+		protected override void OnCurrentCellChanged(EventArgs e)
+		{
+			base.OnCurrentCellChanged(e);
+			Invalidate(); // the column styles draw the current row; Mono repaints only the (hidden) row headers
+			if (SelectionChangeEvent != null)
+			{
+			    SelectionChangeEvent(this, new RowEventArg(SelectedData()));
+			}
+			RefreshChilds();
+		}
+
+		protected override void OnDataSourceChanged(EventArgs e)
+		{
+			if(DisableRefreshing == false)
+			{
+				base.OnDataSourceChanged(e);
+				
+				RefreshChilds();
+
+				if(DataChangeEvent != null)
+				{
+					DataChangeEvent(this, e);
+				}
+			}
+		}
+
+		private void flowEdit_TextChanged(object sender, System.EventArgs e)
+		{
+			flowTimer.Stop();
+			String s = flowEdit.Text.ToUpper();
+			if(s.Length < 1)
+			{
+				flowEdit.Visible = false;
+				return;
+			}
+			int i;
+			int et = dataView.Count-1;
+			
+			if(SortAscent)
+			{
+				for(i=0; i<et; i++)
+				{
+					String vs = this[i, SortedColumn].ToString().ToUpper();
+					int c = s.CompareTo(vs);
+					if(c <= 0)
+					{
+						break;
+					}
+					UnSelect(i);
+				}
+			}
+			else
+			{
+				int l = s.Length;
+				for(i=0; i<et; i++)
+				{
+					String vs = this[i, SortedColumn].ToString().ToUpper();
+					if(l < vs.Length)
+					{
+						vs = vs.Substring(0,l);
+					}
+					int c = s.CompareTo(vs);
+					if(c >= 0)
+					{
+						break;
+					}
+					UnSelect(i);
+				}
+			}
+
+			CurrentRowIndex = i;
+
+			Rectangle r = GetCellBounds(i, SortedColumn);
+			flowEdit.Location = new Point(r.X + 1, r.Y);
+			flowEdit.Size = r.Size;
+
+			for(; i<et; i++)
+			{
+				UnSelect(i);
+			}
+			
+			flowEdit.Focus();
+			flowEdit.SelectionStart = flowEdit.Text.Length;
+			flowTimer.Start();
+		}
+
+		private void flowEdit_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
+		{
+			switch (e.KeyData)
+			{
+				case Keys.Return:
+				case Keys.Escape:
+					flowEdit.Visible = false;
+					break;
+			}
+		}
+
+		private void flowTimer_Tick(object sender, System.EventArgs e)
+		{
+			flowTimer.Stop();
+			if(flowTimer.Interval == 1000)
+			{
+				int ri = CurrentRowIndex;
+				String val = this[ri, SortedColumn].ToString();
+				String s = flowEdit.Text;
+				int j;
+				for(j=0; j<s.Length && j<val.Length; j++)
+				{
+					if(Char.ToLower(s[j]) != Char.ToLower(val[j]))
+						break;
+				}
+				
+				flowEdit.Text = val;
+				flowEdit.SelectionStart = j;
+				flowEdit.SelectionLength = val.Length - j;
+				flowTimer.Interval = 3000;
+				flowTimer.Start();
+				return;
+			}
+			flowEdit.Visible = false;
+			this.Focus();
+		}
+
+		private void contextMenu1_Popup(object sender, EventArgs e)
+		{
+			int i;
+
+			if(HitTest(MouseX, MouseY).Type != HitTestType.Cell)
+			{
+				for(i = 0; i < contextMenu1.MenuItems.Count; i++)
+				{
+					contextMenu1.MenuItems[i].Visible = false;
+				}
+				return;
+			}
+
+			int c = HitTest(MouseX, MouseY).Column;
+			int r = HitTest(MouseX, MouseY).Row;
+			CurrentCell = new DataGridCell(r,c);
+
+			for(i = 0; i < contextMenu1.MenuItems.Count; i++)
+			{
+				contextMenu1.MenuItems[i].Visible = true;
+			}
+		}
+
+		public void AddOperation(String Name, OpFunction OperationHandler, bool[] VisibleTab)
+		{
+			Operations.Add(Name, OperationHandler, VisibleTab);
+			contextMenu1.MenuItems.Add(Name, new EventHandler(RunOperation));
+			ContextMenu = contextMenu1;
+		}
+
+		public void AddOperation(String Name, OpFunction OperationHandler)
+		{
+			AddOperation(Name, OperationHandler, null);
+		}
+
+		public void AddOperationSeparator()
+		{
+			contextMenu1.MenuItems.Add("-");
+		}
+
+		private void RunOperation(System.Object sender, System.EventArgs arg)
+		{
+			Operations[((MenuItem) sender).Text](this, new EventArgs());
+		}
+	}
 }
