@@ -132,16 +132,14 @@ namespace Dalrilin
             {
                 ob = GetColumnValueAtRow(Source, RowNum);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                e.Source = e.Source;
                 try
                 {
                     ob = grid.dataView[RowNum][this.ListNumber];
                 }
-                catch (Exception e1)
+                catch (Exception)
                 {
-                    e1.Source = e1.Source;
                     try
                     {
                         ob = gridview.dataView[RowNum][this.ListNumber];

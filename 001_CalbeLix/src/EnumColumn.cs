@@ -154,8 +154,7 @@ namespace Dalrilin
       object o;
       try {
         o = GetColumnValueAtRow(Source, RowNum);
-      } catch (System.Exception sysexp) {
-        sysexp.Source = sysexp.Source;
+      } catch (System.Exception) {
         try {
           o = gridview.dataView[RowNum][ListNumber];
         } catch {

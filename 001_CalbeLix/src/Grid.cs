@@ -682,9 +682,8 @@ namespace Dalrilin
 					this.CurrentCell = new DataGridCell(0,0);
 				}
 			}
-			catch(Exception e)
+			catch(Exception)
 			{
-				e.Source = e.Source;
 				this.ResumeLayout();
 				Refreshing = false;
 				return;

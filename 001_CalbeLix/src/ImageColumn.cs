@@ -143,9 +143,8 @@ namespace Dalrilin
             {
                 ob = GetColumnValueAtRow(Source, RowNum);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                e.Source = e.Source;
                 try
                 {
                     ob = gridview.dataView[RowNum][this.ListNumber];

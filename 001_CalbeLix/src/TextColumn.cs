@@ -100,12 +100,10 @@ namespace Dalrilin
       object o;
       try {
         o = GetColumnValueAtRow(Source, RowNum);
-      } catch (System.Exception sysexp) {
-        sysexp.Source = sysexp.Source;
+      } catch (System.Exception) {
         try {
           o = grid.dataView[RowNum][ListNumber];
-        } catch (System.Exception sysexp1) {
-          sysexp1.Source = sysexp1.Source;
+        } catch (System.Exception) {
           try {
             o = gridview.dataView[RowNum][ListNumber];
           } catch {
