@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.CodeDom;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;

@@ -5,7 +5,6 @@ namespace Dalrilin
 	using System.Data;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using System.Data.SqlClient;
 	using Microsoft.Win32;
 
 	public class Grid : System.Windows.Forms.DataGrid

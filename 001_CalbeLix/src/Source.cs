@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using System.Data.Sql;
-using System.Data.SqlClient;
 using MySqlConnector;
 
 namespace Dalrilin
