@@ -204,9 +204,9 @@ namespace Dalrilin {
 		}
 		public virtual Column this[int index] {
 			get {
-				foreach (Column test in this) {
-					if (test.Number == index) {
-						return test;
+				foreach (Column col in this) {
+					if (col.Number == index) {
+						return col;
 					}
 				}
 				string text="Try get column "+index;
@@ -217,14 +217,13 @@ namespace Dalrilin {
 		public virtual Column this[string name] {
 			get {
 
-				int MainTableNames=0;
-				string fieldNameSecondTimeATry=((Column)List[MainTableNames]).Table+"."+name;
-				foreach (Column test in this) {
-					if (name==test.Name)
-						return test;
+				string qualifiedName=((Column)List[0]).Table+"."+name;
+				foreach (Column col in this) {
+					if (name==col.Name)
+						return col;
 					//somthing went wrong like Log1.id is 'id' and Log1.id is 'Log1.id'
-					if (fieldNameSecondTimeATry==test.Name) {
-						return test;
+					if (qualifiedName==col.Name) {
+						return col;
 					}
 				}
 				string text="Try get column "+name;
@@ -296,9 +295,8 @@ namespace Dalrilin {
 					}
 
 					public string BuildRelationsString(string str) {
-						string str2=" ("+str+" "+rType+" JOIN "+sTable+
+						return " ("+str+" "+rType+" JOIN "+sTable+
 								" ON "+mTable+"."+mField+"="+sTable+"."+sField+")";
-						return str2;
 					}
 				}
 			public virtual void Add(string mField,string sTable,string sField) {
@@ -312,8 +310,8 @@ namespace Dalrilin {
 			}
 			public string GetRelationsString(string MainTable) {
 				string str=MainTable;
-				foreach (Relation key in this) {
-					str=key.BuildRelationsString(str);
+				foreach (Relation relation in this) {
+					str=relation.BuildRelationsString(str);
 				}
 				return str;
 			}
