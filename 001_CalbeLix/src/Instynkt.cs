@@ -382,8 +382,7 @@ namespace Dalrilin {
     //-    //-    //-    //-    //-    //-    //-    //-    //-    //-    //-    //-
 
         public object[] SelectedData() {
-            int itest=_listindex;
-            if(itest>=Data.Count) {
+            if(_listindex>=Data.Count) {
                 int tc=Columns.Count;
                 object[] retvalue=new object[tc];   
                 for(int i=0;i<tc;i++) {
@@ -392,7 +391,7 @@ namespace Dalrilin {
                 return retvalue;
             }
             else {
-                return Data[itest].Row.ItemArray;
+                return Data[_listindex].Row.ItemArray;
             }
         } //  SelectedData
     //-   //-    //-    //-    //-    //-    //-    //-    //-    //-    //-    //-    //-

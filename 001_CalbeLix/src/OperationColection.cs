@@ -28,13 +28,11 @@ namespace Dalrilin
         {
             get
             {
-                OpFunction func;
                 foreach (Operation op in this)
                 {
                     if (op.OpName == Name)
                     {
-                        func = op.func;
-                        return func;
+                        return op.func;
                     }
                 }
 
