@@ -399,7 +399,7 @@ namespace Dalrilin
 			assignstring="UPDATE "+TableName+" SET "+RowStatusName+"=";
 
 
-			currentstatus=(int)((short)GetObject("Get status for alloc",query));
+			currentstatus=(short)GetObject("Get status for alloc",query);
 
 			if(currentstatus==0 || currentstatus>=4) {
 				if(currentstatus==0)
@@ -422,7 +422,7 @@ namespace Dalrilin
 			query="SELECT "+RowStatusName+" FROM "+TableName+" WHERE "+IDFieldName+"="+id;
 			assignstring="UPDATE "+TableName+" SET "+RowStatusName+"=";
 
-			currentstatus=(int)((short)GetObject("Get status for free",query));
+			currentstatus=(short)GetObject("Get status for free",query);
 			if(currentstatus>=4) {
 				if(currentstatus==4)
 					currentstatus=0;
@@ -466,7 +466,7 @@ namespace Dalrilin
 			else return false;
 		}
 
-		private string MyString(object ob)
+		private string QuotedValue(object ob)
 		{
 
 			string res;
@@ -479,8 +479,7 @@ namespace Dalrilin
 					res=((double)ob).ToString(new System.Globalization.CultureInfo("en-US"));
 					break;
 				case "System.Single":
-					float aa=(float)ob;
-					res=aa.ToString(new System.Globalization.CultureInfo("en-US"));
+					res=((float)ob).ToString(new System.Globalization.CultureInfo("en-US"));
 					break;
 				case "System.DateTime":
 					res=((DateTime)ob).ToString("yyyy-MM-dd HH:mm:ss");
@@ -523,7 +522,7 @@ namespace Dalrilin
 					ColumnName==RowStatusName) 
 					continue;
 				query+=", "+ColumnName;
-				data_str+=", "+MyString(data[i]);
+				data_str+=", "+QuotedValue(data[i]);
 			}
 
 			query+=") VALUES ("+((short)SQLRowStatus.free)+data_str+")";
@@ -555,7 +554,7 @@ namespace Dalrilin
 				
 				query+=", "+ColumnName +"=";
 				if(data[i]!=null && data[i]!=DBNull.Value)
-					query+=MyString(data[i]);
+					query+=QuotedValue(data[i]);
 				else
 					query+="null";
 			}
