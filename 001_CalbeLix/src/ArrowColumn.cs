@@ -70,15 +70,15 @@ namespace Dalrilin
 
         g.FillRectangle(c, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
         c.Dispose();
-        Point[] array = new Point[3];
+        Point[] arrow = new Point[3];
         int x = Bounds.X + ArrowLeft;
         int y = Bounds.Y + (Bounds.Height - ArrowHeight)/2;
 
-        array[0] = new Point(x, y);
-        array[1] = new Point(x, y + ArrowHeight);
-        array[2] = new Point(x + ArrowWidth, y + ArrowHeight/2);
+        arrow[0] = new Point(x, y);
+        arrow[1] = new Point(x, y + ArrowHeight);
+        arrow[2] = new Point(x + ArrowWidth, y + ArrowHeight/2);
 
-        g.FillPolygon(Brushes.Black, array);
+        g.FillPolygon(Brushes.Black, arrow);
         return;
       }
       if ((RowNum & 1) == 1) {

@@ -582,25 +582,25 @@ namespace Dalrilin
 			newTable.AllowEdit = true;
 			newTable.AllowNew = true;
 			int idFieldNumber = 0;
-			DataRowCollection dvrows = dv.Table.Rows;
-			DataRowCollection dvrows_2 = dataView.Table.Rows;
+			DataRowCollection changedRows = dv.Table.Rows;
+			DataRowCollection listRows = dataView.Table.Rows;
 			int k = 0;
 			int l = 0;
-			for(; k < dvrows_2.Count; k++)
+			for(; k < listRows.Count; k++)
 			{
-				if((l < dvrows.Count) && ((long)(dvrows_2[k].ItemArray[idFieldNumber]) == (long)(dvrows[l].ItemArray[idFieldNumber])) && (k < Rows.State.Length) && ((int)Rows.State[k] == (int)(RowState.Unchanged)))
+				if((l < changedRows.Count) && ((long)(listRows[k].ItemArray[idFieldNumber]) == (long)(changedRows[l].ItemArray[idFieldNumber])) && (k < Rows.State.Length) && (Rows.State[k] == RowState.Unchanged))
 				{
-					newTable.Table.Rows.Add(dvrows[l++].ItemArray);
+					newTable.Table.Rows.Add(changedRows[l++].ItemArray);
 				}
 				else
 				{
-					if((l < dvrows.Count) && ((long)(dvrows_2[k].ItemArray[idFieldNumber]) == (long)(dvrows[l].ItemArray[idFieldNumber]))) l++;
-					newTable.Table.Rows.Add(dvrows_2[k].ItemArray);
+					if((l < changedRows.Count) && ((long)(listRows[k].ItemArray[idFieldNumber]) == (long)(changedRows[l].ItemArray[idFieldNumber]))) l++;
+					newTable.Table.Rows.Add(listRows[k].ItemArray);
 				}
 			}
-			for(; l < dvrows.Count; l++)
+			for(; l < changedRows.Count; l++)
 			{
-				newTable.Table.Rows.Add(dvrows[l].ItemArray);
+				newTable.Table.Rows.Add(changedRows[l].ItemArray);
 				Rows.Resize(newTable.Count);
 				Rows.State[newTable.Count-1] = RowState.Unchanged;
 			}
