@@ -256,7 +256,7 @@ namespace Dalrilin
                 return false;
 
             this.ListState = ListState;
-			bool oknowe = (this.ListState==ListStateEnum.Choose) ? true : false;	
+			bool oknowe = this.ListState==ListStateEnum.Choose;	
 			
 			tOk.Visible = oknowe;
 			mOk.Visible = oknowe;
