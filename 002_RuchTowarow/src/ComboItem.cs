@@ -1,7 +1,7 @@
 namespace RuchTowarow
 {
     /// <summary>
-    /// Zapewnia dodanie elementu do pudla combobox w postaci tekstu i wartoœci.
+    /// Zapewnia dodanie elementu do pudla combobox w postaci tekstu i wartości.
     /// </summary>
     public class ComboItem
     {

@@ -19,7 +19,7 @@ using Microsoft.Win32;
 namespace RuchTowarow
 {
     /// <summary>
-    /// Klasa pomocnicza do komunikacji z baz¹ danych
+    /// Klasa pomocnicza do komunikacji z bazą danych
     /// </summary>
     public static class DataInterface
     {
@@ -29,7 +29,7 @@ namespace RuchTowarow
 
        
         /// <summary>
-        /// Zwraca œcie¿kê do folderu gdzie przechowywane s¹ indywidualne pliko aplikacji dla u¿ytkownika.
+        /// Zwraca ścieżkę do folderu gdzie przechowywane są indywidualne pliko aplikacji dla użytkownika.
         /// </summary>
         /// <returns></returns>
         public static string GetUserDataPath()
@@ -41,7 +41,7 @@ namespace RuchTowarow
         }
 
         /// <summary>
-        /// Zwraca œcie¿kê do folderu gdzie przechowywane s¹ wspólne (np. dla wszystkich u¿ytkowników) pliki aplikacji.
+        /// Zwraca ścieżkę do folderu gdzie przechowywane są wspólne (np. dla wszystkich użytkowników) pliki aplikacji.
         /// </summary>
         /// <returns></returns>
         public static string GetCommomDataPath()
@@ -63,7 +63,7 @@ namespace RuchTowarow
             {
                 FileInfo fileinfo = new FileInfo(logfilePath);
 
-                // Jeœli plik logu jest wiêkszy ni¿ 1MB archiwuj go
+                // Jeśli plik logu jest większy niż 1MB archiwuj go
                 if (fileinfo.Length > 1048575)
                 {
                     try
@@ -190,7 +190,7 @@ namespace RuchTowarow
         }
 
         /// <summary>
-        /// Zwraca nastêpn¹ wartoœæ z wyliczonego identyfikatora
+        /// Zwraca następną wartość z wyliczonego identyfikatora
         /// </summary>
         /// <param name="connection"></param>
         /// <param name="tabela"></param>
@@ -215,7 +215,7 @@ namespace RuchTowarow
         }
 
         /// <summary>
-        /// Zaznacza element na liœcie o okreœlonej wartoœci.
+        /// Zaznacza element na liście o określonej wartości.
         /// </summary>
         /// <param name="combo"></param>
         /// <param name="value"></param>
