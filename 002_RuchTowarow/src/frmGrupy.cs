@@ -31,11 +31,11 @@ namespace RuchTowarow
 		{
 			UTF8Encoding encoding = new UTF8Encoding();
 
-			DataSource = encoding.GetString((byte[])Convert.FromBase64String((String)info.GetValue("DataSource", typeof(string))));
+			DataSource = encoding.GetString(Convert.FromBase64String((String)info.GetValue("DataSource", typeof(string))));
 			IntegratedSecurity = (bool)info.GetValue("IntegratedSecurity", typeof(bool));
-			User = encoding.GetString((byte[])Convert.FromBase64String((String)info.GetValue("User", typeof(string))));
-			Password = encoding.GetString((byte[])Convert.FromBase64String((String)info.GetValue("Password", typeof(string))));
-			Database = encoding.GetString((byte[])Convert.FromBase64String((String)info.GetValue("Database", typeof(string))));
+			User = encoding.GetString(Convert.FromBase64String((String)info.GetValue("User", typeof(string))));
+			Password = encoding.GetString(Convert.FromBase64String((String)info.GetValue("Password", typeof(string))));
+			Database = encoding.GetString(Convert.FromBase64String((String)info.GetValue("Database", typeof(string))));
 		}
 
 		//Serialization function.
@@ -370,7 +370,7 @@ namespace RuchTowarow
 			((DataGridBoolColumn)myGridColStyle).AllowNull = false;
 			myGridStyle.GridColumnStyles.Add(myGridColStyle);
 
-			myGridColStyle = new Dalrilin.TextColumn((Dalrilin.GridView)gv, (Font)gv.Font);
+			myGridColStyle = new Dalrilin.TextColumn(gv, gv.Font);
 			((Dalrilin.TextColumn)myGridColStyle).ListNumber = gv.dataView.Table.Columns.IndexOf("w_Nazwa");
 			myGridColStyle.MappingName = "w_Nazwa";
 			myGridColStyle.HeaderText = "Nazwa";
@@ -389,7 +389,7 @@ namespace RuchTowarow
 			myGridStyle.AlternatingBackColor = Color.FromArgb(240, 240, 240);
 			myGridStyle.BackColor = Color.White;
 			myGridStyle.ColumnHeadersVisible = true;
-			myGridStyle.DataGrid = (DataGrid)gv;
+			myGridStyle.DataGrid = gv;
 			myGridStyle.ForeColor = gv.ForeColor;
 			myGridStyle.GridLineColor = Color.FromArgb(231, 231, 234);
 			myGridStyle.HeaderBackColor = Color.Gray;

@@ -133,10 +133,10 @@ namespace RuchTowarow
 			if (File.Exists(strConfigFilePath)) {
 				Stream stream = null;
 				try {
-					BinaryFormatter bfComparer = new BinaryFormatter();
-					bfComparer.Binder = new ConfigSerializationBinder();
+					BinaryFormatter bfBinary = new BinaryFormatter();
+					bfBinary.Binder = new ConfigSerializationBinder();
 					stream = File.Open(strConfigFilePath, FileMode.Open, FileAccess.Read);
-					_dbConfig = (DatabaseConfig)bfComparer.Deserialize(stream);
+					_dbConfig = (DatabaseConfig)bfBinary.Deserialize(stream);
 				} catch (Exception ex) {
 					DataInterface.WriteToLog(string.Format("Przy otwarciu pliku '{0}' wystąpił błąd: {1}.", strConfigFilePath, ex.Message));
 					_dbConfig = new DatabaseConfig();
@@ -184,7 +184,6 @@ namespace RuchTowarow
 		[STAThread]
 		static void Main()
 		{
-			string[] commandLineArgs = Environment.GetCommandLineArgs();
 			Application.Run(new frmMain());
 		}
 		
