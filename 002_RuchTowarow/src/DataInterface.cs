@@ -34,10 +34,10 @@ namespace RuchTowarow
         /// <returns></returns>
         public static string GetUserDataPath()
         {
-            string patch = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-            patch = Path.Combine(patch, AppId);
-            if (!Directory.Exists(patch)) Directory.CreateDirectory(patch);
-            return patch;
+            string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+            path = Path.Combine(path, AppId);
+            if (!Directory.Exists(path)) Directory.CreateDirectory(path);
+            return path;
         }
 
         /// <summary>
@@ -46,10 +46,10 @@ namespace RuchTowarow
         /// <returns></returns>
         public static string GetCommomDataPath()
         {
-            string patch = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
-            patch = Path.Combine(patch, AppId);
-            if (!Directory.Exists(patch)) Directory.CreateDirectory(patch);
-            return patch;
+            string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
+            path = Path.Combine(path, AppId);
+            if (!Directory.Exists(path)) Directory.CreateDirectory(path);
+            return path;
         }
         /// <summary>
         /// Zapisuje tekst do pliku
