@@ -60,9 +60,9 @@ namespace RuchTowarow
 			bool handled = false;
 			switch (e.KeyChar)
 			{
-				case (char)37: //%
-				case (char)39: //'
-				case (char)91: //[
+				case '%':
+				case '\'':
+				case '[':
 					handled = true;
 					break;
 			}
@@ -98,7 +98,7 @@ namespace RuchTowarow
 		private void TxtNumerKeyPress(object sender, KeyPressEventArgs e)
 		{
 			bool handled = false;
-			if (e.KeyChar < (char)48 && e.KeyChar != (char)8 || e.KeyChar > (char)57)
+			if (e.KeyChar < '0' && e.KeyChar != (char)8 || e.KeyChar > '9')
 				handled = true;
 			e.Handled = handled;
 		}
