@@ -361,7 +361,7 @@ namespace Tests
 			{
 				if (!(f is frmParameters)) return;
 				var grid = (Dalrilin.GridView)f.Controls.Find("_gridViewRotacje", true).Single();
-				Dialogs.Run(() => Dialogs.Call(f, "cmdAddNIP_Click", null, null), rule =>
+				Dialogs.Run(() => Dialogs.Call(f, "cmdAddRegula_Click", null, null), rule =>
 				{
 					DataInterface.SelectItem((ComboBox)rule.Controls.OfType<ComboBox>().Single(), 3);
 					rule.Controls.OfType<TextBox>().Single().Text = "14";
@@ -371,7 +371,7 @@ namespace Tests
 				Assert.AreEqual(1, grid.Count);
 				Assert.AreEqual("Akcesoria", grid.dataView[0]["grt_Nazwa"]);
 
-				Dialogs.Run(() => Dialogs.Call(f, "cmdUpdateNIP_Click", null, null), rule =>
+				Dialogs.Run(() => Dialogs.Call(f, "cmdUpdateRegula_Click", null, null), rule =>
 				{
 					Assert.AreEqual("Akcesoria", rule.Controls.OfType<ComboBox>().Single().Text);
 					Assert.AreEqual("14", rule.Controls.OfType<TextBox>().Single().Text);
@@ -383,7 +383,7 @@ namespace Tests
 				Assert.AreEqual(1, p.RegulyRotacji.Count);
 				Assert.AreEqual(new[] { 3, 21, Color.Green.ToArgb() }, new[] { p.RegulyRotacji[0].GrupaTowId, p.RegulyRotacji[0].IloscDni, p.RegulyRotacji[0].Kolor });
 
-				Dialogs.Answer(() => Dialogs.Call(f, "cmdDeleteNIP_Click", null, null), DialogResult.Yes);
+				Dialogs.Answer(() => Dialogs.Call(f, "cmdDeleteRegula_Click", null, null), DialogResult.Yes);
 				Assert.AreEqual(0, grid.Count);
 				f.DialogResult = DialogResult.Cancel;
 			});

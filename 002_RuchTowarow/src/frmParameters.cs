@@ -44,9 +44,9 @@ namespace RuchTowarow
 		private System.Windows.Forms.TabPage tabPage1;
 		private System.Windows.Forms.TabPage tabPage2;
 		private System.Windows.Forms.TabPage tabPage3;
-		private System.Windows.Forms.Button cmdDeleteNIP;
-		private System.Windows.Forms.Button cmdUpdateNIP;
-		private System.Windows.Forms.Button cmdAddNIP;
+		private System.Windows.Forms.Button cmdDeleteRegula;
+		private System.Windows.Forms.Button cmdUpdateRegula;
+		private System.Windows.Forms.Button cmdAddRegula;
 		private Dalrilin.GridView _gridViewRotacje;
 		private System.Windows.Forms.DataGridTableStyle dataGridTableStyle1;
 		private System.Windows.Forms.DataGridTableStyle dataGridTableStyle2;
@@ -252,7 +252,7 @@ namespace RuchTowarow
 
 		#region Reguly rotacji cd
 
-		private void cmdAddNIP_Click(object sender, System.EventArgs e)
+		private void cmdAddRegula_Click(object sender, System.EventArgs e)
 		{
 			using (frmRegulaRotacji f = new frmRegulaRotacji(_connection)) 
 			{
@@ -263,7 +263,7 @@ namespace RuchTowarow
 			}
 		}
 
-		private void cmdUpdateNIP_Click(object sender, System.EventArgs e)
+		private void cmdUpdateRegula_Click(object sender, System.EventArgs e)
 		{
 			int iId = 0;
 			if (_gridViewRotacje.dataView.Count<1) return;  // grid is empty
@@ -280,7 +280,7 @@ namespace RuchTowarow
 			}
 		}
 
-		private void cmdDeleteNIP_Click(object sender, System.EventArgs e)
+		private void cmdDeleteRegula_Click(object sender, System.EventArgs e)
 		{
 			int iId = 0;
 			if (_gridViewRotacje.dataView.Count < 1) return;  // grid is empty
@@ -366,9 +366,9 @@ namespace RuchTowarow
 			this.tabPage1 = new System.Windows.Forms.TabPage();
 			this.tabPage2 = new System.Windows.Forms.TabPage();
 			this.tabPage3 = new System.Windows.Forms.TabPage();
-			this.cmdDeleteNIP = new System.Windows.Forms.Button();
-			this.cmdUpdateNIP = new System.Windows.Forms.Button();
-			this.cmdAddNIP = new System.Windows.Forms.Button();
+			this.cmdDeleteRegula = new System.Windows.Forms.Button();
+			this.cmdUpdateRegula = new System.Windows.Forms.Button();
+			this.cmdAddRegula = new System.Windows.Forms.Button();
 			this._gridViewRotacje = new Dalrilin.GridView();
 			this.dataGridTableStyle2 = new System.Windows.Forms.DataGridTableStyle();
 			this.dataGridTableStyle1 = new System.Windows.Forms.DataGridTableStyle();
@@ -722,9 +722,9 @@ namespace RuchTowarow
 			// 
 			// tabPage3
 			// 
-			this.tabPage3.Controls.Add(this.cmdDeleteNIP);
-			this.tabPage3.Controls.Add(this.cmdUpdateNIP);
-			this.tabPage3.Controls.Add(this.cmdAddNIP);
+			this.tabPage3.Controls.Add(this.cmdDeleteRegula);
+			this.tabPage3.Controls.Add(this.cmdUpdateRegula);
+			this.tabPage3.Controls.Add(this.cmdAddRegula);
 			this.tabPage3.Controls.Add(this._gridViewRotacje);
 			this.tabPage3.Location = new System.Drawing.Point(4, 22);
 			this.tabPage3.Name = "tabPage3";
@@ -733,35 +733,35 @@ namespace RuchTowarow
 			this.tabPage3.Text = "Reguły rotacji";
 			this.tabPage3.UseVisualStyleBackColor = true;
 			// 
-			// cmdDeleteNIP
+			// cmdDeleteRegula
 			// 
-			this.cmdDeleteNIP.Image = ((System.Drawing.Image)(resources.GetObject("cmdDeleteNIP.Image")));
-			this.cmdDeleteNIP.Location = new System.Drawing.Point(806, 73);
-			this.cmdDeleteNIP.Name = "cmdDeleteNIP";
-			this.cmdDeleteNIP.Size = new System.Drawing.Size(32, 32);
-			this.cmdDeleteNIP.TabIndex = 8;
-			this.cmdDeleteNIP.UseVisualStyleBackColor = true;
-			this.cmdDeleteNIP.Click += new System.EventHandler(this.cmdDeleteNIP_Click);
+			this.cmdDeleteRegula.Image = ((System.Drawing.Image)(resources.GetObject("cmdDeleteRegula.Image")));
+			this.cmdDeleteRegula.Location = new System.Drawing.Point(806, 73);
+			this.cmdDeleteRegula.Name = "cmdDeleteRegula";
+			this.cmdDeleteRegula.Size = new System.Drawing.Size(32, 32);
+			this.cmdDeleteRegula.TabIndex = 8;
+			this.cmdDeleteRegula.UseVisualStyleBackColor = true;
+			this.cmdDeleteRegula.Click += new System.EventHandler(this.cmdDeleteRegula_Click);
 			// 
-			// cmdUpdateNIP
+			// cmdUpdateRegula
 			// 
-			this.cmdUpdateNIP.Image = ((System.Drawing.Image)(resources.GetObject("cmdUpdateNIP.Image")));
-			this.cmdUpdateNIP.Location = new System.Drawing.Point(806, 38);
-			this.cmdUpdateNIP.Name = "cmdUpdateNIP";
-			this.cmdUpdateNIP.Size = new System.Drawing.Size(32, 32);
-			this.cmdUpdateNIP.TabIndex = 7;
-			this.cmdUpdateNIP.UseVisualStyleBackColor = true;
-			this.cmdUpdateNIP.Click += new System.EventHandler(this.cmdUpdateNIP_Click);
+			this.cmdUpdateRegula.Image = ((System.Drawing.Image)(resources.GetObject("cmdUpdateRegula.Image")));
+			this.cmdUpdateRegula.Location = new System.Drawing.Point(806, 38);
+			this.cmdUpdateRegula.Name = "cmdUpdateRegula";
+			this.cmdUpdateRegula.Size = new System.Drawing.Size(32, 32);
+			this.cmdUpdateRegula.TabIndex = 7;
+			this.cmdUpdateRegula.UseVisualStyleBackColor = true;
+			this.cmdUpdateRegula.Click += new System.EventHandler(this.cmdUpdateRegula_Click);
 			// 
-			// cmdAddNIP
+			// cmdAddRegula
 			// 
-			this.cmdAddNIP.Image = ((System.Drawing.Image)(resources.GetObject("cmdAddNIP.Image")));
-			this.cmdAddNIP.Location = new System.Drawing.Point(806, 3);
-			this.cmdAddNIP.Name = "cmdAddNIP";
-			this.cmdAddNIP.Size = new System.Drawing.Size(32, 32);
-			this.cmdAddNIP.TabIndex = 6;
-			this.cmdAddNIP.UseVisualStyleBackColor = true;
-			this.cmdAddNIP.Click += new System.EventHandler(this.cmdAddNIP_Click);
+			this.cmdAddRegula.Image = ((System.Drawing.Image)(resources.GetObject("cmdAddRegula.Image")));
+			this.cmdAddRegula.Location = new System.Drawing.Point(806, 3);
+			this.cmdAddRegula.Name = "cmdAddRegula";
+			this.cmdAddRegula.Size = new System.Drawing.Size(32, 32);
+			this.cmdAddRegula.TabIndex = 6;
+			this.cmdAddRegula.UseVisualStyleBackColor = true;
+			this.cmdAddRegula.Click += new System.EventHandler(this.cmdAddRegula_Click);
 			// 
 			// _gridViewRotacje
 			// 
