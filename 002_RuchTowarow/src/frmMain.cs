@@ -2991,79 +2991,79 @@ namespace RuchTowarow
 			decimal _w_IloscPrzyjecWew = 0;
 			decimal _w_IloscWydanWew = 0;
 			
-			decimal _temp_ = 0;
+			decimal nValue = 0;
 			for (Int32 nLoop = 0; nLoop < myResultGrid.dataView.Count; nLoop++) {
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_StanPoczatkowy"].ToString(), out _temp_);
-				_w_StanPoczatkowy += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_StanPoczatkowy"].ToString(), out nValue);
+				_w_StanPoczatkowy += nValue;
 				
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscMagPoczatkowa"].ToString(), out _temp_);
-				_w_WartoscMagPoczatkowa += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscMagPoczatkowa"].ToString(), out nValue);
+				_w_WartoscMagPoczatkowa += nValue;
 
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_IloscPrzyjeta"].ToString(), out _temp_);
-				_w_IloscPrzyjeta += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_IloscPrzyjeta"].ToString(), out nValue);
+				_w_IloscPrzyjeta += nValue;
 				
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscPrzyjec"].ToString(), out _temp_);
-				_w_WartoscPrzyjec += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscPrzyjec"].ToString(), out nValue);
+				_w_WartoscPrzyjec += nValue;
 				
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscMagPrzyjec"].ToString(), out _temp_);
-				_w_WartoscMagPrzyjec += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscMagPrzyjec"].ToString(), out nValue);
+				_w_WartoscMagPrzyjec += nValue;
 				
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_IloscKupiona"].ToString(), out _temp_);
-				_w_IloscKupiona += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_IloscKupiona"].ToString(), out nValue);
+				_w_IloscKupiona += nValue;
 				
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscZakupow"].ToString(), out _temp_);
-				_w_WartoscZakupow += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscZakupow"].ToString(), out nValue);
+				_w_WartoscZakupow += nValue;
 				
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscMagZakupow"].ToString(), out _temp_);
-				_w_WartoscMagZakupow += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscMagZakupow"].ToString(), out nValue);
+				_w_WartoscMagZakupow += nValue;
 
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_IloscWydana"].ToString(), out _temp_);
-				_w_IloscWydana += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_IloscWydana"].ToString(), out nValue);
+				_w_IloscWydana += nValue;
 				
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscWydan"].ToString(), out _temp_);
-				_w_WartoscWydan += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscWydan"].ToString(), out nValue);
+				_w_WartoscWydan += nValue;
 				
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscMagWydan"].ToString(), out _temp_);
-				_w_WartoscMagWydan += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscMagWydan"].ToString(), out nValue);
+				_w_WartoscMagWydan += nValue;
 				
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_IloscSprzedana"].ToString(), out _temp_);
-				_w_IloscSprzedana += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_IloscSprzedana"].ToString(), out nValue);
+				_w_IloscSprzedana += nValue;
 				
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscSprzedazy"].ToString(), out _temp_);
-				_w_WartoscSprzedazy += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscSprzedazy"].ToString(), out nValue);
+				_w_WartoscSprzedazy += nValue;
 				
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscMagSprzedazy"].ToString(), out _temp_);
-				_w_WartoscMagSprzedazy += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscMagSprzedazy"].ToString(), out nValue);
+				_w_WartoscMagSprzedazy += nValue;
 
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_StanKoncowy"].ToString(), out _temp_);
-				_w_StanKoncowy += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_StanKoncowy"].ToString(), out nValue);
+				_w_StanKoncowy += nValue;
 				
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscMagKoncowa"].ToString(), out _temp_);
-				_w_WartoscMagKoncowa += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_WartoscMagKoncowa"].ToString(), out nValue);
+				_w_WartoscMagKoncowa += nValue;
 				
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_IloscPrzyjecWew"].ToString(), out _temp_);
-				_w_IloscPrzyjecWew += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_IloscPrzyjecWew"].ToString(), out nValue);
+				_w_IloscPrzyjecWew += nValue;
 				
-				_temp_ = 0;
-				decimal.TryParse(myResultGrid.dataView[nLoop]["w_IloscWydanWew"].ToString(), out _temp_);
-				_w_IloscWydanWew += _temp_;
+				nValue = 0;
+				decimal.TryParse(myResultGrid.dataView[nLoop]["w_IloscWydanWew"].ToString(), out nValue);
+				_w_IloscWydanWew += nValue;
 			}
 			
 			lStanPoczatkowy.Text = _w_StanPoczatkowy.ToString("0.000");
@@ -3163,13 +3163,13 @@ namespace RuchTowarow
 									workSheet.Cells[nRow, nColumn].Value = myResultGrid.dataView[nIdxData][myResultGrid.TableStyles[0].GridColumnStyles[nColumn].MappingName];
 								}
 							
-								string __conditionalFormatting = myResultGrid.dataView[nIdxData]["w_Format"].ToString();
-								string __color = "Color={";
+								string strFormat = myResultGrid.dataView[nIdxData]["w_Format"].ToString();
+								string strColorPrefix = "Color={";
 							
-								if (__conditionalFormatting.Contains(__color)) {
-									int valueStartIndex = __conditionalFormatting.IndexOf(__color) + __color.Length;
-									int valueEndIndex = __conditionalFormatting.IndexOf("}", valueStartIndex);
-									string hexColor = __conditionalFormatting.Substring(valueStartIndex, valueEndIndex - valueStartIndex).Trim();
+								if (strFormat.Contains(strColorPrefix)) {
+									int valueStartIndex = strFormat.IndexOf(strColorPrefix) + strColorPrefix.Length;
+									int valueEndIndex = strFormat.IndexOf("}", valueStartIndex);
+									string hexColor = strFormat.Substring(valueStartIndex, valueEndIndex - valueStartIndex).Trim();
 
 									int iColorValue = Int32.Parse(hexColor.Replace("#", ""), System.Globalization.NumberStyles.HexNumber);
 									Color color = Color.FromArgb(iColorValue);
